@@ -483,7 +483,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe IVideoWindow* GetVideoWindow(CProgram* program) {
-        return *(IVideoWindow**)((nint)program + 4400);
+        return (IVideoWindow*)*(uint*)((nint)program + 4400);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -506,11 +506,11 @@ internal partial class Module1 {
     }
 
     internal static unsafe IVideoWindow* GetAltVideoWindow(CProgram* program) {
-        return *(IVideoWindow**)((nint)program + 3792);
+        return (IVideoWindow*)*(uint*)((nint)program + 3792);
     }
 
     internal static unsafe sbyte* GetProgramText(CProgram* program) {
-        return *(sbyte**)((nint)program + 3248);
+        return (sbyte*)*(uint*)((nint)program + 3248);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -560,11 +560,11 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Runs the cleanup in bfw. Memory is freed only when bit 0 of flags is set, which lets the
+    /// Runs the cleanup in DestructorThunk. Memory is freed only when bit 0 of flags is set, which lets the
     /// same routine serve objects that are not on the heap.
     /// </summary>
     internal static unsafe void* DeleteGlobal(CGlobal* global, uint flags) {
-        bfw(global);
+        DestructorThunk(global);
         if ((flags & 1) != 0)
         {
             delete((void*)global);
@@ -593,7 +593,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe CCollection* NextCollection(CCollection* collection) {
-        return *(CCollection**)collection;
+        return (CCollection*)*(uint*)collection;
     }
 
     internal static unsafe void SetProgram(CCollection* collection, CProgram* pProgram) {
@@ -610,7 +610,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe CCollection* FirstCollection(CCollectionList* list) {
-        return *(CCollection**)list;
+        return (CCollection*)*(uint*)list;
     }
 
     /// <summary>
@@ -648,7 +648,7 @@ internal partial class Module1 {
     /// keeps its old next link.
     /// </summary>
     internal static unsafe CCollection* RemoveFirstCollection(CCollectionList* list) {
-        CMyNode* first = *(CMyNode**)list;
+        CMyNode* first = (CMyNode*)*(uint*)list;
         if (first != null)
         {
             *(int*)list = *(int*)first;
@@ -699,7 +699,7 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CopyCollections(CCollectionList* list, CCollectionList* pSource, CProgram* pProgram) {
         azu(list);
-        CCollection* source = *(CCollection**)pSource;
+        CCollection* source = (CCollection*)*(uint*)pSource;
         while (source != null)
         {
             CCollection* copy = CloneCollection(source);
@@ -742,7 +742,7 @@ internal partial class Module1 {
     /// Only collections with a nonzero value at offset 12 are refreshed.
     /// </summary>
     internal static unsafe void UpdateActiveCollections(CCollectionList* list) {
-        CCollection* collection = *(CCollection**)list;
+        CCollection* collection = (CCollection*)*(uint*)list;
         if (collection != null)
         {
             do {
@@ -756,7 +756,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void RefreshActiveCollections(CCollectionList* list) {
-        CCollection* collection = *(CCollection**)list;
+        CCollection* collection = (CCollection*)*(uint*)list;
         if (collection != null)
         {
             do {
@@ -774,7 +774,7 @@ internal partial class Module1 {
     /// left unchanged.
     /// </summary>
     internal static unsafe void SelectFirstCollection(CCollectionList* list) {
-        CCollection* collection = *(CCollection**)list;
+        CCollection* collection = (CCollection*)*(uint*)list;
         if (collection != null)
         {
             *(int*)((nint)collection + 4) = 1;

@@ -699,7 +699,7 @@ internal partial class Module1
 			if (result != null)
 			{
 				sbyte* ptr = (sbyte*)((System.IntPtr)num3).ToPointer();
-				ConstructWaveAnal(result, ptr);
+				OpenWaveAnalyzer(result, ptr);
 				num = result;
 				flag = true;
 			}

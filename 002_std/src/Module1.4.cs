@@ -26,7 +26,7 @@ internal partial class Module1
             {
                 // Converts the unit with bgz before addressing the key stroker, whereas
                 // SetBeamKeyDown passes its unit unchanged.
-                bhq((CKeyStroker*)((nint)a + 2752), bgz(a, (uint)nUnit), (uint)nBeam, fOn);
+                bhq((CKeyStroker*)((nint)a + 2752), GetCtrlRef(a, (uint)nUnit), (uint)nBeam, fOn);
             }
         }
         *(sbyte*)((nint)a + 2667) = 1;

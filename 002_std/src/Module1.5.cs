@@ -46,7 +46,7 @@ internal static unsafe partial class Module1
             // 48, i.e. mask at 1228 and volume at 1336.
             int slot = (int)((beam + 9) * 4);
             int mask = *(int*)((byte*)a + 1180 + slot);
-            CBeam* ptr = *(CBeam**)((byte*)a + 1176);
+            CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
             if (ptr != null)
             {
                 CBeam* ptr2 = ptr;
@@ -62,7 +62,7 @@ internal static unsafe partial class Module1
                         }
                         dwIndex--;
                     }
-                    ptr2 = *(CBeam**)ptr2;
+                    ptr2 = (CBeam*)*(uint*)ptr2;
                 } while (ptr2 != null);
             }
         }
@@ -115,7 +115,7 @@ internal static unsafe partial class Module1
             // bytes into the table.
             int slot = ((int)dwBeam + (int)dwUnit * 9) * 4;
             int mask = *(int*)((byte*)a + 1180 + slot);
-            CBeam* ptr = *(CBeam**)((byte*)a + 1176);
+            CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
             if (ptr != null)
             {
                 CBeam* ptr2 = ptr;
@@ -131,7 +131,7 @@ internal static unsafe partial class Module1
                         }
                         dwIndex--;
                     }
-                    ptr2 = *(CBeam**)ptr2;
+                    ptr2 = (CBeam*)*(uint*)ptr2;
                 } while (ptr2 != null);
             }
         }
@@ -221,7 +221,7 @@ internal static unsafe partial class Module1
             }
             if (*(int*)((byte*)a + 1612) != 0)
             {
-                CCollection* ptr = *(CCollection**)((byte*)a + 1124);
+                CCollection* ptr = (CCollection*)*(uint*)((byte*)a + 1124);
                 if (ptr != null)
                 {
                     CCollection* ptr2 = ptr;
@@ -231,17 +231,17 @@ internal static unsafe partial class Module1
                         {
                             azo(ptr2);
                         }
-                        ptr2 = *(CCollection**)ptr2;
+                        ptr2 = (CCollection*)*(uint*)ptr2;
                     } while (ptr2 != null);
                 }
-                CBeam* ptr3 = *(CBeam**)((byte*)a + 1176);
+                CBeam* ptr3 = (CBeam*)*(uint*)((byte*)a + 1176);
                 if (ptr3 != null)
                 {
                     CBeam* ptr4 = ptr3;
                     do
                     {
                         atx(ptr4, a);
-                        ptr4 = *(CBeam**)ptr4;
+                        ptr4 = (CBeam*)*(uint*)ptr4;
                     } while (ptr4 != null);
                 }
                 *(int*)((byte*)a + 3216) = 0;
@@ -288,14 +288,14 @@ internal static unsafe partial class Module1
     internal static void UpdateBeamOffsets(CProgram* a)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        CBeam* ptr = *(CBeam**)((byte*)a + 1176);
+        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
         if (ptr != null)
         {
             CBeam* ptr2 = ptr;
             do
             {
                 *(int*)((byte*)ptr2 + 1288) = (*(int*)((byte*)ptr2 + 36) == 0) ? 0 : 1;
-                ptr2 = *(CBeam**)ptr2;
+                ptr2 = (CBeam*)*(uint*)ptr2;
             } while (ptr2 != null);
         }
         // Each pending beam gets a start offset at +392. Beams sharing a group id at +760 all
@@ -322,7 +322,7 @@ internal static unsafe partial class Module1
                         }
                         else
                         {
-                            CBeam* ptr3 = *(CBeam**)ptr2;
+                            CBeam* ptr3 = (CBeam*)*(uint*)ptr2;
                             if (ptr3 != null)
                             {
                                 CBeam* ptr4 = ptr3;
@@ -338,14 +338,14 @@ internal static unsafe partial class Module1
                                         *(int*)((byte*)ptr4 + 392) = (int)num;
                                         *(int*)((byte*)ptr4 + 1288) = 0;
                                     }
-                                    ptr4 = *(CBeam**)ptr4;
+                                    ptr4 = (CBeam*)*(uint*)ptr4;
                                 } while (ptr4 != null);
                             }
                             *(int*)((byte*)ptr2 + 392) = (int)num;
                             num += num2;
                         }
                     }
-                    ptr2 = *(CBeam**)ptr2;
+                    ptr2 = (CBeam*)*(uint*)ptr2;
                 } while (ptr2 != null);
             }
             *(int*)((byte*)a + 1116) = (int)num * 16;
@@ -355,7 +355,7 @@ internal static unsafe partial class Module1
             do
             {
                 *(int*)((byte*)ptr + 392) = 0;
-                ptr = *(CBeam**)ptr;
+                ptr = (CBeam*)*(uint*)ptr;
             } while (ptr != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
@@ -373,7 +373,7 @@ internal static unsafe partial class Module1
             fTempoBPM = 999f;
         }
         *(float*)((byte*)a + 2672) = fTempoBPM;
-        bmw(a, fTempoBPM);
+        PlayTempo(a, fTempoBPM);
     }
 
     internal static double logbase(double a, double @base)
@@ -496,7 +496,7 @@ internal static unsafe partial class Module1
                 {
                     // Call placed first so every matching beam is released even after the result
                     // is already true.
-                    flag = (auu(ptr, nSource) || flag);
+                    flag = (StopFromSource(ptr, nSource) || flag);
                 }
                 num++;
                 ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, num);
@@ -511,7 +511,7 @@ internal static unsafe partial class Module1
             {
                 if (*(int*)((byte*)ptr + 748) != 1)
                 {
-                    flag = (auu(ptr, nSource) || flag);
+                    flag = (StopFromSource(ptr, nSource) || flag);
                 }
                 num++;
                 ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, num);
@@ -559,7 +559,7 @@ internal static unsafe partial class Module1
             {
                 if (*(int*)((byte*)ptr + 748) == 1)
                 {
-                    flag = (auu(ptr, nSource) || flag);
+                    flag = (StopFromSource(ptr, nSource) || flag);
                 }
                 num++;
                 ptr = GetSpecialBeam(a, num);
@@ -574,7 +574,7 @@ internal static unsafe partial class Module1
             {
                 if (*(int*)((byte*)ptr + 748) != 1)
                 {
-                    flag = (auu(ptr, nSource) || flag);
+                    flag = (StopFromSource(ptr, nSource) || flag);
                 }
                 num++;
                 ptr = GetSpecialBeam(a, num);
@@ -632,11 +632,11 @@ internal static unsafe partial class Module1
         {
             bnt(a, mtStartTime);
         }
-        *(CSection**)((byte*)a + 1136) = *(CSection**)((byte*)a + 1132);
+        *(uint*)((byte*)a + 1136) = *(uint*)((byte*)a + 1132);
         // If no section is found, the active flag at 1160 keeps its earlier value, and the return
         // value reflects that.
         CSection* ptr = FindSection(a, (sbyte*)mtOffset);
-        *(CSection**)((byte*)a + 1132) = ptr;
+        *(uint*)((byte*)a + 1132) = (uint)ptr;
         if (ptr != null)
         {
             // The section's own offset at 272 replaces the argument, so the stored origin is the
@@ -668,9 +668,9 @@ internal static unsafe partial class Module1
         *(int*)((byte*)a + 1148) = mtStartTime;
         *(int*)((byte*)a + 1164) = (int)timeGetTime();
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        *(CSection**)((byte*)a + 1136) = *(CSection**)((byte*)a + 1132);
+        *(uint*)((byte*)a + 1136) = *(uint*)((byte*)a + 1132);
         CSection* ptr = FindSection(a, (sbyte*)mtOffset);
-        *(CSection**)((byte*)a + 1132) = ptr;
+        *(uint*)((byte*)a + 1132) = (uint)ptr;
         if (ptr != null)
         {
             mtOffset = *(int*)((byte*)ptr + 272);
@@ -691,14 +691,14 @@ internal static unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool EndBeams(CProgram* a, int mtEndTime)
     {
-        CBeam* ptr = *(CBeam**)((byte*)a + 1176);
+        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
         if (ptr != null)
         {
             CBeam* ptr2 = ptr;
             do
             {
                 aud(ptr2, mtEndTime);
-                ptr2 = *(CBeam**)ptr2;
+                ptr2 = (CBeam*)*(uint*)ptr2;
             } while (ptr2 != null);
         }
         return true;
@@ -712,17 +712,17 @@ internal static unsafe partial class Module1
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         int endTime = 0;
-        CMyNode* ptr = *(CMyNode**)((byte*)a + 1128);
+        CMyNode* ptr = (CMyNode*)*(uint*)((byte*)a + 1128);
         if (ptr != null)
         {
-            CMyNode* ptr2 = *(CMyNode**)ptr;
+            CMyNode* ptr2 = (CMyNode*)*(uint*)ptr;
             if (ptr2 != null)
             {
                 CMyNode* ptr3 = ptr2;
                 do
                 {
                     ptr = ptr3;
-                    ptr3 = *(CMyNode**)ptr3;
+                    ptr3 = (CMyNode*)*(uint*)ptr3;
                 } while (ptr3 != null);
             }
             endTime = *(int*)((byte*)ptr + 272) + *(int*)((byte*)ptr + 268);
@@ -737,12 +737,12 @@ internal static unsafe partial class Module1
     internal static CSection* FindSection(CProgram* a, sbyte* pszName)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        CSection* ptr = *(CSection**)((byte*)a + 1128);
+        CSection* ptr = (CSection*)*(uint*)((byte*)a + 1128);
         if (ptr != null)
         {
             while (_stricmp((sbyte*)ptr + 8, pszName) != 0)
             {
-                ptr = *(CSection**)ptr;
+                ptr = (CSection*)*(uint*)ptr;
                 if (ptr == null)
                 {
                     break;
@@ -757,14 +757,14 @@ internal static unsafe partial class Module1
     internal static bool ResetBeams(CProgram* a, int mtTime)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        CBeam* ptr = *(CBeam**)((byte*)a + 1176);
+        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
         if (ptr != null)
         {
             CBeam* ptr2 = ptr;
             do
             {
-                auq(ptr2, mtTime, true);
-                ptr2 = *(CBeam**)ptr2;
+                UpdateTime(ptr2, mtTime, true);
+                ptr2 = (CBeam*)*(uint*)ptr2;
             } while (ptr2 != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
@@ -794,19 +794,19 @@ internal static unsafe partial class Module1
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         bool found = false;
-        CBeam* ptr = *(CBeam**)((byte*)a + 1176);
+        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
         if (ptr != null)
         {
             CBeam* ptr2 = ptr;
             do
             {
                 // Stops at the first beam that reports the collection in use.
-                if (aug(ptr2, pszDLSCollection))
+                if (UsesDLSCollection(ptr2, pszDLSCollection))
                 {
                     found = true;
                     break;
                 }
-                ptr2 = *(CBeam**)ptr2;
+                ptr2 = (CBeam*)*(uint*)ptr2;
             } while (ptr2 != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
@@ -1056,7 +1056,7 @@ internal static unsafe partial class Module1
 
     internal static void UnloadSegments(CRegion* a)
     {
-        CSegment* ptr = *(CSegment**)((byte*)a + 8);
+        CSegment* ptr = (CSegment*)*(uint*)((byte*)a + 8);
         if (ptr != null)
         {
             CSegment* ptr2 = ptr;
@@ -1066,7 +1066,7 @@ internal static unsafe partial class Module1
                 {
                     bsv(ptr2);
                 }
-                ptr2 = *(CSegment**)ptr2;
+                ptr2 = (CSegment*)*(uint*)ptr2;
             } while (ptr2 != null);
         }
     }
@@ -1082,10 +1082,10 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static CRegion* PopRegion(CRegionList* a)
     {
-        CMyNode* ptr = *(CMyNode**)a;
+        CMyNode* ptr = (CMyNode*)*(uint*)a;
         if (ptr != null)
         {
-            *(CMyNode**)a = *(CMyNode**)ptr;
+            *(uint*)a = *(uint*)ptr;
         }
         return (CRegion*)ptr;
     }

@@ -973,7 +973,7 @@ internal partial class Module1
 		return *(byte*)((int)_this + 1122) != 0;
 	}
 
-	internal unsafe static int GetProgramFlags(CProgram* _this)
+	internal unsafe static int GetProgramVolume(CProgram* _this)
 	{
 		return *(int*)((int)_this + 2680);
 	}

@@ -17,6 +17,42 @@ namespace FenreTix
         unsafe int* m_nPan;
         
         /// <summary>
+        /// Makes the native global object in the engine's arena: its lock at 8, the beam-unit
+        /// layout and count, the identity beam map and a key stroker that stays disabled until a
+        /// program is set. It becomes the engine's one global object.
+        /// </summary>
+        public unsafe MGlobal()
+        {
+          CGlobal* cGlobalPtr = (CGlobal*) Module1.@new(3112U);
+          Module1.InitializeCriticalSection((_RTL_CRITICAL_SECTION*) ((int) cGlobalPtr + 8L));
+          Module1.GetHardwareConfiguration(cGlobalPtr);
+          Module1.CheckDevices(cGlobalPtr);
+          int index = 0;
+          do {
+            *(int*) ((int) cGlobalPtr + 2672L + index * 4L) = index;
+            ++index;
+          }
+          while (index < 20);
+          m_Glob = cGlobalPtr;
+          Module1.s_GlobalObj = cGlobalPtr;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsWin7() { return IsWindowsVersion(6, 1); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsVista() { return IsWindowsVersion(6, 0); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsXP() { return IsWindowsVersion(5, 1) || IsWindowsVersion(5, 2); }
+
+        static bool IsWindowsVersion(int nMajor, int nMinor)
+        {
+          OperatingSystem os = Environment.OSVersion;
+          return os.Platform == PlatformID.Win32NT && os.Version.Major == nMajor && os.Version.Minor == nMinor;
+        }
+
+        /// <summary>
         /// The null check plus clearing m_Glob makes a second call a no-op.
         /// </summary>
         unsafe void ReleaseNative() {
@@ -47,7 +83,7 @@ namespace FenreTix
 
         public unsafe void Close()
         {
-            Module1.ReleaseKeys((CKeyStroker*)((int)m_Glob + 2752L));
+            Module1.ResetKeyStroker((CKeyStroker*)((int)m_Glob + 2752L));
         }
 
 
@@ -89,11 +125,11 @@ namespace FenreTix
         public unsafe void AllowSwapNHold([MarshalAs(UnmanagedType.U1)] bool bAllow) { *(bool*) ((int) m_Glob + 3082L) = bAllow; }
 
         public unsafe double GetWaveFileLengthSeconds(string filePath) {
-          return Module1.GetWaveFileLengthSeconds(m_Glob, filePath);
+          return Module1.GetDuration(m_Glob, filePath);
         }
 
         public unsafe void SetUnitSwap([MarshalAs(UnmanagedType.U1)] bool bSwap) {
-          Module1.SetUnitSwap(m_Glob, bSwap);
+          Module1.SetSwap(m_Glob, bSwap);
         }
 
         public unsafe void Activate([MarshalAs(UnmanagedType.U1)] bool bActivate) { *(bool*) ((int) m_Glob + 2665L) = bActivate; }
@@ -114,7 +150,7 @@ namespace FenreTix
           CGlobal* cGlobalPtr = m_Glob;
           CGlobal* cGlobalPtr1 = (CGlobal*) ((int) cGlobalPtr + 8L);
           Module1.EnterCriticalSection((_RTL_CRITICAL_SECTION*) cGlobalPtr1);
-          *(CProgram**) ((int) cGlobalPtr + 4L) = cProgramPtr1;
+          *(uint*)((int) cGlobalPtr + 4L) = (uint)cProgramPtr1;
           *(int*) ((int) cGlobalPtr + 2660L) = nProgram;
           Module1.LeaveCriticalSection((_RTL_CRITICAL_SECTION*) cGlobalPtr1);
           // Keystrokes are enabled only with a program set and the activated flag clear; otherwise
@@ -122,7 +158,7 @@ namespace FenreTix
           if (*(int*) ((int) cGlobalPtr + 4L) != 0 && *(byte*) ((int) cGlobalPtr + 3080L) == 0) { *(sbyte*) ((int) cGlobalPtr + 2752L) = 1; }
           else {
             CGlobal* cGlobalPtr2 = (CGlobal*) ((int) cGlobalPtr + 2752L);
-            Module1.ReleaseKeys((CKeyStroker*)cGlobalPtr2);
+            Module1.ResetKeyStroker((CKeyStroker*)cGlobalPtr2);
             *(sbyte*)cGlobalPtr2 = 0;
           }
         }
@@ -243,7 +279,7 @@ namespace FenreTix
 
         public unsafe void SendKeystroke(int nUnit, int nBeam, [MarshalAs(UnmanagedType.U1)] bool bDown)
         {
-            Module1.SendKeystroke((CKeyStroker*)((int)m_Glob + 2752L), (uint) nUnit, (uint) nBeam, bDown);
+            Module1.bhq((CKeyStroker*)((int)m_Glob + 2752L), (uint) nUnit, (uint) nBeam, bDown);
         }
 
         /// <summary>
@@ -255,7 +291,7 @@ namespace FenreTix
           if (*(int*) ((int) cGlobalPtr + 4L) != 0 && !bActive) { *(sbyte*) ((int) cGlobalPtr + 2752L) = 1; }
           else {
             CGlobal* cGlobalPtr1 = (CGlobal*) ((int) cGlobalPtr + 2752L);
-            Module1.ReleaseKeys((CKeyStroker*)cGlobalPtr1);
+            Module1.ResetKeyStroker((CKeyStroker*)cGlobalPtr1);
             *(sbyte*) cGlobalPtr1 = 0;
           }
         }

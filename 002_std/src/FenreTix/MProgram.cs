@@ -214,7 +214,7 @@ namespace FenreTix
           Module1.LeaveCriticalSection(criticalSection);
         }
 
-        public unsafe void SwapBeams([MarshalAs(UnmanagedType.U1)] bool bSwapUp) { Module1.SwapBeams(m_prog, bSwapUp); }
+        public unsafe void SwapBeams([MarshalAs(UnmanagedType.U1)] bool bSwapUp) { Module1.RotateUnits(m_prog, bSwapUp); }
 
         public unsafe void EnableSwapping([MarshalAs(UnmanagedType.U1)] bool bEnable)
         {

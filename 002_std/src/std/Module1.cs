@@ -51,14 +51,14 @@ internal partial class Module1
 
 	internal static unsafe void SetRegionProgram(CRegion* region, CProgram* pProgram)
 	{
-		CSegment* segment = *(CSegment**)((sbyte*)region + 8);
+		CSegment* segment = (CSegment*)*(uint*)((sbyte*)region + 8);
 		if (segment == null)
 		{
 			return;
 		}
 		do
 		{
-			*(CProgram**)((sbyte*)segment + 8) = pProgram;
+			*(uint*)((sbyte*)segment + 8) = (uint)pProgram;
 			int next = *(int*)segment;
 			segment = (CSegment*)next;
 		}
@@ -84,7 +84,7 @@ internal partial class Module1
 
 	internal static unsafe void AddLoaderReference(CRegion* region, CFileLoader* pLoader)
 	{
-		CSegment* segment = *(CSegment**)((sbyte*)region + 8);
+		CSegment* segment = (CSegment*)*(uint*)((sbyte*)region + 8);
 		if (segment == null)
 		{
 			return;
@@ -101,14 +101,14 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool RegionHasCollection(CRegion* region, sbyte* pszDLSCollection)
 	{
-		CSegment* segment = *(CSegment**)((sbyte*)region + 8);
+		CSegment* segment = (CSegment*)*(uint*)((sbyte*)region + 8);
 		while (segment != null)
 		{
 			if (MatchPattern((CMix*)((sbyte*)segment + 1704), pszDLSCollection))
 			{
 				return true;
 			}
-			segment = *(CSegment**)segment;
+			segment = (CSegment*)*(uint*)segment;
 		}
 		return false;
 	}
@@ -119,12 +119,12 @@ internal partial class Module1
 		{
 			// The head is advanced before the region is freed. Every freed region lowers
 			// SegmentCount, as ReleaseRegion does.
-			CRegion* region = *(CRegion**)list;
+			CRegion* region = (CRegion*)*(uint*)list;
 			if (region == null)
 			{
 				break;
 			}
-			*(CRegion**)list = *(CRegion**)region;
+			*(uint*)list = *(uint*)region;
 			bta((CSegmentList*)((sbyte*)region + 8));
 			SegmentCount--;
 			delete((void*)region);
@@ -146,19 +146,19 @@ internal partial class Module1
 
 	internal static unsafe void SetRegionListProgram(CRegionList* list, CProgram* pProgram)
 	{
-		CRegion* region = *(CRegion**)list;
+		CRegion* region = (CRegion*)*(uint*)list;
 		if (region == null)
 		{
 			return;
 		}
 		do
 		{
-			CSegment* segment = *(CSegment**)((sbyte*)region + 8);
+			CSegment* segment = (CSegment*)*(uint*)((sbyte*)region + 8);
 			if (segment != null)
 			{
 				do
 				{
-					*(CProgram**)((sbyte*)segment + 8) = pProgram;
+					*(uint*)((sbyte*)segment + 8) = (uint)pProgram;
 					int nextSegment = *(int*)segment;
 					segment = (CSegment*)nextSegment;
 				}
@@ -177,19 +177,19 @@ internal partial class Module1
 		// memory.
 		while (true)
 		{
-			CMyNode* node = *(CMyNode**)list;
+			CMyNode* node = (CMyNode*)*(uint*)list;
 			if (node == null)
 			{
 				break;
 			}
-			*(CMyNode**)list = *(CMyNode**)node;
+			*(uint*)list = *(uint*)node;
 			bta((CSegmentList*)((sbyte*)node + 8));
 			SegmentCount--;
 			delete((void*)node);
 		}
 		// A false result leaves the destination holding only the regions cloned before the
 		// failure.
-		CRegion* sourceRegion = *(CRegion**)pSource;
+		CRegion* sourceRegion = (CRegion*)*(uint*)pSource;
 		while (sourceRegion != null)
 		{
 			CRegion* copy = CloneRegion(sourceRegion);
@@ -197,7 +197,7 @@ internal partial class Module1
 			{
 				return false;
 			}
-			CMyNode* head = *(CMyNode**)list;
+			CMyNode* head = (CMyNode*)*(uint*)list;
 			if (head != null)
 			{
 				CMyNode* tail = head;
@@ -207,21 +207,21 @@ internal partial class Module1
 					tail = (CMyNode*)next;
 					next = *(int*)tail;
 				}
-				*(CRegion**)tail = copy;
+				*(uint*)tail = (uint)copy;
 			}
 			else
 			{
-				*(CRegion**)list = copy;
+				*(uint*)list = (uint)copy;
 			}
 			*(int*)copy = 0;
-			sourceRegion = *(CRegion**)sourceRegion;
+			sourceRegion = (CRegion*)*(uint*)sourceRegion;
 		}
 		return true;
 	}
 
 	internal static unsafe void FlushRegionSegmentLists(CRegionList* list)
 	{
-		CRegion* region = *(CRegion**)list;
+		CRegion* region = (CRegion*)*(uint*)list;
 		if (region == null)
 		{
 			return;
@@ -237,14 +237,14 @@ internal partial class Module1
 
 	internal static unsafe void UnloadFlaggedRegionSegments(CRegionList* list)
 	{
-		CRegion* region = *(CRegion**)list;
+		CRegion* region = (CRegion*)*(uint*)list;
 		if (region == null)
 		{
 			return;
 		}
 		do
 		{
-			CSegment* segment = *(CSegment**)((sbyte*)region + 8);
+			CSegment* segment = (CSegment*)*(uint*)((sbyte*)region + 8);
 			if (segment != null)
 			{
 				do
@@ -287,12 +287,12 @@ internal partial class Module1
 	{
 		while (true)
 		{
-			CMyNode* node = *(CMyNode**)list;
+			CMyNode* node = (CMyNode*)*(uint*)list;
 			if (node == null)
 			{
 				break;
 			}
-			*(CMyNode**)list = *(CMyNode**)node;
+			*(uint*)list = *(uint*)node;
 			aey--;
 			delete((void*)node);
 		}
@@ -313,16 +313,16 @@ internal partial class Module1
 	{
 		while (true)
 		{
-			CMyNode* node = *(CMyNode**)list;
+			CMyNode* node = (CMyNode*)*(uint*)list;
 			if (node == null)
 			{
 				break;
 			}
-			*(CMyNode**)list = *(CMyNode**)node;
+			*(uint*)list = *(uint*)node;
 			aey--;
 			delete((void*)node);
 		}
-		CSection* sourceSection = *(CSection**)pSource;
+		CSection* sourceSection = (CSection*)*(uint*)pSource;
 		while (sourceSection != null)
 		{
 			CSection* copy = brf(sourceSection);
@@ -330,7 +330,7 @@ internal partial class Module1
 			{
 				return false;
 			}
-			CMyNode* head = *(CMyNode**)list;
+			CMyNode* head = (CMyNode*)*(uint*)list;
 			if (head != null)
 			{
 				CMyNode* tail = head;
@@ -340,21 +340,21 @@ internal partial class Module1
 					tail = (CMyNode*)next;
 					next = *(int*)tail;
 				}
-				*(CSection**)tail = copy;
+				*(uint*)tail = (uint)copy;
 			}
 			else
 			{
-				*(CSection**)list = copy;
+				*(uint*)list = (uint)copy;
 			}
 			*(int*)copy = 0;
-			sourceSection = *(CSection**)sourceSection;
+			sourceSection = (CSection*)*(uint*)sourceSection;
 		}
 		return true;
 	}
 
 	internal static unsafe void ComputeSectionOffsets(CSectionList* list)
 	{
-		CSection* section = *(CSection**)list;
+		CSection* section = (CSection*)*(uint*)list;
 		if (section == null)
 		{
 			return;
@@ -441,7 +441,7 @@ internal partial class Module1
 
 	internal static unsafe void SetSegmentProgram(CSegment* segment, CProgram* pProgram)
 	{
-		*(CProgram**)((sbyte*)segment + 8) = pProgram;
+		*(uint*)((sbyte*)segment + 8) = (uint)pProgram;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -455,15 +455,15 @@ internal partial class Module1
 	{
 		// The segment is detached from the list, but its link still points to the new head. The
 		// caller owns the returned segment.
-		CSegment* segment = (CSegment*)(*(CMyNode**)list);
+		CSegment* segment = (CSegment*)((CMyNode*)*(uint*)list);
 		if (segment != null)
 		{
-			*(CSegment**)list = *(CSegment**)segment;
+			*(uint*)list = *(uint*)segment;
 		}
 		return segment;
 	}
 
-	internal static unsafe uint GetBeamValue(CBeam* beam)
+	internal static unsafe uint GetBeamStartOffset(CBeam* beam)
 	{
 		return *(uint*)((sbyte*)beam + 392);
 	}
@@ -519,7 +519,7 @@ internal partial class Module1
 		{
 			bsu(segment);
 		}
-		return *(CSegmentTool**)((sbyte*)segment + 1700);
+		return (CSegmentTool*)*(uint*)((sbyte*)segment + 1700);
 	}
 
 	internal static unsafe void SetSegmentMix(CSegment* segment, CMix* pMix)
@@ -548,14 +548,14 @@ internal partial class Module1
 
 	internal static unsafe void SetSegmentListProgram(CSegmentList* list, CProgram* pProgram)
 	{
-		CSegment* segment = *(CSegment**)list;
+		CSegment* segment = (CSegment*)*(uint*)list;
 		if (segment == null)
 		{
 			return;
 		}
 		do
 		{
-			*(CProgram**)((sbyte*)segment + 8) = pProgram;
+			*(uint*)((sbyte*)segment + 8) = (uint)pProgram;
 			int next = *(int*)segment;
 			segment = (CSegment*)next;
 		}
@@ -568,7 +568,7 @@ internal partial class Module1
 		// The destination is emptied first. If a clone fails partway, false is returned and the
 		// segments copied so far stay in the list.
 		bta(list);
-		CSegment* sourceSegment = *(CSegment**)pSource;
+		CSegment* sourceSegment = (CSegment*)*(uint*)pSource;
 		while (sourceSegment != null)
 		{
 			CSegment* copy = CloneSegment(sourceSegment);
@@ -578,7 +578,7 @@ internal partial class Module1
 			}
 			// The tail is found by walking from the head for every append, so copying n items
 			// takes quadratic time. This keeps the source order.
-			CMyNode* head = *(CMyNode**)list;
+			CMyNode* head = (CMyNode*)*(uint*)list;
 			if (head != null)
 			{
 				CMyNode* tail = head;
@@ -588,21 +588,21 @@ internal partial class Module1
 					tail = (CMyNode*)next;
 					next = *(int*)tail;
 				}
-				*(CSegment**)tail = copy;
+				*(uint*)tail = (uint)copy;
 			}
 			else
 			{
-				*(CSegment**)list = copy;
+				*(uint*)list = (uint)copy;
 			}
 			*(int*)copy = 0;
-			sourceSegment = *(CSegment**)sourceSegment;
+			sourceSegment = (CSegment*)*(uint*)sourceSegment;
 		}
 		return true;
 	}
 
 	internal static unsafe void UnloadFlaggedSegmentList(CSegmentList* list)
 	{
-		CSegment* segment = *(CSegment**)list;
+		CSegment* segment = (CSegment*)*(uint*)list;
 		if (segment == null)
 		{
 			return;
@@ -664,7 +664,7 @@ internal partial class Module1
 		// the string, not from offset.
 		if (*(int*)((sbyte*)str + 4) != 0 && offset < *(uint*)((sbyte*)str + 8))
 		{
-			sbyte* start = *(sbyte**)str;
+			sbyte* start = (sbyte*)*(uint*)str;
 			sbyte* current = start + offset;
 			sbyte character = *current;
 			while (character != 0)
@@ -718,7 +718,7 @@ internal partial class Module1
 	{
 		// Any existing contents are discarded, not preserved. A size of 0 leaves the string with
 		// no buffer at all.
-		sbyte* buffer = *(sbyte**)str;
+		sbyte* buffer = (sbyte*)*(uint*)str;
 		if (buffer != null)
 		{
 			delete((void*)buffer);
@@ -730,7 +730,7 @@ internal partial class Module1
 		{
 			*(int*)((sbyte*)str + 4) = (int)size;
 			void* memory = @new(size);
-			*(void**)str = memory;
+			*(uint*)str = (uint)memory;
 			*(sbyte*)memory = 0;
 			*(int*)((sbyte*)str + 8) = 0;
 		}
@@ -738,7 +738,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetStringAt(TiXmlString* str, uint index)
 	{
-		return *(sbyte**)str + index;
+		return (sbyte*)*(uint*)str + index;
 	}
 
 	internal static unsafe TiXmlOutStream* WriteToStream(TiXmlOutStream* stream, sbyte* @in)
@@ -767,12 +767,12 @@ internal partial class Module1
 
 	internal static unsafe TiXmlNode* GetFirstChild(TiXmlNode* node)
 	{
-		return *(TiXmlNode**)((sbyte*)node + 20);
+		return (TiXmlNode*)*(uint*)((sbyte*)node + 20);
 	}
 
 	internal static unsafe TiXmlNode* GetNextSibling(TiXmlNode* node)
 	{
-		return *(TiXmlNode**)((sbyte*)node + 44);
+		return (TiXmlNode*)*(uint*)((sbyte*)node + 44);
 	}
 
 	internal static unsafe TiXmlDocument* ToDocument(TiXmlNode* node)
@@ -826,7 +826,7 @@ internal partial class Module1
 
 	internal static unsafe TiXmlAttribute* GetNextAttribute(TiXmlAttributeSet* set)
 	{
-		TiXmlAttribute* next = *(TiXmlAttribute**)((sbyte*)set + 44);
+		TiXmlAttribute* next = (TiXmlAttribute*)*(uint*)((sbyte*)set + 44);
 		// The set works as the sentinel of a circular list, so reaching the set itself means there
 		// are no more attributes.
 		TiXmlAttribute* result = ((void*)next != (void*)set) ? next : null;
@@ -841,22 +841,22 @@ internal partial class Module1
 
 	internal static unsafe TiXmlHandle* SetHandleNode(TiXmlHandle* handle, TiXmlNode* node)
 	{
-		*(TiXmlNode**)handle = node;
+		*(uint*)handle = (uint)node;
 		return handle;
 	}
 
 	internal static unsafe void FreeStringBuffer(TiXmlBase.StringToBuffer* buffer)
 	{
-		delete(*(void**)buffer);
+		delete((void*)*(uint*)buffer);
 	}
 
 	internal static unsafe TiXmlNode* GetNextChildOf(TiXmlNode* node, TiXmlNode* previous)
 	{
 		if (previous == null)
 		{
-			return *(TiXmlNode**)((sbyte*)node + 20);
+			return (TiXmlNode*)*(uint*)((sbyte*)node + 20);
 		}
-		return *(TiXmlNode**)((sbyte*)previous + 44);
+		return (TiXmlNode*)*(uint*)((sbyte*)previous + 44);
 	}
 
 	internal static unsafe TiXmlNode* GetNextChild(TiXmlNode* node, sbyte* value, TiXmlNode* previous)
@@ -875,13 +875,13 @@ internal partial class Module1
 
 	internal static unsafe TiXmlHandle* FirstChildByValue(TiXmlHandle* handle, TiXmlHandle* result, sbyte* value)
 	{
-		TiXmlNode* node = *(TiXmlNode**)handle;
+		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
 			TiXmlNode* child = buj(node, value);
 			if (child != null)
 			{
-				*(TiXmlNode**)result = child;
+				*(uint*)result = (uint)child;
 				return result;
 			}
 		}
@@ -891,13 +891,13 @@ internal partial class Module1
 
 	internal static unsafe TiXmlHandle* FirstChildElement(TiXmlHandle* handle, TiXmlHandle* result)
 	{
-		TiXmlNode* node = *(TiXmlNode**)handle;
+		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
 			TiXmlElement* child = bwc(node);
 			if (child != null)
 			{
-				*(TiXmlElement**)result = child;
+				*(uint*)result = (uint)child;
 				return result;
 			}
 		}
@@ -907,13 +907,13 @@ internal partial class Module1
 
 	internal static unsafe TiXmlHandle* FirstChildElement(TiXmlHandle* handle, TiXmlHandle* result, sbyte* value)
 	{
-		TiXmlNode* node = *(TiXmlNode**)handle;
+		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
 			TiXmlElement* child = bwc(node, value);
 			if (child != null)
 			{
-				*(TiXmlElement**)result = child;
+				*(uint*)result = (uint)child;
 				return result;
 			}
 		}
@@ -923,7 +923,7 @@ internal partial class Module1
 
 	internal static unsafe TiXmlHandle* NthChildByValue(TiXmlHandle* handle, TiXmlHandle* result, sbyte* value, int index)
 	{
-		TiXmlNode* node = *(TiXmlNode**)handle;
+		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
 			TiXmlNode* child = buj(node, value);
@@ -937,7 +937,7 @@ internal partial class Module1
 			}
 			if (child != null)
 			{
-				*(TiXmlNode**)result = child;
+				*(uint*)result = (uint)child;
 				return result;
 			}
 		}
@@ -947,7 +947,7 @@ internal partial class Module1
 
 	internal static unsafe TiXmlHandle* NthChildElement(TiXmlHandle* handle, TiXmlHandle* result, sbyte* value, int index)
 	{
-		TiXmlNode* node = *(TiXmlNode**)handle;
+		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
 			TiXmlElement* child = bwc(node, value);
@@ -959,7 +959,7 @@ internal partial class Module1
 			}
 			if (child != null)
 			{
-				*(TiXmlElement**)result = child;
+				*(uint*)result = (uint)child;
 				return result;
 			}
 		}
@@ -982,7 +982,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAttributeDocument(TiXmlAttribute* attribute, TiXmlDocument* doc)
 	{
-		*(TiXmlDocument**)((sbyte*)attribute + 12) = doc;
+		*(uint*)((sbyte*)attribute + 12) = (uint)doc;
 	}
 
 	internal static unsafe int GetDocumentFlags(TiXmlDocument* document)
@@ -997,7 +997,7 @@ internal partial class Module1
 
 	internal static unsafe TiXmlParsingData* InitParsingData(TiXmlParsingData* data, sbyte* start, int _tabsize, int row, int col)
 	{
-		*(sbyte**)((sbyte*)data + 8) = start;
+		*(uint*)((sbyte*)data + 8) = (uint)start;
 		*(int*)((sbyte*)data + 12) = _tabsize;
 		*(int*)data = row;
 		*(int*)((sbyte*)data + 4) = col;
@@ -1013,7 +1013,7 @@ internal partial class Module1
 		{
 			int row = *(int*)data;
 			int col = *(int*)((sbyte*)data + 4);
-			sbyte* current = *(sbyte**)((sbyte*)data + 8);
+			sbyte* current = (sbyte*)*(uint*)((sbyte*)data + 8);
 			while (current < now)
 			{
 				switch (*current)
@@ -1056,7 +1056,7 @@ internal partial class Module1
 			}
 			*(int*)data = row;
 			*(int*)((sbyte*)data + 4) = col;
-			*(sbyte**)((sbyte*)data + 8) = current;
+			*(uint*)((sbyte*)data + 8) = (uint)current;
 		}
 	}
 
@@ -1135,12 +1135,12 @@ internal partial class Module1
 
 	internal static unsafe CBeam* GetSegmentBeam(CSegment* segment)
 	{
-		return *(CBeam**)((sbyte*)segment + 12);
+		return (CBeam*)*(uint*)((sbyte*)segment + 12);
 	}
 
 	internal static unsafe CProgram* GetSegmentProgram(CSegment* segment)
 	{
-		return *(CProgram**)((sbyte*)segment + 8);
+		return (CProgram*)*(uint*)((sbyte*)segment + 8);
 	}
 
 	internal static unsafe IDirectMusicTool8* AsDirectMusicTool8(IDirectMusicTool8* tool)
@@ -1287,7 +1287,7 @@ internal partial class Module1
 
 	internal static unsafe void CloseWaveAnalyzer(WaveAnal* analyzer)
 	{
-		void* handle = *(void**)analyzer;
+		void* handle = (void*)*(uint*)analyzer;
 		if (handle != null)
 		{
 			CloseHandle(handle);
