@@ -164,7 +164,7 @@ namespace FenreTix
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public unsafe bool IsBeamBlocked(int nUnit, int nBeam) { return Module1.IsBeamBlocked(m_prog, (uint) nUnit, (uint) nBeam);
+        public unsafe bool IsBeamBlocked(int nUnit, int nBeam) { return Module1.IsBeamTriggered(m_prog, (uint) nUnit, (uint) nBeam);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -299,7 +299,7 @@ namespace FenreTix
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool VideoPlaying() { return Module1.VideoPlaying(m_prog); }
 
-        public unsafe void TriggerAdvance() { Module1.TriggerAdvance(m_prog); }
+        public unsafe void TriggerAdvance() { Module1.PulseSpecialBeam(m_prog); }
 
         public unsafe string GetDirName() { 
           return new string((sbyte*) ((int) m_prog + 2404L));
