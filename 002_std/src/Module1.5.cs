@@ -918,6 +918,16 @@ internal static unsafe partial class Module1
 
     internal static int ProcessSamples(CProgram* a, double SampleTime, byte* pBuffer, int BufferLen)
     {
+        // While recording, the samples are kept for DoRecord to write to the record file.
+        EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
+        System.IO.MemoryStream pending = HandleObject<System.IO.MemoryStream>(*(uint*)((byte*)a + 4428));
+        if (*((byte*)a + 4420) != 0 && pending != null)
+        {
+            byte[] samples = new byte[BufferLen];
+            Marshal.Copy((IntPtr)pBuffer, samples, 0, BufferLen);
+            pending.Write(samples, 0, BufferLen);
+        }
+        LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         return 0;
     }
 

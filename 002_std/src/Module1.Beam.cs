@@ -123,7 +123,7 @@ internal static unsafe partial class Module1
     {
         CProgram* p = GetBeamProgram(b);
         DirectMusicPerformance performance = BeamPerformance(b);
-        if (performance == null || *((byte*)p + 1160) == 0)
+        if (performance == null)
             return false;
         CSection* section = GetProgramSection(p);
         CRegion* region = section != null ? FindRegion(b, GetSectionName(section)) : null;

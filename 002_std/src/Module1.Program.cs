@@ -231,10 +231,12 @@ internal static unsafe partial class Module1
     {
         *((byte*)a + 1121) = 1;
         *((byte*)a + 1162) = 0;
+        if (*(int*)((byte*)a + 4424) == RecordDisabled)
+            *(int*)((byte*)a + 4424) = RecordReady;
         CSection* first = GetFirstSection(GetSectionList(a));
         if (first != null)
             PlaySection(a, MusicTime(a), (int)GetSectionName(first));
-        if (bActivateVideo && HasVideoOption(a))
+        if (bActivateVideo)
             ActivateVideo(a);
     }
 
@@ -292,9 +294,10 @@ internal static unsafe partial class Module1
                     *((byte*)a + 1162) = 1;
                 }
             }
-            for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
-                ServiceBeam(b, now);
         }
+        if (*((byte*)a + 2689) != 0)
+            for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
+                ServiceBeam(b, MusicTime(a));
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
     }
 
@@ -310,20 +313,30 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Stops the current section at mt: the beams' segment states end there; the beams keep
-    /// running, so a section that starts again plays them on.
+    /// Stops the current section at mt: the beams' segment states end there, and the beams that
+    /// ran keep that (57) for the section that starts again.
     /// </summary>
     internal static void bnt(CProgram* a, int mt)
     {
         *((byte*)a + 1160) = 0;
         EndBeams(a, mt);
+        for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
+        {
+            if (IsBeamActive(b))
+                SaveBeamState(b);
+            *((byte*)b + 56) = 0;
+        }
     }
 
     /// <summary>
-    /// After a section change the beams that follow sections play the new section from its start.
+    /// After a section change the beams that ran before a stop run again, and the beams that
+    /// follow sections play the new section from its start.
     /// </summary>
     internal static void box(CProgram* a)
     {
+        for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
+            if (IsBeamSaved(b))
+                RestoreBeamState(b);
         ResetBeams(a, *(int*)((byte*)a + 1144));
     }
 
@@ -335,7 +348,10 @@ internal static unsafe partial class Module1
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         bnt(a, mt != 0 ? mt : MusicTime(a));
         for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
+        {
             StopPlayback(b);
+            *((byte*)b + 57) = 0;
+        }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
     }
 

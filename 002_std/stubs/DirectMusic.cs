@@ -106,10 +106,16 @@ internal sealed class DirectMusicPerformance
         return new DirectMusicSegmentState { Segment = segment, Start = start, End = start + Math.Max(0, length - offset), Offset = offset };
     }
 
+    /// <summary>
+    /// Ends a segment state at a time; one stopped before it starts never plays.
+    /// </summary>
     internal void Stop(DirectMusicSegmentState state, int at)
     {
-        if (state != null && at < state.End)
-            state.End = Math.Max(at, state.Start);
+        if (state == null || at >= state.End)
+            return;
+        state.End = at;
+        if (at < state.Start)
+            state.Start = at;
     }
 
     internal bool IsPlaying(DirectMusicSegmentState state)

@@ -419,11 +419,16 @@ internal static unsafe partial class Module1
     // ---- winmm: RIFF files (HMMIO is a handle into the table above) ----
     const uint MMIO_CREATERIFF = 0x20, MMIO_DIRTY = 0x10000000;
 
-    internal static uint mmioOpenA(sbyte* name)
+    /// <summary>
+    /// Opens a file for mmio: MMIO_CREATE (0x1000) makes it new, else it is opened for reading and
+    /// writing.
+    /// </summary>
+    internal static uint mmioOpenA(sbyte* name, void* info, uint flags)
     {
         try
         {
-            return NewHandle(File.Create(AnsiString(name)));
+            string path = AnsiString(name);
+            return NewHandle((flags & 0x1000) != 0 ? File.Create(path) : File.Open(path, FileMode.Open, FileAccess.ReadWrite));
         }
         catch (IOException) { return 0; }
         catch (UnauthorizedAccessException) { return 0; }

@@ -25,8 +25,8 @@ namespace FenreTix
         ~MProgram() { Dispose(false); }
 
         /// <summary>
-        /// Uninstalls the program and frees what it owns: its audio engine, beams, sections,
-        /// collections, notes, an open recording and the program itself.
+        /// Uninstalls the program and frees what it owns: its video and freestyle media, audio
+        /// engine, beams, sections, collections, notes, an open recording and the program itself.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing)
         {
@@ -34,6 +34,8 @@ namespace FenreTix
           if (cProgramPtr == null) return;
           m_prog = null;
           Module1.UninstallProgram(cProgramPtr);
+          Module1.DeactivateVideo(cProgramPtr);
+          Module1.RemoveFreestyleMedia(cProgramPtr);
           CAudio* audio = Module1.GetProgramAudio(cProgramPtr);
           if (audio != null) Module1.ReleaseAudioRef(audio);
           CBeam* beam;
@@ -114,12 +116,27 @@ namespace FenreTix
         /// </summary>
         public unsafe void StopPerformance() { Module1.StopSong(m_prog, 0); }
 
-        public void StartRecording() { throw new NotImplementedException(); } // issue 6
+        /// <summary>
+        /// Starts recording what the song plays to a new record file.
+        /// </summary>
+        public unsafe void StartRecording() { Module1.StartRecording(m_prog); }
 
-        public void SetVideoOwner(uint hWnd, int nWidth, int nHeight) { throw new NotImplementedException(); } // issue 7
+        /// <summary>
+        /// Shows the song's video in a window of the player at the window's size.
+        /// </summary>
+        public unsafe void SetVideoOwner(uint hWnd, int nWidth, int nHeight)
+        {
+          DirectShowVideo video = Module1.ProgramVideo(m_prog);
+          if (video == null) return;
+          video.Owner = hWnd;
+          video.SetWindowPosition(0, 0, nWidth, nHeight);
+        }
 
-        public void ResizeVideo(int nWidth, int nHeight) { throw new NotImplementedException(); } // issue 7
+        public unsafe void ResizeVideo(int nWidth, int nHeight)
+        {
+          Module1.ProgramVideo(m_prog)?.SetWindowPosition(0, 0, nWidth, nHeight);
+        }
 
-        public uint RemoveFreestyleMedia() { throw new NotImplementedException(); } // issue 7
+        public unsafe uint RemoveFreestyleMedia() { return Module1.RemoveFreestyleMedia(m_prog); }
     }
 }
