@@ -28,6 +28,21 @@ namespace GalnoFen.Tests
         }
 
         [Fact]
+        public void InJukeboxModeTheSongIsOverAtTheEndOfItsLastSection()
+        {
+            var global = new MGlobal();
+            string hb = TestSong.Write(TestSong.NewFolder(), "Short", "Name=\"Short\" NominalBPM=\"240\"",
+                "<Sections><Section Name=\"A\" Length=\"3072\"/></Sections>");
+            MProgram program = TestSong.Play(hb);
+            program.EnableJukeboxMode(true);
+            Assert.False(program.JukeboxSongOver());
+            Thread.Sleep(1300);
+            Assert.True(program.JukeboxSongOver());
+            Assert.False(program.IsPlaying());
+            program.Dispose();
+        }
+
+        [Fact]
         public void SegmentWithEndTimeOnePlaysAsLongAsItsWav()
         {
             var global = new MGlobal();
