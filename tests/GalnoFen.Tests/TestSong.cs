@@ -11,9 +11,16 @@ namespace GalnoFen.Tests
     /// </summary>
     static class TestSong
     {
+        static readonly string s_root = Path.Combine(Path.GetTempPath(), "galnofen-test-" + Guid.NewGuid().ToString("N"));
+
+        static TestSong()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(s_root, true);
+        }
+
         public static string NewFolder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "galnofen-test-" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(s_root, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
         }

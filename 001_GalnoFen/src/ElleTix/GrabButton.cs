@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ElleTix
+namespace GalnoFen
 {
 	/// <summary>
 	/// Summary description for GrabButton.
@@ -56,8 +56,6 @@ namespace ElleTix
 
 		protected override void OnPaint (PaintEventArgs pevent)
 		{
-			FourStateButton nParentButton	= this.Parent as FourStateButton;
-
 			// Highlight takes priority over hover, hover over the default look.
 			if ( m_bHighlight )
 			{
@@ -69,29 +67,14 @@ namespace ElleTix
 				SolidBrush GrabButtonBrush = new SolidBrush(HBMainWin.GrabButtonColor);
 				pevent.Graphics.FillRectangle(GrabButtonBrush, ClientRectangle);
 			}
-			else if ( nParentButton == null )
+			else
 			{
 				SolidBrush nBrush	= new SolidBrush( Color.White );
 				pevent.Graphics.FillRectangle(nBrush, ClientRectangle);
 			}
-			else
-			{
-				// Draw the image onto this button.
-				pevent.Graphics.DrawImage(nParentButton.CurrentImage, 0, 0, this.Bounds, GraphicsUnit.Pixel);
-			}
 
 			StringFormat s		= new StringFormat();
 			s.Alignment			= StringAlignment.Center;
-
-			// Caption alignment follows the parent's lower-corner side, centred otherwise.
-			if ( nParentButton != null )
-			{
-				if ( nParentButton.LowerLeft )
-					s.Alignment		= StringAlignment.Far;
-
-				if ( nParentButton.LowerRight )
-					s.Alignment		= StringAlignment.Near;
-			}
 
 			SolidBrush fontBrush	= new SolidBrush(Color.Black);
 
@@ -100,9 +83,9 @@ namespace ElleTix
 
 		protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs mevent)
 		{
-			// Drag start and release are handed to the main form; when the button sits on any
-			// other form, press and release act as a plain button.
-			HBMainWin frmMain = FindForm() as HBMainWin;
+			// Drag start and release are handed to a form that floats palette items; when the
+			// button sits on any other form, press and release act as a plain button.
+			IPaletteTarget frmMain = FindForm() as IPaletteTarget;
 			if (frmMain != null)
 			{
 				frmMain.StartFloater(this, -1);
@@ -113,7 +96,7 @@ namespace ElleTix
 
 		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs mevent)
 		{
-			HBMainWin frmMain = FindForm() as HBMainWin;
+			IPaletteTarget frmMain = FindForm() as IPaletteTarget;
 			if (frmMain != null)
 			{
 				frmMain.ReleaseFloater(this);

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Windows.Forms;
 
-namespace ElleTix
+namespace GalnoFen
 {
 
 	public class ListViewItemComparer : IComparer

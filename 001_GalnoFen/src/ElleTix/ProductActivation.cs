@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ElleTix
+namespace GalnoFen
 {
 	/// <summary>
 	/// Asks for the serial number and for manual or automatic activation. Manual and SerialNumber

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ElleTix
+namespace GalnoFen
 {
 	/// <summary>
 	/// Shows an activation error. OK closes with DialogResult.OK and Retry with DialogResult.Retry,

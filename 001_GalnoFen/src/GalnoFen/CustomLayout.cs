@@ -346,10 +346,10 @@ namespace GalnoFen {
          }
 
          if (bEnter) {
-            m_ActiveSong.Program.BeamOn(HBMainWin.BLOCK_MOUSE, nCLUnit, nLogical);
+            m_ActiveSong.Program.BeamOn((int)HBMainWin.BLOCK_MOUSE, nCLUnit, nLogical);
          }
          else {
-            m_ActiveSong.Program.BeamOff(HBMainWin.BLOCK_MOUSE, nCLUnit, nLogical);
+            m_ActiveSong.Program.BeamOff((int)HBMainWin.BLOCK_MOUSE, nCLUnit, nLogical);
          }
       }
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms.Design;
-using JalvaroNextGen_Back;
 
 namespace GalnoFen
 {

@@ -201,7 +201,7 @@ namespace GalnoFen
        try {
          // Marks this unit's window as open in the registry; failures are ignored so a locked
          // registry never stops the window from loading.
-         RegistryKey jalvaroKey = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.JALVARO_SUBKEY);
+         RegistryKey jalvaroKey = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.BEAMZ_SUBKEY);
          int value = 1;
          if (m_nUnit == 3)
            jalvaroKey.SetValue("Unit3WinOpen",value,RegistryValueKind.DWord);
@@ -254,7 +254,7 @@ namespace GalnoFen
       try {
          // Each value has its own try, so one missing or non-integer entry keeps its default
          // without losing the others; a missing key is caught by the outer try.
-         RegistryKey jalvaroKey = Registry.CurrentUser.OpenSubKey("Software").OpenSubKey(HBMainWin.JALVARO_SUBKEY);
+         RegistryKey jalvaroKey = Registry.CurrentUser.OpenSubKey("Software").OpenSubKey(HBMainWin.BEAMZ_SUBKEY);
  
          if ( m_nUnit == 3 )
          {
@@ -409,7 +409,7 @@ namespace GalnoFen
          m_nWinHeight = Bounds.Height;
 
          try {
-           RegistryKey jalvaroKey = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.JALVARO_SUBKEY);
+           RegistryKey jalvaroKey = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.BEAMZ_SUBKEY);
 
          if ( m_nUnit == 3 )
          {
@@ -672,7 +672,7 @@ namespace GalnoFen
 
     public void SetMouseBlockedBeam(int nUnit, int nBeam, bool bEnter)
     {
-       HBMainWin.s_Global.ChangeBeam(HBMainWin.BLOCK_MOUSE,nUnit,nBeam,bEnter);
+       HBMainWin.s_Global.ChangeBeam((int)HBMainWin.BLOCK_MOUSE,nUnit,nBeam,bEnter);
     }
   }
 }

@@ -149,18 +149,18 @@ namespace GalnoFen
 			s_Latency = 10,
 			s_Period = 3;
 		public static Image
-			s_DisabledBitmap = Properties.Resources.beamz_UI_2013_disabled,
-			s_ReadyBitmap = Properties.Resources.beamz_UI_2013_ready,
-			s_SelectedBitmap = Properties.Resources.beamz_UI_2013_highlight,
-			s_ActiveBitmap = Properties.Resources.beamz_UI_2013_active,
-			s_FreestyleImpBitmap = Properties.Resources.beamz_UI_2013_freestyle_import,
-			s_FreestyleOnlyBitmap = Properties.Resources.beamz_UI_2013_freestyle_only,
-			s_NotesOnlyBitmap = Properties.Resources.beamz_UI_2013_notes_only,
-			s_StopHighlightBitmap = Properties.Resources.beamz_UI_2013_stop_highlight,
-			s_FreestyleRemBitmap = Properties.Resources.beamz_UI_2013_freestyle_remove,
-			s_FreestyleRemHLBitmap = Properties.Resources.beamz_UI_2013_freestyle_remove_highlight,
-			s_ReadyBitmap10X = Properties.Resources.beamz_UI_2013_disabled_10x,
-			s_ActiveBitmap10X = Properties.Resources.beamz_UI_2013_active_10x;
+			s_DisabledBitmap = Properties.Resources.jalvaro_UI_2013_disabled,
+			s_ReadyBitmap = Properties.Resources.jalvaro_UI_2013_ready,
+			s_SelectedBitmap = Properties.Resources.jalvaro_UI_2013_highlight,
+			s_ActiveBitmap = Properties.Resources.jalvaro_UI_2013_active,
+			s_FreestyleImpBitmap = Properties.Resources.jalvaro_UI_2013_freestyle_import,
+			s_FreestyleOnlyBitmap = Properties.Resources.jalvaro_UI_2013_freestyle_only,
+			s_NotesOnlyBitmap = Properties.Resources.jalvaro_UI_2013_notes_only,
+			s_StopHighlightBitmap = Properties.Resources.jalvaro_UI_2013_stop_highlight,
+			s_FreestyleRemBitmap = Properties.Resources.jalvaro_UI_2013_freestyle_remove,
+			s_FreestyleRemHLBitmap = Properties.Resources.jalvaro_UI_2013_freestyle_remove_highlight,
+			s_ReadyBitmap10X = Properties.Resources.jalvaro_UI_2013_disabled_10x,
+			s_ActiveBitmap10X = Properties.Resources.jalvaro_UI_2013_active_10x;
 		public static Bitmap s_FloodedBitmap = null, s_BlackBitmap = null;
 
 		public static uint
@@ -410,30 +410,30 @@ namespace GalnoFen
         public static bool GetScreenSaverActive() 
 		{
 			bool bResult = false;
-            SystemParametersInfo(SPI_GETSCREENSAVERACTIVE, 0, ref bResult, 0);
+            try { SystemParametersInfo(SPI_GETSCREENSAVERACTIVE, 0, ref bResult, 0); } catch (TypeLoadException) { }
 			return bResult;
 		}
 		public static bool GetScreenSaverRunning() 
 		{
 			bool bResult = false;
-            SystemParametersInfo(SPI_GETSCREENSAVERRUNNING, 0, ref bResult, 0);
+            try { SystemParametersInfo(SPI_GETSCREENSAVERRUNNING, 0, ref bResult, 0); } catch (TypeLoadException) { }
 			return bResult;
 		}
         public static int GetScreenSaverTimeout() 
 		{
 			int nResult = 0;
-            SystemParametersInfo(SPI_GETSCREENSAVERTIMEOUT, 0, ref nResult, 0);
+            try { SystemParametersInfo(SPI_GETSCREENSAVERTIMEOUT, 0, ref nResult, 0); } catch (TypeLoadException) { }
 			return(nResult);
 		}
         public static void SetScreenSaverActive(int Active) 
 		{
 			int nResult = 0;
-			SystemParametersInfo(SPI_SETSCREENSAVERACTIVE, Active, ref nResult, SPIF_SENDWININICHANGE);
+			try { SystemParametersInfo(SPI_SETSCREENSAVERACTIVE, Active, ref nResult, SPIF_SENDWININICHANGE); } catch (TypeLoadException) { }
 		}
         public static void SetScreenSaverTimeout(int nTimeout) 
 		{
 			int nResult = 0;
-			SystemParametersInfo(SPI_SETSCREENSAVERTIMEOUT, nTimeout, ref nResult, SPIF_SENDWININICHANGE);
+			try { SystemParametersInfo(SPI_SETSCREENSAVERTIMEOUT, nTimeout, ref nResult, SPIF_SENDWININICHANGE); } catch (TypeLoadException) { }
 		}
 
         /// <summary>
@@ -1520,7 +1520,8 @@ namespace GalnoFen
 			m_ActiveSong = null;
 			m_ActivePlaylist = null;
 			m_nPlaylistIndex = -1;
-			UnloadSongs(null);
+			if (m_SongLibrary != null)
+				UnloadSongs(null);
 			s_Global.Close();
         }
 
@@ -3662,9 +3663,9 @@ namespace GalnoFen
         }
 
 		private System.ComponentModel.IContainer components;
-		private HBLabel labelProgram;
-		private HBLabel labelSongPos;
-		private HBLabel labelSectionTime;
+		private HBTextBox labelProgram;
+		private HBTextBox labelSongPos;
+		private HBTextBox labelSectionTime;
 		private FourStateButton buttonPlaylistNext;
 		private FourStateButton buttonPlaylistPrev;
 		private FourStateButton buttonSongs;
@@ -3676,7 +3677,7 @@ namespace GalnoFen
 		private System.Windows.Forms.ContextMenuStrip contextMenuToolsLayout;
 		private System.Windows.Forms.ToolStripMenuItem saveCustomChangesToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem cancelCustomChangesToolStripMenuItem;
-		private HBLabel labelSongTime;
+		private HBTextBox labelSongTime;
 		private FourStateButton buttonCustomLayout;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
 		private System.Windows.Forms.ToolStripMenuItem useCustomPresetToolStripMenuItem;
@@ -3695,9 +3696,9 @@ namespace GalnoFen
 		private HBPanel panel4;
 		private FreestyleButton buttonFreestyleDrop;
 		private SongNotesButton buttonComposerNotes;
-		private HBLabel buttonGetMoreSongs;
-		private HBLabel buttonGetFreeSongs;
-		private HBLabel labelPlaylist;
+		private HBTextBox buttonGetMoreSongs;
+		private HBTextBox buttonGetFreeSongs;
+		private HBTextBox labelPlaylist;
 		private System.Windows.Forms.ContextMenuStrip contextMenuHelpLMM;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
@@ -3734,21 +3735,21 @@ namespace GalnoFen
             this.contextMenuHelpLMM = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-            this.labelPlaylist = new HBLabel();
-            this.buttonGetFreeSongs = new HBLabel();
+            this.labelPlaylist = new HBTextBox();
+            this.buttonGetFreeSongs = new HBTextBox();
             this.buttonComposerNotes = new SongNotesButton();
             this.buttonFreestyleDrop = new FreestyleButton();
-            this.labelSongTime = new HBLabel();
+            this.labelSongTime = new HBTextBox();
             this.buttonCustomLayout = new FourStateButton();
             this.buttonTools = new FourStateButton();
             this.buttonSongs = new FourStateButton();
-            this.buttonGetMoreSongs = new HBLabel();
+            this.buttonGetMoreSongs = new HBTextBox();
             this.buttonHelp = new FourStateButton();
             this.buttonPlaylistPrev = new FourStateButton();
             this.buttonPlaylistNext = new FourStateButton();
-            this.labelSectionTime = new HBLabel();
-            this.labelSongPos = new HBLabel();
-            this.labelProgram = new HBLabel();
+            this.labelSectionTime = new HBTextBox();
+            this.labelSongPos = new HBTextBox();
+            this.labelProgram = new HBTextBox();
             this.contextMenuTools.SuspendLayout();
             this.contextMenuToolsLayout.SuspendLayout();
             this.contextMenuHelp.SuspendLayout();

@@ -5,16 +5,6 @@ using System.Drawing;
 
 namespace GalnoFen
 {
-	/// Slider target must be implemented by classes that wants to 
-	/// listen to HBSlider Events
-	public interface ISliderTarget
-	{
-		/// Invoked when slider handle is moved.
-		void OnMoveSlider(HBSlider Sender, float fValueX1000);
-		void OnSliderChanged (HBSlider Sender);
-
-	}
-
 	/// <summary>
 	/// Summary description for HBSlider.
 	/// </summary>

@@ -21,6 +21,13 @@ namespace GalnoFen
 			get { return nRectRefFrame; }
 			set { nRectRefFrame = value; }
 		}
+
+		private StringAlignment nAlignment = StringAlignment.Center;
+		public StringAlignment Alignment
+		{
+			get { return nAlignment; }
+			set { nAlignment = value; Invalidate(); }
+		}
 			
 		public HBTextBox()
 		{
@@ -53,7 +60,7 @@ namespace GalnoFen
 				Width,
 				Height);
 			StringFormat strFormat = new StringFormat();
-			strFormat.Alignment = StringAlignment.Center;
+			strFormat.Alignment = nAlignment;
 			strFormat.LineAlignment = StringAlignment.Center;
 
 			if (bEnabled == true)

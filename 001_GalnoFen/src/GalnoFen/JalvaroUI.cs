@@ -5,7 +5,6 @@ namespace GalnoFen
 	using System.Windows.Forms;
 	using System.Xml.Serialization;
 	using System.Drawing;
-using JalvaroNextGen;
 
 	public class MidiInMsg
 	{

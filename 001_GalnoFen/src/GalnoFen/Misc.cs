@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using com.garnotix.jalvaro;
 
 namespace GalnoFen
 {

@@ -100,7 +100,7 @@ namespace GalnoFen
             {
                 // OpenSubKey returns null when the key is absent; the outer catch then skips
                 // loading any saved folder.
-                rkJalvaro = Registry.CurrentUser.OpenSubKey("Software").OpenSubKey(HBMainWin.JALVARO_SUBKEY);
+                rkJalvaro = Registry.CurrentUser.OpenSubKey("Software").OpenSubKey(HBMainWin.BEAMZ_SUBKEY);
                 object objIOSFolder;
                 try
                 {
@@ -297,7 +297,7 @@ namespace GalnoFen
             {
                 // CreateSubKey opens the key or creates it if absent. Registry failures are
                 // swallowed so that publishing still goes on.
-                rkJalvaro = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.JALVARO_SUBKEY);
+                rkJalvaro = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.BEAMZ_SUBKEY);
                 if (textBoxTargetIOS.Text != string.Empty)
                 {
                     rkJalvaro.SetValue("PublishIOSFolder", textBoxTargetIOS.Text, RegistryValueKind.String);
@@ -986,7 +986,7 @@ namespace GalnoFen
             
             try
             {
-                rkJalvaro = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.JALVARO_SUBKEY);
+                rkJalvaro = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey(HBMainWin.BEAMZ_SUBKEY);
                 if (textBoxConversionOutput.Text != string.Empty)
                 {
                     rkJalvaro.SetValue("ConversionFolder", textBoxConversionOutput.Text, RegistryValueKind.String);

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
-using JalvaroNextGen;
 
 namespace GalnoFen
 {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using com.garnotix.jalvaro;
 using System.Drawing.Text;
 
 namespace GalnoFen
