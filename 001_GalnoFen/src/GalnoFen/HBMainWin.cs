@@ -127,7 +127,7 @@ namespace GalnoFen
 			s_bAutoSave = true,
 			s_bAutoSaveWave = false;
 		public static String
-			s_strAutoSaveFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyMusic) + @"\Beamz",
+			s_strAutoSaveFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyMusic), "Beamz"),
 			s_strLastAutoSaveFile = null,
 			s_strHBFolder = String.Empty;
 		public static String
@@ -1797,7 +1797,7 @@ namespace GalnoFen
 			s_nLeftButtonMode = 0;
 			s_bAutoSave = true;
 			s_bAutoSaveWave = false;
-			s_strAutoSaveFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyMusic) + @"\Beamz";
+			s_strAutoSaveFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyMusic), "Beamz");
 
 			// The default position and size come from the client size of 1230x720 centered on the
 			// primary screen.
@@ -1851,6 +1851,11 @@ namespace GalnoFen
                 try
                 {
                     s_bAllowSwapNHold = ((int)HBData.GetValue("AllowSwapNHold", s_bAllowSwapNHold ? 1 : 0) == 0) ? false : true;
+                }
+                catch { }
+                try
+                {
+                    s_bAutoSave = ((int)HBData.GetValue("AutoSave", s_bAutoSave ? 1 : 0) == 0) ? false : true;
                 }
                 catch { }
                 try
@@ -2475,7 +2480,7 @@ namespace GalnoFen
                     strDT = strDT.Replace(strDT[nIndex], '-');
                     nIndex = strDT.LastIndexOfAny(new char[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' });
                 }
-                String strSong = s_strSaveFolder + @"\" + m_ActiveSong.ToString() + " " + strDT + (s_bAutoSaveWave ? ".wav" : ".mp3");
+                String strSong = Path.Combine(s_strSaveFolder, m_ActiveSong.ToString() + " " + strDT + (s_bAutoSaveWave ? ".wav" : ".mp3"));
                 try
                 {
                     // WAV is written when it is selected or when no MP3 encoder is available. The

@@ -18,7 +18,7 @@ namespace GalnoFen
 		/// </summary>
 		public static bool		HaveMP3Encoder()
 		{
-			string mainAppPath = System.IO.Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+			string mainAppPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
 			string toolPath = mainAppPath + @"\WaveUtils.exe";
 
 			return File.Exists(toolPath);
@@ -47,9 +47,9 @@ namespace GalnoFen
 
 			try
 			{
-				mainAppPath = System.IO.Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+				mainAppPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
 				string toolPath = mainAppPath + @"\WaveUtils.exe";
-				string cmd = "\"" + toolPath + "\"";
+				string cmd = toolPath;
 				// Paths are wrapped in quotes so names with spaces reach the tool as single
 				// arguments.
 				ProcessStartInfo psi = new ProcessStartInfo(cmd, "-h --quiet " + "\"" + strInput + "\"" + " " + "\"" + strOutput + "\"");
