@@ -63,7 +63,6 @@ internal static unsafe partial class Module1
         foreach (int offset in new[] { 32, 40, 44, 96, 112, 384, 392, 396, 732, 748, 756, 760 })
             *(int*)((byte*)d + offset) = *(int*)((byte*)s + offset);
         CopyRegionList(GetBeamRegions(d), GetBeamRegions(s));
-        SetRegionListProgram(GetBeamRegions(d), GetBeamProgram(s));
     }
 
     /// <summary>
