@@ -11,11 +11,13 @@ namespace GalnoFen.Tests
     /// </summary>
     static class TestSong
     {
-        static readonly string s_root = Path.Combine(Path.GetTempPath(), "galnofen-test-" + Guid.NewGuid().ToString("N"));
+        // One folder for the songs of a test run; the last run's is removed when the next starts.
+        static readonly string s_root = Path.Combine(Path.GetTempPath(), "galnofen-test-songs");
 
         static TestSong()
         {
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(s_root, true);
+            if (Directory.Exists(s_root))
+                Directory.Delete(s_root, true);
         }
 
         public static string NewFolder()

@@ -174,6 +174,7 @@ namespace GalnoFen {
          
          Load += new EventHandler(CustomLayout_Load);
          Closing += new CancelEventHandler(CustomLayout_Closing);
+         KeyPreview = true;
          KeyPress += new KeyPressEventHandler(CustomLayout_KeyPress);
       }
 

@@ -155,7 +155,7 @@ namespace GalnoFen
 
                 // The file is always saved with the .hbp extension. The loader filters by
                 // strFileExt, so the two have to agree.
-                myXmlDoc.Save(strFolderPath + "\\" + pl.Name + ".hbp");
+                myXmlDoc.Save(Path.Combine(strFolderPath, pl.Name + ".hbp"));
                 // record success
                 return true;
             }
@@ -172,7 +172,7 @@ namespace GalnoFen
         {
             try
             {
-                File.Delete(strFolderPath + "\\" + pl.Name + ".hbp");
+                File.Delete(Path.Combine(strFolderPath, pl.Name + ".hbp"));
             }
             catch
             {

@@ -524,11 +524,10 @@ namespace GalnoFen
                 // slightly overlap at the bottom.
                 //
                 int nExtraHeight = listViewSongList.ClientSize.Height;
-                // GetItemRect(0) throws when the song library is empty, so this sizing step
-                // assumes at least one song is listed.
-                nExtraHeight -= listViewSongList.GetItemRect(0).Y;
+                // With an empty song library there is no row to measure, and the height is kept.
+                Rectangle rectItem = (listViewSongList.Items.Count > 0) ? listViewSongList.GetItemRect(0) : new Rectangle(0, nExtraHeight, 0, 0);
+                nExtraHeight -= rectItem.Y;
 
-                Rectangle rectItem = listViewSongList.GetItemRect(0);
                 int nItemHeight = rectItem.Height;
 
                 // Reduces the leftover height modulo the row height. A 430 px area below the
@@ -1172,7 +1171,7 @@ namespace GalnoFen
                     // Records the file under the old name before pl.Name changes. A rename without
                     // a later save still writes the new file, because pl.Dirty is set on OK only
                     // if content was saved.
-                    m_RenamedPlaylistFiles.Add(mainWin.PlaylistFolder() + @"\" + pl.Name + ".hbp");
+                    m_RenamedPlaylistFiles.Add(Path.Combine(mainWin.PlaylistFolder(), pl.Name + ".hbp"));
                     pl.Name = rnp.NewName;
                     this.RefreshPlaylists(m_LocalPlaylistLibrary);
                     if (pl == mainWin.m_ActivePlaylist)
