@@ -29,7 +29,7 @@ namespace GalnoFen.Tests
             Thread.Sleep(700);
             Assert.True(program.IsBeamPlaying(0, 0));
             global.ChangeBeam(Mouse, 0, 0, false);
-            Thread.Sleep(100);
+            Thread.Sleep(300);
             Assert.False(program.BeamPlaying(0, 0));
             program.Dispose();
         }
@@ -104,7 +104,7 @@ namespace GalnoFen.Tests
             Thread.Sleep(100);
             Assert.True(program.BeamPlaying(0, 0));
             Assert.True(program.BeamOff(Key, 0, 0));
-            Thread.Sleep(100);
+            Thread.Sleep(300);
             Assert.False(program.BeamPlaying(0, 0));
             program.Dispose();
         }

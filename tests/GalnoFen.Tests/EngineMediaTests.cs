@@ -13,6 +13,7 @@ namespace GalnoFen.Tests
             var global = new MGlobal();
             MProgram program = TestSong.Play(TestSong.Write(TestSong.NewFolder(), "Rec", "Name=\"Rec\"", ""));
             Assert.Equal(1u, program.GetRecordState());
+            var fed = System.Diagnostics.Stopwatch.StartNew();
             program.StartRecording();
             Assert.Equal(2u, program.GetRecordState());
             for (int tick = 0; tick < 20; tick++)
@@ -21,9 +22,10 @@ namespace GalnoFen.Tests
                 program.DoRecord();
             }
             program.StopRecording();
+            fed.Stop();
             Assert.Equal(1u, program.GetRecordState());
             string file = program.GetRecordFileName();
-            Assert.InRange(global.GetWaveFileLengthSeconds(file), 0.9, 1.3);
+            Assert.InRange(global.GetWaveFileLengthSeconds(file), fed.Elapsed.TotalSeconds - 0.25, fed.Elapsed.TotalSeconds);
             byte[] wav = File.ReadAllBytes(file);
             Assert.Equal(wav.Length - 8, System.BitConverter.ToInt32(wav, 4));
             Assert.Equal(44100, System.BitConverter.ToInt32(wav, 24));

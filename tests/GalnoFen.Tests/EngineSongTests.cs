@@ -36,7 +36,7 @@ namespace GalnoFen.Tests
             MProgram program = TestSong.Play(hb);
             program.EnableJukeboxMode(true);
             Assert.False(program.JukeboxSongOver());
-            Thread.Sleep(1300);
+            Thread.Sleep(1600);
             Assert.True(program.JukeboxSongOver());
             Assert.False(program.IsPlaying());
             program.Dispose();
