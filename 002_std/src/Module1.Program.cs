@@ -265,9 +265,10 @@ internal static unsafe partial class Module1
     static void ServiceProgram(CProgram* a)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
+        int now = MusicTime(a);
         if (*((byte*)a + 2689) != 0 && *((byte*)a + 1160) != 0)
         {
-            int now = MusicTime(a), origin = *(int*)((byte*)a + 1148);
+            int origin = *(int*)((byte*)a + 1148);
             CSection* section = GetProgramSection(a);
             int end = section == null ? 0 : GetSectionStart(section) + GetSectionLength(section);
             int advance = *(int*)((byte*)a + 1152);
@@ -297,7 +298,7 @@ internal static unsafe partial class Module1
         }
         if (*((byte*)a + 2689) != 0)
             for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
-                ServiceBeam(b, MusicTime(a));
+                ServiceBeam(b, now);
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
     }
 
