@@ -63,11 +63,23 @@ internal sealed class DirectMusicPerformance
     /// </summary>
     internal Action Notify;
 
+    Action<double, byte[]> m_grabber;
+
     /// <summary>
-    /// The output's sample grabber: it gets the time in seconds since the output started and a
-    /// buffer of 44.1 kHz 16-bit stereo samples for the time that has passed.
+    /// The output's sample grabber: from when it is set, it gets the time in seconds since the
+    /// output started and a buffer of 44.1 kHz 16-bit stereo samples for the time that has passed.
     /// </summary>
-    internal Action<double, byte[]> SampleGrabber;
+    internal Action<double, byte[]> SampleGrabber
+    {
+        set
+        {
+            lock (m_sync)
+            {
+                m_grabber = value;
+                m_deliveredFrames = (long)(NowMs * SampleRate / 1000);
+            }
+        }
+    }
 
     internal DirectMusicPerformance(uint latency, uint period)
     {
@@ -145,7 +157,6 @@ internal sealed class DirectMusicPerformance
         {
             if (m_worker != null || m_closing)
                 return;
-            m_deliveredFrames = (long)(NowMs * SampleRate / 1000);
             m_worker = new Thread(Run) { IsBackground = true, Name = "DirectMusic performance" };
             m_worker.Start();
         }
@@ -160,11 +171,17 @@ internal sealed class DirectMusicPerformance
                 if (m_closing)
                     return;
             Notify?.Invoke();
-            Action<double, byte[]> grabber = SampleGrabber;
-            long frames = (long)(NowMs * SampleRate / 1000) - m_deliveredFrames;
+            Action<double, byte[]> grabber;
+            long start, frames;
+            lock (m_sync)
+            {
+                grabber = m_grabber;
+                start = m_deliveredFrames;
+                frames = (long)(NowMs * SampleRate / 1000) - start;
+                m_deliveredFrames += frames;
+            }
             if (grabber != null && frames > 0)
-                grabber((double)m_deliveredFrames / SampleRate, new byte[frames * BytesPerFrame]);
-            m_deliveredFrames += frames;
+                grabber((double)start / SampleRate, new byte[frames * BytesPerFrame]);
         }
     }
 
