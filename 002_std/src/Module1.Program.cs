@@ -39,13 +39,7 @@ internal static unsafe partial class Module1
         string endTime = Attribute(segment, "EndTime", "1");
         if (endTime != "1")
             return int.TryParse(endTime, NumberStyles.Integer, CultureInfo.InvariantCulture, out int ticks) ? ticks : 0;
-        WaveAnal* analyzer = InitWaveAnalyzer((WaveAnal*)@new(32u));
-        IntPtr path = Marshal.StringToHGlobalAnsi(Path.Combine(AnsiString(GetProgramFolder(a)), file));
-        OpenWaveAnalyzer(analyzer, (sbyte*)path);
-        Marshal.FreeHGlobal(path);
-        double seconds = GetWaveDuration(analyzer);
-        CloseWaveAnalyzer(analyzer);
-        delete(analyzer);
+        double seconds = GetDuration(s_GlobalObj, Path.Combine(AnsiString(GetProgramFolder(a)), file));
         float bpm = *(float*)((byte*)a + 2672);
         return (int)Math.Round(seconds * DirectMusicPerformance.PPQ * (bpm != 0f ? bpm : 120f) / 60.0);
     }
