@@ -9,6 +9,7 @@ using System.IO;
 internal static unsafe partial class Module1
 {
     static readonly string[] s_videoExtensions = { ".avi", ".qt", ".mov", ".mpg", ".mpeg", ".m4v", ".m1v", ".wmv", ".mp4" };
+    static readonly string[] s_compressedAudioExtensions = { ".mp3", ".m4a", ".wma" };
 
     internal static DirectShowVideo ProgramVideo(CProgram* a)
     {
@@ -50,7 +51,7 @@ internal static unsafe partial class Module1
 
     /// <summary>
     /// The freestyle song takes a media file: a video plays in its own graph, audio as a segment
-    /// from now. A file that is not there is refused.
+    /// from now. A file that is not there, or that the song's loader can't open, is refused.
     /// </summary>
     internal static bool ImportFreestyleMedia(CProgram* a, sbyte* pMediaPath, sbyte* pBaseName)
     {
@@ -63,7 +64,9 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Loads the freestyle media the song holds; false when it holds none or the file is gone.
+    /// Loads the freestyle media the song holds; false when it holds none, the file is gone or it
+    /// is not media. Compressed audio (mp3, m4a, wma) plays as it is; other audio goes through
+    /// the song's loader, as beam segments do.
     /// </summary>
     internal static bool LoadFreestyleMedia(CProgram* a)
     {
@@ -82,6 +85,10 @@ internal static unsafe partial class Module1
         if (*(uint*)((byte*)a + 3256) == 0)
         {
             var segment = new DirectMusicSegment { File = media };
+            if (Array.IndexOf(s_compressedAudioExtensions, Path.GetExtension(media).ToLowerInvariant()) < 0)
+                segment = FreeHandle(LoadMediaObject(a, media)) as DirectMusicSegment;
+            if (segment == null)
+                return false;
             int now = performance.GetTime();
             *(uint*)((byte*)a + 3256) = NewHandle(performance.PlaySegment(segment, now, int.MaxValue - now, 0));
         }

@@ -1,13 +1,15 @@
 // Stand-in for DirectMusic, the renderer the engine drives. It makes no sound: a performance
 // keeps a music clock (768 ticks a quarter note) at the tempo it is given, segments and segment
 // states play on that clock (their playing state follows it), a loader opens segment and DLS
-// collection files, and the performance's output hands silence for the elapsed time to the
-// program's sample grabber. The engine keeps these objects as small handles (Module1.NewHandle)
-// in its 4-byte slots. A worker thread delivers the performance's notifications and output.
+// collection files by their content, and the performance's output hands silence for the elapsed
+// time to the program's sample grabber. The engine keeps these objects as small handles
+// (Module1.NewHandle) in its 4-byte slots. A worker thread delivers the performance's
+// notifications and output.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 
 internal sealed class DirectMusicSegment
@@ -30,16 +32,23 @@ internal sealed class DirectMusicSegmentState
 internal sealed class DirectMusicLoader
 {
     /// <summary>
-    /// Opens a segment (a WAV, MIDI or DirectMusic segment file) or a DLS collection by its
-    /// extension; null when the file is missing.
+    /// Opens a file by its content: a RIFF WAVE or DirectMusic segment (DMSG) file or a standard
+    /// MIDI file as a segment, a RIFF DLS file as a collection; null when the file is missing or
+    /// holds anything else.
     /// </summary>
     internal object LoadObjectFromFile(string path)
     {
         if (!File.Exists(path))
             return null;
-        if (string.Equals(Path.GetExtension(path), ".dls", StringComparison.OrdinalIgnoreCase))
+        var head = new byte[12];
+        using (FileStream stream = File.OpenRead(path))
+            stream.Read(head, 0, head.Length);
+        string chunk = Encoding.ASCII.GetString(head, 0, 4), form = Encoding.ASCII.GetString(head, 8, 4);
+        if (chunk == "RIFF" && form == "DLS ")
             return new DirectMusicCollection { File = path };
-        return new DirectMusicSegment { File = path };
+        if (chunk == "MThd" || chunk == "RIFF" && (form == "WAVE" || form == "DMSG"))
+            return new DirectMusicSegment { File = path };
+        return null;
     }
 }
 

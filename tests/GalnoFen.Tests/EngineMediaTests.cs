@@ -34,7 +34,7 @@ namespace GalnoFen.Tests
         }
 
         [Fact]
-        public void FreestyleMediaIsImportedAndRemovedAndAMissingFileRefused()
+        public void FreestyleMediaIsImportedAndRemovedAndAMissingOrNonMediaFileRefused()
         {
             var global = new MGlobal();
             string library = TestSong.NewFolder();
@@ -44,6 +44,10 @@ namespace GalnoFen.Tests
             string clip = Path.Combine(library, "clip.avi");
             File.WriteAllText(clip, "video");
             Assert.False(program.ImportFreestyleMedia(clip + ".missing", "clip"));
+            string notMedia = Path.Combine(library, "notes.wav");
+            File.WriteAllText(notMedia, "not media");
+            Assert.False(program.ImportFreestyleMedia(notMedia, "notes"));
+            Assert.True(program.ImportFreestyleMedia(Path.Combine(library, "Free", "loop.wav"), "loop"));
             Assert.True(program.ImportFreestyleMedia(clip, "clip"));
             Assert.True(program.HasFreestyleVideo());
             Assert.True(program.LoadFreestyleMedia());
