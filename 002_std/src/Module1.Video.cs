@@ -73,7 +73,8 @@ internal static unsafe partial class Module1
         string media = AnsiString((sbyte*)a + 2144);
         if (media.Length == 0 || !File.Exists(media))
             return false;
-        if (Array.IndexOf(s_videoExtensions, Path.GetExtension(media).ToLowerInvariant()) >= 0)
+        string extension = Path.GetExtension(media).ToLowerInvariant();
+        if (Array.IndexOf(s_videoExtensions, extension) >= 0)
         {
             if (*(uint*)((byte*)a + 3792) == 0)
                 *(uint*)((byte*)a + 3792) = NewHandle(new DirectShowVideo { File = media, Running = *((byte*)a + 1121) != 0 });
@@ -84,9 +85,8 @@ internal static unsafe partial class Module1
             return false;
         if (*(uint*)((byte*)a + 3256) == 0)
         {
-            var segment = new DirectMusicSegment { File = media };
-            if (Array.IndexOf(s_compressedAudioExtensions, Path.GetExtension(media).ToLowerInvariant()) < 0)
-                segment = FreeHandle(LoadMediaObject(a, media)) as DirectMusicSegment;
+            DirectMusicSegment segment = Array.IndexOf(s_compressedAudioExtensions, extension) >= 0
+                ? new DirectMusicSegment { File = media } : FreeHandle(LoadMediaObject(a, media)) as DirectMusicSegment;
             if (segment == null)
                 return false;
             int now = performance.GetTime();
