@@ -70,6 +70,7 @@ namespace ElleTix
 
         public BeamAssignments()
         {
+            InitializeComponent();
         }
 
         public void StartFloater(object sender, int nIndex)

@@ -510,12 +510,9 @@ namespace GalnoFen
         #endregion
 
         #region CTOR
-        /// <summary>
-        /// The constructor does not call InitializeComponent, so the child controls, the icon and
-        /// the layout are never created, and components stays null when the form is disposed.
-        /// </summary>
         public BeamAssignments()
         {
+            InitializeComponent();
         }
         #endregion
     }
