@@ -1944,6 +1944,7 @@ namespace ElleTix
 
 		public EditSongLite()
 		{
+			InitializeComponent();
 		}
 
 		/// <summary>
