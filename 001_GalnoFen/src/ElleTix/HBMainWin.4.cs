@@ -970,10 +970,10 @@ namespace ElleTix
 							s_savingRecordingWnd = new SavingRecording();
 						}
 
-						string strExt = Path.GetExtension(dlgSave.FileName);
+						string strExt = Path.GetExtension(dlgSave.FileName).ToLowerInvariant();
 
-						// The extension comparison is case-sensitive, so an extension typed in
-						// capitals matches no branch and nothing is written.
+						// The extension is lower-cased first, so an extension typed in
+						// capitals still matches its branch.
 						if (strExt == ".wav")
 						{
 							File.Copy(m_ActiveSong.Program.GetRecordFileName(), dlgSave.FileName, true);
