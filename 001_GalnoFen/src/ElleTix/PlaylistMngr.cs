@@ -692,7 +692,7 @@ namespace ElleTix
                 // state is lost on removal and must be put back at the new position.
                 CheckState check = listPlaylistContents.GetItemCheckState(nSelection);
 
-				listPlaylistContents.Items.Remove(song);
+				listPlaylistContents.Items.RemoveAt(nSelection);
                 listPlaylistContents.RemoveItemCheck(nSelection);
 
 				// Moving the first item up wraps it to the end. For example, with 4 items the song
@@ -724,7 +724,7 @@ namespace ElleTix
 				int nSelection = listPlaylistContents.SelectedIndex;
                 CheckState check = listPlaylistContents.GetItemCheckState(nSelection);
                 
-                listPlaylistContents.Items.Remove(song);
+                listPlaylistContents.Items.RemoveAt(nSelection);
                 listPlaylistContents.RemoveItemCheck(nSelection);
 
                 // Moving the last item down wraps it to the top. For example, with 4 items the

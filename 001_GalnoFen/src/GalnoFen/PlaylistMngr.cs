@@ -1249,9 +1249,7 @@ namespace GalnoFen
                 int index = this.listPlaylistContents.SelectedIndex;
                 CheckState tmpState = listPlaylistContents.GetItemCheckState(index);
 
-                // Remove(song) deletes the first equal item. If the song appears twice above the
-                // selection, the wrong entry moves, but the check removal still uses index.
-                this.listPlaylistContents.Items.Remove(song);
+                this.listPlaylistContents.Items.RemoveAt(index);
                 this.listPlaylistContents.RemoveItemCheck(index);
                 if (index >= 1)
                 {
@@ -1282,7 +1280,7 @@ namespace GalnoFen
                 int index = this.listPlaylistContents.SelectedIndex;
                 CheckState tmpState = listPlaylistContents.GetItemCheckState(index);
 
-                this.listPlaylistContents.Items.Remove(song);
+                this.listPlaylistContents.Items.RemoveAt(index);
                 this.listPlaylistContents.RemoveItemCheck(index);
                 // Index is compared with the count after removal; at the last row the song wraps
                 // to position 0.
