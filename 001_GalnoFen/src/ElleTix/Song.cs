@@ -75,8 +75,24 @@ namespace ElleTix
 				m_Program = new HB_BackEnd.MProgram();
 				if (m_Program!=null)
 				{
-					m_Program.InitAudio(HBMainWin.s_Latency, HBMainWin.s_Period);
-					m_Program.Load(m_strFilePath,System.IO.Path.GetFileName(m_strFilePath));
+					try
+					{
+						m_Program.InitAudio(HBMainWin.s_Latency, HBMainWin.s_Period);
+						m_Program.Load(m_strFilePath,System.IO.Path.GetFileName(m_strFilePath));
+					}
+					catch
+					{
+						try
+						{
+							m_Program.Dispose();
+						}
+						finally
+						{
+							m_Program = null;
+							Interlocked.Exchange(ref m_State, SONG_UNLOADED);
+						}
+						throw;
+					}
 					Interlocked.Exchange(ref m_State, SONG_LOADED);
 				}
 			}
