@@ -305,9 +305,7 @@ namespace GalnoFen {
          HBMainWin.ResetBeamMap(m_BeamMap);
          HBMainWin.ResetVolumes(m_BeamVolumes);
          m_ActiveSong.m_fTempo = 0;
-         m_ActiveSong.m_nUserSongVolume = 0;
-         // The reset state is pushed as a new undo entry, so Reset itself can be undone.
-         AddUndo();
+         m_ActiveSong.m_nUserSongVolume = m_ActiveSong.m_nVolume;
 
          for(int index=0; index<HBMainWin.s_MainWin.TOTAL_BEAMS; index++)
          {
@@ -324,6 +322,8 @@ namespace GalnoFen {
 
          m_ActiveSong.Program.SetVolume(m_ActiveSong.m_nVolume);
          m_ActiveSong.Program.SetMasterTempo(m_SaveMasterTempo);
+         // The reset state is pushed as a new undo entry, so Reset itself can be undone.
+         AddUndo();
          RefreshLayout();
       }
 
@@ -771,6 +771,7 @@ namespace GalnoFen {
                      if (iMain >= 0)
                         m_ActiveSong.Program.SetBeamVolume(nCLUnit2, nLogical2, nOffset + HBMainWin.s_MainWin.m_BeamFactoryVolumes[iMain]);
 
+                     m_BeamVolumes[j] = nOffset;
                      m_VolumeSliders[j].SliderValue = obj.SliderValue;
                   }
                }
