@@ -2378,6 +2378,7 @@ namespace GalnoFen
         }
         public EditSongStudio()
         {
+            InitializeComponent();
         }
 	}
 }
