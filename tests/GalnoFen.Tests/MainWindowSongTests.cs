@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -66,6 +67,35 @@ namespace GalnoFen.Tests
                 }, ("AutoSave", 1), ("AutoSaveWave", wave ? 1 : 0), ("AutoSaveFolder", saved));
                 Assert.Equal(new[] { wave ? ".wav" : ".mp3" }, files);
             }
+        }
+    
+        [Fact]
+        public void RecordingStopsAndIsSavedSixSecondsAfterTheRhythmBeamStops()
+        {
+            string library = MainWindowRunner.NewFolder(), saved = Path.Combine(library, "Recordings");
+            TestSong.Write(library, "Take", "Name=\"Take\" GUID=\"{T}\"", "<Beams>" + TestSong.Beam("Drums", 0, 0, 2) + TestSong.Beam("Rhythm", 0, 5, 1) + "</Beams>");
+            string[] files = null;
+            MainWindowRunner.Run(library, win =>
+            {
+                MainWindowRunner.Find<Button>(win, "buttonSongs").PerformClick();
+                win.OnSongListItem_Click(null, win.m_AllSongzPlaylist[0], 0);
+                var rhythm = MainWindowRunner.Find<FourStateButton>(win, "buttonRhythm");
+                MainWindowRunner.Find<Button>(win, "buttonRecord").PerformClick();
+                // Rhythm on until the window shows it playing, then off; the recording then ends
+                // on its own.
+                rhythm.PerformClick();
+                Pump(() => rhythm.State == HBMainWin.ButtonStates.BS_ACTIVE, 5);
+                rhythm.PerformClick();
+                Pump(() => win.m_ActiveSong.Program.GetRecordState() != HBMainWin.REC_RECORDING, 10);
+                files = Directory.GetFiles(saved).Select(Path.GetExtension).ToArray();
+            }, ("AutoSave", 1), ("AutoSaveWave", 1), ("AutoSaveFolder", saved));
+            Assert.Equal(new[] { ".wav" }, files);
+        }
+
+        static void Pump(Func<bool> done, int seconds)
+        {
+            for (var end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
         }
     
         [Fact]

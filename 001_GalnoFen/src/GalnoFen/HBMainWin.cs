@@ -2276,7 +2276,7 @@ namespace GalnoFen
 		{
 			// While recording, if Rhythm has returned to Ready, the recording stops automatically
 			// after 6 s unless jukebox mode is on. m_ActiveSong.Program must not be null here.
-			if (buttonRecord.State == ButtonStates.BS_READY && m_ActiveSong.Program.GetRecordState() == HBMainWin.REC_RECORDING && !m_ActiveSong.Program.JukeboxModeEnabled())
+			if (buttonRhythm.State == ButtonStates.BS_READY && m_ActiveSong.Program.GetRecordState() == HBMainWin.REC_RECORDING && !m_ActiveSong.Program.JukeboxModeEnabled())
 			{
 				m_StopRecordingTimer.Start();
 			}
@@ -2311,6 +2311,7 @@ namespace GalnoFen
                 }
                 else if (BEAMS_PER_UNIT == EIGHTBEAM_C6)
                 {
+					buttonRecord.State = ButtonStates.BS_READY;
 					buttonSwap.State = (m_LaserBeams[6].Assigned == true) ? ButtonStates.BS_READY : ButtonStates.BS_DISABLED;
 					buttonRhythm.State = (m_LaserBeams[7].Assigned == true) ? ButtonStates.BS_READY : ButtonStates.BS_DISABLED;
                 }
@@ -2581,8 +2582,8 @@ namespace GalnoFen
 			long[] a = { 0x41/*A*/, 0x53/*S*/, 0x44/*D*/, 0x46/*F*/, 0x47/*G*/, 0x48/*H*/ };
 			long[] z = { 0x5a/*Z*/, 0x58/*X*/, 0x43/*C*/, 0x56/*V*/, 0x42/*B*/, 0x4E/*N*/ };
 			// Keys are bound by row: QWERTY drives unit 0, ASDFGH unit 1 and ZXCVBN unit 2. Each
-			// row has 6 entries, so with 8 beams per unit i would exceed the arrays.
-			for (int i=0;i<BEAMS_PER_UNIT;i++)
+			// row has 6 entries, so i stops at the row length even with 8 beams per unit.
+			for (int i=0;i<BEAMS_PER_UNIT && i<q.Length;i++)
 			{
 				if (q[i] == e.KeyValue)
 				{
@@ -2696,7 +2697,7 @@ namespace GalnoFen
             }
             // The key-up must release the same unit and beam that key-down pressed, or the beam
             // stays held.
-            for (int i = 0; i < BEAMS_PER_UNIT; i++)
+            for (int i = 0; i < BEAMS_PER_UNIT && i < q.Length; i++)
             {
                 if (q[i] == e.KeyValue)
                 {
