@@ -13,10 +13,10 @@ namespace GalnoFen.Tests
     /// </summary>
     public class DialogTests
     {
-        static void Mouse(Control c, string what)
+        static void Mouse(Control c, string what, int x = 5)
         {
             typeof(Control).GetMethod("OnMouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0) });
         }
 
         static void Library(string library)
@@ -55,6 +55,45 @@ namespace GalnoFen.Tests
             Assert.True(saved);
             Assert.True(custom);
             Assert.Equal(new[] { "Bass", "Bass", "", "" }, lasers);
+        }
+
+        [Fact]
+        public void CustomLayoutVolumeStopsAtTheSliderEndAndResetCanBeUndone()
+        {
+            string library = MainWindowRunner.NewFolder();
+            Library(library);
+            int dragged = 0, reset = 1, undone = 1;
+            MainWindowRunner.Run(library, win =>
+            {
+                MainWindowRunner.Find<Button>(win, "buttonSongs").PerformClick();
+                win.OnSongListItem_Click(null, win.m_AllSongzPlaylist[0], 0);
+                MainWindowRunner.AnswerDialogs(win, f =>
+                {
+                    // The master volume knob dragged far past its left end and a beam's knob
+                    // moved, Reset, the master knob dragged again, then Undo back to the reset
+                    // state.
+                    var slider = MainWindowRunner.Find<HBSlider>(f, "sliderVolume");
+                    Drag(slider, -1000);
+                    dragged = win.m_ActiveSong.Program.GetVolume();
+                    Drag(MainWindowRunner.Find<HBSlider>(f, "hbSlider11"), -20);
+                    MainWindowRunner.Find<Button>(f, "buttonReset").PerformClick();
+                    reset = win.m_ActiveSong.Program.GetVolume();
+                    Drag(slider, -20);
+                    MainWindowRunner.Find<Button>(f, "buttonUndo").PerformClick();
+                    undone = win.m_ActiveSong.Program.GetVolume();
+                    return DialogResult.Cancel;
+                }, () => MainWindowRunner.Find<Button>(win, "buttonCustomLayout").PerformClick());
+            });
+            Assert.Equal((-2000, 0, 0), (dragged, reset, undone));
+        }
+
+        static void Drag(HBSlider slider, int dx)
+        {
+            slider.Refresh();
+            int x = (int)typeof(HBSlider).GetField("nKnobX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slider) + 2;
+            Mouse(slider, "Down", x);
+            Mouse(slider, "Move", x + dx);
+            Mouse(slider, "Up", x + dx);
         }
 
         [Fact]

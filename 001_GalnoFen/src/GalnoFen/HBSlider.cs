@@ -413,7 +413,7 @@ namespace GalnoFen
 
 					// set position and inform listener
 					SliderValue = NewPos;
-					SliderTarget.OnMoveSlider(this, NewPos);
+					SliderTarget.OnMoveSlider(this, SliderValue);
 				}
 			}
 		}
