@@ -502,6 +502,9 @@ namespace ElleTix
         /// </summary>
         private void layoutPalette_DrawItem(object sender, DrawItemEventArgs e)
         {
+            if (e.Index < 0)
+                return;
+
             Rectangle rcItem = layoutPalette.GetItemRectangle(e.Index);
             e.Graphics.FillRectangle(new SolidBrush(PaletteColor), rcItem);
 

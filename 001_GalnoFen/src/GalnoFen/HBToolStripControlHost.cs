@@ -121,9 +121,9 @@ namespace GalnoFen
 			// Leaves the column gap unpainted so adjacent columns stay visually separated.
 			r.Width -= HBListBox.COLUMNSPACE;
 
-			// Exact comparison, so a selected item that has other state flags set is drawn as
-			// unselected.
-			if (e.State == DrawItemState.Selected)
+			// Tests the Selected flag, so a selected item that has other state flags set is still
+			// drawn as selected.
+			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
 				e.Graphics.FillRectangle(new SolidBrush(HBMainWin.YellowSelectedColor), r);
 			}
@@ -137,6 +137,11 @@ namespace GalnoFen
 			strFormat.Alignment = StringAlignment.Near;
 			strFormat.LineAlignment = StringAlignment.Center;
 
+			if (e.Index < 0)
+			{
+				return;
+			}
+
 			Song	song = (Song)ListBoxControl.Items[e.Index];
 
 			Brush	b;
@@ -145,7 +150,7 @@ namespace GalnoFen
 			// for contrast on the yellow fill.
 			if (song.HasCustomLayout())
 			{
-				if (e.State == DrawItemState.Selected)
+				if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 				{
 					b = brCUSEL;
 				}
@@ -154,7 +159,7 @@ namespace GalnoFen
 					b = brCUS;
 				}
 			} else {
-				if (e.State == DrawItemState.Selected)
+				if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 				{
 					b = brSEL;
 				}
