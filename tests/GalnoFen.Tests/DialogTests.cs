@@ -133,14 +133,21 @@ namespace GalnoFen.Tests
         }
 
         [Fact]
-        public void PlaylistEntryWhoseSongIsGoneIsDropped()
+        public void PlaylistEntryWhoseSongIsGoneIsDroppedWithItsPresetFlag()
         {
             string library = MainWindowRunner.NewFolder();
             Library(library);
-            File.WriteAllText(Path.Combine(library, "Mix.hbp"), "<Playlist Name=\"Mix\" Presets=\"\"><Song Name=\"Gone\" GUID=\"{G}\"/><Song Name=\"Alpha\" GUID=\"{A}\"/></Playlist>");
+            // Alpha's entry asks for its preset; the flag stays with it when Gone is dropped.
+            File.WriteAllText(Path.Combine(library, "Mix.hbp"), "<Playlist Name=\"Mix\" Presets=\"01\"><Song Name=\"Gone\" GUID=\"{G}\"/><Song Name=\"Alpha\" GUID=\"{A}\"/></Playlist>");
             string[] songs = null;
-            MainWindowRunner.Run(library, win => songs = win.m_PlaylistLibrary[0].Select(s => s.ToString()).ToArray());
+            bool preset = false;
+            MainWindowRunner.Run(library, win =>
+            {
+                songs = win.m_PlaylistLibrary[0].Select(s => s.ToString()).ToArray();
+                preset = win.m_PlaylistLibrary[0].UseSongPreset(0);
+            });
             Assert.Equal(new[] { "Alpha" }, songs);
+            Assert.True(preset);
         }
 
         [Fact]

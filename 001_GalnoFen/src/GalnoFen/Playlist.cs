@@ -207,6 +207,7 @@ namespace GalnoFen
                             Playlist pls = new Playlist();
                             pls.Name = playlistNode.GetAttribute("Name");
                             pls.Presets = playlistNode.GetAttribute("Presets");
+                            string strKeptPresets = string.Empty;
                             XmlNodeList songNodes = playlistNode.SelectNodes("Song");
                             for (int s = 0; s < songNodes.Count; s++)
                             {
@@ -218,8 +219,15 @@ namespace GalnoFen
                                 if (song != null)
                                 {
                                     pls.Add(song);
+                                    if (s < pls.Presets.Length)
+                                        strKeptPresets += pls.Presets[s];
+                                    else if (pls.Presets != string.Empty)
+                                        strKeptPresets += '0';
                                 }
                             }
+                            if (pls.Presets.Length > songNodes.Count)
+                                strKeptPresets += pls.Presets.Substring(songNodes.Count);
+                            pls.Presets = strKeptPresets;
                             Add(pls);
                         }
                     }
