@@ -521,8 +521,8 @@ namespace GalnoFen
 
         private String ReplaceWavWithMp3(String strXMLText, String strSongName, Dictionary<string, int> wavFilesInMusicTime)
         {
-            // Rewrites the song XML for iOS: segment .wav references become .mp3, lengths marked
-            // "1" are set from the encoded audio, and the file, DLS and video names get the
+            // Rewrites the song XML for iOS: compressed segment .wav references become .mp3, lengths
+            // marked "1" are set from the encoded audio, and the file, DLS and video names get the
             // song-name prefix.
             XmlDocument SongDoc = new XmlDocument();
             SongDoc.LoadXml(strXMLText);
@@ -564,7 +564,8 @@ namespace GalnoFen
                 string strOrigPath = segmentsChild.GetAttribute("File");
                 if (!string.IsNullOrEmpty(strOrigPath))
                 {
-                    bool bIsWav = Path.GetExtension(strOrigPath).ToLower() == ".wav";
+                    bool bIsWav = Path.GetExtension(strOrigPath).ToLower() == ".wav" &&
+                        wavFilesInMusicTime.ContainsKey(Path.GetFileName(strOrigPath).ToLower());
 
                     string newFilePath = bIsWav ?
                         strOrigPath.Substring(0, strOrigPath.Length - ".wav".Length) + ".mp3" :
@@ -665,6 +666,7 @@ namespace GalnoFen
 
             StringBuilder sb = new StringBuilder();
             SongDoc.Save(new StringWriter(sb));
+            sb.Replace("utf-16", "utf-8");
             return sb.ToString();
         }
 
@@ -695,8 +697,7 @@ namespace GalnoFen
             SongDoc.Save(new StringWriter(sb));
 
             // StringWriter always declares utf-16 in the XML header, while StreamWriter writes
-            // UTF-8 by default, so the header is changed to match. The iOS path does not do this,
-            // so its files declare utf-16 but hold UTF-8 bytes.
+            // UTF-8 by default, so the header is changed to match. The iOS path does the same.
             sb.Replace("utf-16", "utf-8");
             return sb.ToString();
         }
@@ -767,9 +768,9 @@ namespace GalnoFen
             }
 
             // Copy all files except .aud file into destination folder
-            DirectoryInfo[] childDirs = dir.GetDirectories();
-            // Only the first subfolder is checked; RuntimeFiles is used only when it sorts first
-            // among the subfolders. Files are copied flat, and subfolders are never copied.
+            DirectoryInfo[] childDirs = Array.FindAll(dir.GetDirectories(), d => d.Name == "RuntimeFiles");
+            // RuntimeFiles is used wherever it sorts among the subfolders. Files are copied flat,
+            // and subfolders are never copied.
             if (childDirs.Length > 0 && childDirs[0].Name == "RuntimeFiles")
             {
 
