@@ -47,7 +47,7 @@ namespace GalnoFen
             //copy all the values
             foreach (string valueName in sourceKey.GetValueNames())
             {
-                object objValue = sourceKey.GetValue(valueName);
+                object objValue = sourceKey.GetValue(valueName, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
                 // The kind is kept so that types such as expandable strings and binary survive the
                 // copy unchanged.
                 RegistryValueKind valKind = sourceKey.GetValueKind(valueName);
