@@ -39,7 +39,9 @@ internal partial class Module1 {
             // The name is copied into a fixed 260-byte buffer, so longer names are cut short. The
             // new node is linked ahead of the old head, so the most recently added region is found
             // first.
-            strncpy_s((sbyte*)((nint)created + 32), 260u, pszName, 260u);
+            if (pszName != null) {
+                strncpy_s((sbyte*)((nint)created + 32), 260u, pszName, 260u);
+            }
             *(int*)created = *(int*)regionList;
             *(int*)regionList = (int)created;
         }
