@@ -169,7 +169,7 @@ internal static unsafe partial class Module1
             nUnit = 0;
         }
         // Out-of-range units or beams are ignored without error.
-        if (nBeam <= 8 && nUnit < 3)
+        if ((uint)nBeam <= 8 && (uint)nUnit < 3)
         {
             *(int*)((byte*)a + 1288 + (nUnit * 9 + nBeam) * 4) = nVolume;
         }
@@ -202,7 +202,7 @@ internal static unsafe partial class Module1
             nUnit = 0;
         }
         // Out-of-range units or beams read as volume 0.
-        if (nBeam <= 8 && nUnit < 3)
+        if ((uint)nBeam <= 8 && (uint)nUnit < 3)
         {
             return *(int*)((byte*)a + 1288 + (nUnit * 9 + nBeam) * 4);
         }
