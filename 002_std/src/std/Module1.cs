@@ -1105,7 +1105,7 @@ internal partial class Module1
 			return false;
 		}
 		sbyte* current = p;
-		if (ignoreCase)
+		if (!ignoreCase)
 		{
 			while (*current != 0 && *endTag != 0 && *current == *endTag)
 			{
