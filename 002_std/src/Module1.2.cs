@@ -27,7 +27,7 @@ internal partial class Module1 {
         // ownership passes to the list.
         try {
             if (memory != null) {
-                created = bqq(memory);
+                created = ConstructRegion(memory);
             }
             constructed = true;
         } finally {
@@ -52,12 +52,12 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ResetRegions(CBeam* beam) {
-        aua(beam);
+        StopBeamForReset(beam);
         *(int*)((nint)beam + 44) = 0;
         CRegion* region = (CRegion*)*(int*)((nint)beam + 36);
         if (region != null) {
             do {
-                btd((CSegmentList*)((nint)region + 8));
+                UnloadSegmentList((CSegmentList*)((nint)region + 8));
                 region = (CRegion*)*(int*)region;
             } while (region != null);
         }
@@ -103,16 +103,16 @@ internal partial class Module1 {
 
     /// <summary>
     /// Acts only when the byte at 56 is set, the play mode at 748 is nonzero and the byte at 58 is
-    /// clear. The time at 92 is stored before auo runs and the time at 88 before aun runs, so each
+    /// clear. The time at 92 is stored before EndSegmentStateAtEndTime runs and the time at 88 before StartPendingRetrigger runs, so each
     /// call sees the new time.
     /// </summary>
     internal static unsafe void UpdateTime(CBeam* beam, int mtTime, [MarshalAs(UnmanagedType.U1)] bool fContinue) {
         if (*(byte*)((nint)beam + 56) != 0 && *(int*)((nint)beam + 748) != 0 && *(byte*)((nint)beam + 58) == 0)
         {
             *(int*)((nint)beam + 92) = mtTime;
-            auo(beam);
+            EndSegmentStateAtEndTime(beam);
             *(int*)((nint)beam + 88) = mtTime;
-            aun(beam);
+            StartPendingRetrigger(beam);
             uint mode = (uint)(*(int*)((nint)beam + 732));
             // Modes 0 to 3 take the else branch. Mode 4 shifts the position forward. Modes above 4
             // do nothing here.
@@ -122,16 +122,16 @@ internal partial class Module1 {
                 {
                     if (*(byte*)((nint)beam + 48) != 0)
                     {
-                        avf(beam);
-                        aue(beam);
+                        StopStep(beam);
+                        QueueNextSegment(beam);
                         // The delta at 96 is added to the position at 76, and both 76 and 80 get
-                        // the result. For example, 1000 + 480 gives 1480 in each. The aue calls
+                        // the result. For example, 1000 + 480 gives 1480 in each. The QueueNextSegment calls
                         // before and after this step bracket it.
                         int position = *(int*)((nint)beam + 76) + *(int*)((nint)beam + 96);
                         *(int*)((nint)beam + 76) = position;
                         *(int*)((nint)beam + 80) = position;
-                        aue(beam);
-                        ave(beam);
+                        QueueNextSegment(beam);
+                        PlayStep(beam);
                     }
                 }
             }
@@ -139,11 +139,11 @@ internal partial class Module1 {
             {
                 if (*(byte*)((nint)beam + 56) != 0)
                 {
-                    auk(beam);
+                    StopSegmentState(beam);
                 }
                 if (fContinue)
                 {
-                    *(bool*)((nint)beam + 56) = aue(beam);
+                    *(bool*)((nint)beam + 56) = QueueNextSegment(beam);
                     uint playMode = (uint)(*(int*)((nint)beam + 748));
                     if ((playMode == 1u) || (playMode == 2u))
                     {
@@ -162,21 +162,21 @@ internal partial class Module1 {
     internal static unsafe bool StopFromSource(CBeam* beam, int nSource) {
         *(int*)((nint)beam + 388) = 0;
         *(sbyte*)((nint)beam + 48) = 0;
-        aum(beam);
-        auo(beam);
+        DropPendingRetrigger(beam);
+        EndSegmentStateAtEndTime(beam);
         switch (*(int*)((nint)beam + 732) - 2)
         {
             case 0:
             case 1:
-                // In modes 2 and 3, auk runs only while the byte at 56 is set and the play mode is
+                // In modes 2 and 3, StopSegmentState runs only while the byte at 56 is set and the play mode is
                 // not 1.
                 if ((*(byte*)((nint)beam + 56) != 0) && (*(int*)((nint)beam + 748) != 1))
                 {
-                    auk(beam);
+                    StopSegmentState(beam);
                 }
                 break;
             case 2:
-                avf(beam);
+                StopStep(beam);
                 *(sbyte*)((nint)beam + 56) = 0;
                 break;
             case 3:
@@ -188,7 +188,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Does nothing unless the beam is running (byte 56) or the flag at 48 is set. auk runs only
+    /// Does nothing unless the beam is running (byte 56) or the flag at 48 is set. StopSegmentState runs only
     /// for modes 0 to 5 and 9.
     /// </summary>
     internal static unsafe void StopPlayback(CBeam* beam) {
@@ -200,9 +200,9 @@ internal partial class Module1 {
             uint mode = (uint)(*(int*)((nint)beam + 732));
             if ((mode <= 5u) || (mode == 9u))
             {
-                auk(beam);
+                StopSegmentState(beam);
             }
-            avc(beam, 0);
+            SetSegmentState(beam, 0);
             *(sbyte*)((nint)beam + 48) = 0;
             *(sbyte*)((nint)beam + 56) = 0;
         }
@@ -228,16 +228,16 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// The sentinel head from awh goes at offset 4 and the count at offset 8 starts at zero.
+    /// The sentinel head from BuyListHead goes at offset 4 and the count at offset 8 starts at zero.
     /// </summary>
     internal static unsafe std.NodeList* InitNodeList(std.NodeList* list) {
-        *(int*)((nint)list + 4) = awh(list);
+        *(int*)((nint)list + 4) = BuyListHead(list);
         *(int*)((nint)list + 8) = 0;
         return list;
     }
 
     internal static unsafe void DestroyNodeList(std.NodeList* list) {
-        awi(list);
+        TidyList(list);
     }
 
     internal static unsafe std.NodeList.NodeIterator* NodeListBegin(std.NodeList* list, std.NodeList.NodeIterator* result) {
@@ -575,7 +575,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe sbyte* strrchr(sbyte* _Str, int _Ch) {
-        return cbe(_Str, _Ch);
+        return FindLastChar(_Str, _Ch);
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ internal partial class Module1 {
         {
             if (memory != null)
             {
-                result = azn(memory, 0, *(int*)((nint)collection + 12), (char*)((nint)collection + 864), *(byte*)((nint)collection + 1410) != 0);
+                result = ConstructCollection(memory, 0, *(int*)((nint)collection + 12), (char*)((nint)collection + 864), *(byte*)((nint)collection + 1410) != 0);
             }
             constructed = true;
         }
@@ -690,7 +690,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void* DeleteCollection(CCollection* collection, uint flags) {
-        azt(collection);
+        DestroyCollection(collection);
         if ((flags & 1) != 0)
         {
             delete((void*)collection);
@@ -700,7 +700,7 @@ internal partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CopyCollections(CCollectionList* list, CCollectionList* pSource, CProgram* pProgram) {
-        azu(list);
+        ClearCollections(list);
         CCollection* source = (CCollection*)*(uint*)pSource;
         while (source != null)
         {
@@ -750,7 +750,7 @@ internal partial class Module1 {
             do {
                 if (*(int*)((nint)collection + 12) != 0)
                 {
-                    azq(collection);
+                    RefreshCollection(collection);
                 }
                 collection = (CCollection*)(*(int*)collection);
             } while (collection != null);
@@ -764,7 +764,7 @@ internal partial class Module1 {
             do {
                 if (*(int*)((nint)collection + 12) != 0)
                 {
-                    azo(collection);
+                    DownloadCollection(collection);
                 }
                 collection = (CCollection*)(*(int*)collection);
             } while (collection != null);
@@ -1009,7 +1009,7 @@ internal partial class Module1 {
     /// <summary>
     /// Resets all three pointers first, so the vector is empty even when it returns false for a
     /// zero capacity. Above 1073741823 (0x3FFFFFFF) elements, times 4 bytes would overflow 32 bits,
-    /// so bbq is called.
+    /// so ThrowVectorTooLong is called.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VectorBuy(std.CopyAllocator* vector, uint _Capacity) {
@@ -1022,9 +1022,9 @@ internal partial class Module1 {
         }
         if (_Capacity > 1073741823u)
         {
-            bbq();
+            ThrowVectorTooLong();
         }
-        uint* storage = bbs((std.NativeAssignHelper*)vector, _Capacity);
+        uint* storage = AllocateUInts((std.NativeAssignHelper*)vector, _Capacity);
         *(int*)((nint)vector + 4) = (int)storage;
         *(int*)((nint)vector + 8) = (int)storage;
         *(int*)((nint)vector + 12) = (int)((int)_Capacity * 4 + (nint)storage);

@@ -19,14 +19,14 @@ internal partial class Module1
         if ((fOn == h && *(byte*)d == 0) || (!fOn && *(byte*)d == 1))
         {
             *(bool*)d = fOn;
-            bgq(a, nSource, nUnit, nBeam, fOn);
+            ForwardBeamChange(a, nSource, nUnit, nBeam, fOn);
             // The key stroker is only updated when bit 1 of nSource is clear, so callers that set
             // that bit get the beam change without a simulated key.
             if ((nSource & 2) == 0)
             {
-                // Converts the unit with bgz before addressing the key stroker, whereas
+                // Converts the unit with GetCtrlRef before addressing the key stroker, whereas
                 // SetBeamKeyDown passes its unit unchanged.
-                bhq((CKeyStroker*)((nint)a + 2752), GetCtrlRef(a, (uint)nUnit), (uint)nBeam, fOn);
+                SendBeamKeystroke((CKeyStroker*)((nint)a + 2752), GetCtrlRef(a, (uint)nUnit), (uint)nBeam, fOn);
             }
         }
         *(sbyte*)((nint)a + 2667) = 1;
@@ -65,7 +65,7 @@ internal partial class Module1
 
     internal unsafe static void TimerCallback(uint wTimerID, uint msg, uint dwUser, uint dw1, uint dw2)
     {
-        bhh(dwUser);
+        PollDevices(dwUser);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ internal partial class Module1
 
     internal unsafe static void SetBeamKeyDown(CGlobal* a, int nUnit, int nBeam, [MarshalAs(UnmanagedType.U1)] bool bDown)
     {
-        bhq((CKeyStroker*)((nint)a + 2752), (uint)nUnit, (uint)nBeam, bDown);
+        SendBeamKeystroke((CKeyStroker*)((nint)a + 2752), (uint)nUnit, (uint)nBeam, bDown);
     }
 
     /// <summary>
@@ -892,12 +892,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// aob refreshes the shared tick value mn before it is read.
+    /// RefreshMusicTime refreshes the shared tick value CurrentMusicTime before it is read.
     /// </summary>
     internal unsafe static uint GetAudioTickCount(CAudio* a)
     {
-        aob(a);
-        return mn;
+        RefreshMusicTime(a);
+        return CurrentMusicTime;
     }
 
     internal unsafe static void SetAudioEnabled(CAudio* a, [MarshalAs(UnmanagedType.U1)] bool fEnable)
@@ -968,7 +968,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the audio object only once, under the program lock. The field at 1612 stays non-null
     /// afterwards, so later calls do nothing. The count at 528 starts at 0 and is raised to 1 after
-    /// anz.
+    /// CreatePerformance.
     /// </summary>
     internal unsafe static void CreateAudioEngine(CProgram* a, uint dwLatency, uint dwPeriod)
     {
@@ -1011,7 +1011,7 @@ internal partial class Module1
             *(int*)((nint)a + 1612) = (int)h;
             if (h != null)
             {
-                anz(h, dwLatency, dwPeriod);
+                CreatePerformance(h, dwLatency, dwPeriod);
                 i = (CAudio*)(*(int*)((nint)a + 1612));
                 *(int*)((nint)i + 528) = *(int*)((nint)i + 528) + 1;
             }
@@ -1372,8 +1372,8 @@ internal partial class Module1
         {
             do
             {
-                // aus is evaluated only for beams whose state field equals 1.
-                if (*(int*)((nint)d + 748) == 1 && aus(d))
+                // IsBeamSounding is evaluated only for beams whose state field equals 1.
+                if (*(int*)((nint)d + 748) == 1 && IsBeamSounding(d))
                 {
                     i = d;
                     break;

@@ -229,7 +229,7 @@ internal static unsafe partial class Module1
                     {
                         if (*(int*)((byte*)ptr2 + 12) != 0)
                         {
-                            azo(ptr2);
+                            DownloadCollection(ptr2);
                         }
                         ptr2 = (CCollection*)*(uint*)ptr2;
                     } while (ptr2 != null);
@@ -240,7 +240,7 @@ internal static unsafe partial class Module1
                     CBeam* ptr4 = ptr3;
                     do
                     {
-                        atx(ptr4, a);
+                        InstallBeam(ptr4, a);
                         ptr4 = (CBeam*)*(uint*)ptr4;
                     } while (ptr4 != null);
                 }
@@ -425,7 +425,7 @@ internal static unsafe partial class Module1
             {
                 // The call is on the left of || so it runs for every beam, not only until the
                 // first true.
-                flag = (aus(ptr) || flag);
+                flag = (IsBeamSounding(ptr) || flag);
                 num++;
                 ptr = GetBeam(a, dwUnit, dwBeam, num);
             }
@@ -533,7 +533,7 @@ internal static unsafe partial class Module1
         {
             do
             {
-                flag = (auv(ptr, nSource) || flag);
+                flag = (StartFromSource(ptr, nSource) || flag);
                 num++;
                 ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, num);
             }
@@ -596,7 +596,7 @@ internal static unsafe partial class Module1
         {
             do
             {
-                flag = (auv(ptr, nSource) || flag);
+                flag = (StartFromSource(ptr, nSource) || flag);
                 num++;
                 ptr = GetSpecialBeam(a, num);
             }
@@ -619,7 +619,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Records the request time and tick count, stops the current section through bnt if one is
+    /// Records the request time and tick count, stops the current section through StopSection if one is
     /// active, and keeps the previous section at 1136.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
@@ -630,7 +630,7 @@ internal static unsafe partial class Module1
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         if (*((byte*)a + 1160) != 0)
         {
-            bnt(a, mtStartTime);
+            StopSection(a, mtStartTime);
         }
         *(uint*)((byte*)a + 1136) = *(uint*)((byte*)a + 1132);
         // If no section is found, the active flag at 1160 keeps its earlier value, and the return
@@ -650,7 +650,7 @@ internal static unsafe partial class Module1
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         // Called after the lock is released.
-        box(a);
+        RestartBeamsAfterSectionChange(a);
         if (*((byte*)a + 1160) == 0)
         {
             return false;
@@ -659,7 +659,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same bookkeeping as PlaySection, but the current section is neither stopped nor is box
+    /// Same bookkeeping as PlaySection, but the current section is neither stopped nor is RestartBeamsAfterSectionChange
     /// called.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
@@ -697,7 +697,7 @@ internal static unsafe partial class Module1
             CBeam* ptr2 = ptr;
             do
             {
-                aud(ptr2, mtEndTime);
+                EndBeamAt(ptr2, mtEndTime);
                 ptr2 = (CBeam*)*(uint*)ptr2;
             } while (ptr2 != null);
         }
@@ -898,8 +898,8 @@ internal static unsafe partial class Module1
         uint engine = (uint)(*(int*)((byte*)a + 1612));
         if (engine != 0)
         {
-            aob(engine);
-            return mn != 0;
+            RefreshMusicTime(engine);
+            return CurrentMusicTime != 0;
         }
         return false;
     }
@@ -1029,7 +1029,7 @@ internal static unsafe partial class Module1
             }
             // The length includes the terminator; e.g. "ab" allocates 3 bytes.
             int num = (int)((byte*)ptr2 - (byte*)pNotes + 1);
-            void* ptr3 = cau((uint)num);
+            void* ptr3 = malloc((uint)num);
             *(int*)((byte*)a + 3248) = (int)ptr3;
             if (ptr3 != null)
             {
@@ -1074,7 +1074,7 @@ internal static unsafe partial class Module1
             {
                 if (*(int*)((byte*)ptr2 + 16) != 0)
                 {
-                    bsv(ptr2);
+                    UnloadSegment(ptr2);
                 }
                 ptr2 = (CSegment*)*(uint*)ptr2;
             } while (ptr2 != null);
@@ -1083,7 +1083,7 @@ internal static unsafe partial class Module1
 
     internal static void ClearSegments(CRegion* a)
     {
-        btd((CSegmentList*)((byte*)a + 8));
+        UnloadSegmentList((CSegmentList*)((byte*)a + 8));
     }
 
     /// <summary>

@@ -70,7 +70,7 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static void ResetBeamState(CBeam* b)
     {
-        aua(b);
+        StopBeamForReset(b);
         foreach (int offset in new[] { 64, 72, 76, 80, 84, 88, 92, 388 })
             *(int*)((byte*)b + offset) = 0;
     }
@@ -90,7 +90,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Installs the beam in its program: its segments are loaded.
     /// </summary>
-    internal static void atx(CBeam* b, CProgram* p)
+    internal static void InstallBeam(CBeam* b, CProgram* p)
     {
         SetBeamProgram(b, p);
         SetRegionListProgram(GetBeamRegions(b), p);
@@ -100,25 +100,25 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Stops whatever the beam plays, before its regions are reset.
     /// </summary>
-    internal static void aua(CBeam* b)
+    internal static void StopBeamForReset(CBeam* b)
     {
-        auk(b);
-        avc(b, 0);
+        StopSegmentState(b);
+        SetSegmentState(b, 0);
         *((byte*)b + 48) = 0;
         *((byte*)b + 56) = 0;
     }
 
-    internal static void aud(CBeam* b, int mtEnd)
+    internal static void EndBeamAt(CBeam* b, int mtEnd)
     {
         *(int*)((byte*)b + 92) = mtEnd;
-        auo(b);
+        EndSegmentStateAtEndTime(b);
     }
 
     /// <summary>
     /// Queues the next segment of the region for the current section, to start at 88; in step
-    /// mode it only selects the segment, which ave plays. Returns whether the beam runs.
+    /// mode it only selects the segment, which PlayStep plays. Returns whether the beam runs.
     /// </summary>
-    internal static bool aue(CBeam* b)
+    internal static bool QueueNextSegment(CBeam* b)
     {
         CProgram* p = GetBeamProgram(b);
         DirectMusicPerformance performance = BeamPerformance(b);
@@ -145,14 +145,14 @@ internal static unsafe partial class Module1
         int length = (int)GetSegmentLength(s);
         if (segment == null || length <= 0)
             return false;
-        avc(b, (int)NewHandle(performance.PlaySegment(segment, *(int*)((byte*)b + 88), length, 0)));
+        SetSegmentState(b, (int)NewHandle(performance.PlaySegment(segment, *(int*)((byte*)b + 88), length, 0)));
         return true;
     }
 
     /// <summary>
     /// Stops the current segment state now.
     /// </summary>
-    internal static void auk(CBeam* b)
+    internal static void StopSegmentState(CBeam* b)
     {
         DirectMusicPerformance performance = BeamPerformance(b);
         DirectMusicSegmentState state = BeamState(b);
@@ -163,7 +163,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Drops a re-trigger that waits for the end of the current pass.
     /// </summary>
-    internal static void aum(CBeam* b)
+    internal static void DropPendingRetrigger(CBeam* b)
     {
         *(int*)((byte*)b + 84) = 0;
     }
@@ -171,19 +171,19 @@ internal static unsafe partial class Module1
     /// <summary>
     /// A re-trigger that waits for the current pass starts at the trigger time (88).
     /// </summary>
-    internal static void aun(CBeam* b)
+    internal static void StartPendingRetrigger(CBeam* b)
     {
         if (*(int*)((byte*)b + 84) != 0)
         {
             *(int*)((byte*)b + 84) = 0;
-            *((byte*)b + 56) = (byte)(aue(b) ? 1 : 0);
+            *((byte*)b + 56) = (byte)(QueueNextSegment(b) ? 1 : 0);
         }
     }
 
     /// <summary>
     /// Ends the current segment state at the end time (92), when one is set.
     /// </summary>
-    internal static void auo(CBeam* b)
+    internal static void EndSegmentStateAtEndTime(CBeam* b)
     {
         int end = *(int*)((byte*)b + 92);
         if (end == 0)
@@ -195,7 +195,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Whether a segment of the beam sounds now.
     /// </summary>
-    internal static bool aus(CBeam* b)
+    internal static bool IsBeamSounding(CBeam* b)
     {
         DirectMusicPerformance performance = BeamPerformance(b);
         return performance != null && performance.IsPlaying(BeamState(b));
@@ -205,7 +205,7 @@ internal static unsafe partial class Module1
     /// Starts the beam for a source (the counterpart of StopFromSource). A beam already held by
     /// another source only adds the source. Returns whether the beam runs.
     /// </summary>
-    internal static bool auv(CBeam* b, int nSource)
+    internal static bool StartFromSource(CBeam* b, int nSource)
     {
         CProgram* p = GetBeamProgram(b);
         bool held = *((byte*)b + 48) != 0;
@@ -223,11 +223,11 @@ internal static unsafe partial class Module1
             if (mode == 1)
             {
                 // A toggle beam that runs is stopped by the next trigger.
-                auk(b);
+                StopSegmentState(b);
                 *((byte*)b + 56) = 0;
                 return false;
             }
-            if (!LoopsWhileRunning(mode) && aus(b))
+            if (!LoopsWhileRunning(mode) && IsBeamSounding(b))
                 *(int*)((byte*)b + 84) = 1;
             return true;
         }
@@ -236,12 +236,12 @@ internal static unsafe partial class Module1
         {
             *(int*)((byte*)b + 76) = 0;
             *(int*)((byte*)b + 80) = 0;
-            aue(b);
-            ave(b);
+            QueueNextSegment(b);
+            PlayStep(b);
         }
         else
         {
-            *((byte*)b + 56) = (byte)(aue(b) ? 1 : 0);
+            *((byte*)b + 56) = (byte)(QueueNextSegment(b) ? 1 : 0);
         }
         return *((byte*)b + 56) != 0;
     }
@@ -250,7 +250,7 @@ internal static unsafe partial class Module1
     /// Sets the beam's segment state (68); the one it replaces is released, and plays on to its
     /// end unless it was stopped.
     /// </summary>
-    internal static void avc(CBeam* b, int x)
+    internal static void SetSegmentState(CBeam* b, int x)
     {
         uint old = *(uint*)((byte*)b + 68);
         if (old != 0 && old != (uint)x)
@@ -261,7 +261,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Step mode: plays the selected segment (72) from the beam's position (76).
     /// </summary>
-    internal static void ave(CBeam* b)
+    internal static void PlayStep(CBeam* b)
     {
         CSegment* s = (CSegment*)*(uint*)((byte*)b + 72);
         DirectMusicPerformance performance = BeamPerformance(b);
@@ -273,17 +273,17 @@ internal static unsafe partial class Module1
             return;
         }
         int offset = *(int*)((byte*)b + 76) % length;
-        avc(b, (int)NewHandle(performance.PlaySegment(segment, *(int*)((byte*)b + 88), length, offset)));
+        SetSegmentState(b, (int)NewHandle(performance.PlaySegment(segment, *(int*)((byte*)b + 88), length, offset)));
         *((byte*)b + 56) = 1;
     }
 
     /// <summary>
     /// Step mode: stops the segment state now, before the position moves.
     /// </summary>
-    internal static void avf(CBeam* b)
+    internal static void StopStep(CBeam* b)
     {
-        auk(b);
-        avc(b, 0);
+        StopSegmentState(b);
+        SetSegmentState(b, 0);
     }
 
     /// <summary>
@@ -306,11 +306,11 @@ internal static unsafe partial class Module1
             int position = *(int*)((byte*)b + 76) + *(int*)((byte*)b + 96);
             *(int*)((byte*)b + 76) = position;
             *(int*)((byte*)b + 80) = position;
-            ave(b);
+            PlayStep(b);
         }
         else
         {
-            *((byte*)b + 56) = (byte)(again && aue(b) ? 1 : 0);
+            *((byte*)b + 56) = (byte)(again && QueueNextSegment(b) ? 1 : 0);
         }
     }
 
@@ -379,7 +379,7 @@ internal static unsafe partial class Module1
         if (p == null)
             return false;
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)p + 3220));
-        bool started = auv((CBeam*)beam, nSource);
+        bool started = StartFromSource((CBeam*)beam, nSource);
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)p + 3220));
         return started;
     }
@@ -406,7 +406,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// A beam change from MGlobal goes to the active program.
     /// </summary>
-    internal static void bgq(CGlobal* a, int nSource, int nUnit, int nBeam, bool fOn)
+    internal static void ForwardBeamChange(CGlobal* a, int nSource, int nUnit, int nBeam, bool fOn)
     {
         CProgram* program = (CProgram*)*(uint*)((byte*)a + 4);
         if (program == null)

@@ -43,7 +43,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The device poll tick of the multimedia timer; no unit is attached on this host to poll.
     /// </summary>
-    internal static void bhh(uint dwUser)
+    internal static void PollDevices(uint dwUser)
     {
     }
 
@@ -61,7 +61,7 @@ internal static unsafe partial class Module1
     /// Presses or releases the key mapped to a beam (the 3x9 grid of 12-byte entries: code at +4,
     /// down flag at +8), only while the stroker is enabled.
     /// </summary>
-    internal static void bhq(CKeyStroker* a, uint dwUnit, uint dwBeam, bool bDown)
+    internal static void SendBeamKeystroke(CKeyStroker* a, uint dwUnit, uint dwBeam, bool bDown)
     {
         if (*(byte*)a == 0 || dwUnit >= 3u || dwBeam >= 9u)
             return;
@@ -93,7 +93,7 @@ internal static unsafe partial class Module1
     /// Reads a RIFF/WAVE header: the file handle goes to 0, the sample frames to 4, the data
     /// offset and size to 8 and 12, the WAVEFORMAT to 16. A file that is no WAV leaves handle 0.
     /// </summary>
-    internal static void caf(WaveAnal* a, sbyte* strFileName)
+    internal static void ReadWaveHeader(WaveAnal* a, sbyte* strFileName)
     {
         *(int*)a = 0;
         FileStream stream;

@@ -5,14 +5,14 @@ using System.Threading;
 
 internal static unsafe partial class Module1
 {
-    internal static int AudioRefCount, SegmentCount, aey, afz;
+    internal static int AudioRefCount, SegmentCount, SectionCount, SegStateCount;
 
     /// <summary>
-    /// The music time last read from a performance (aob). Each thread keeps its own, so a reader
-    /// sees the value its own aob call stored.
+    /// The music time last read from a performance (RefreshMusicTime). Each thread keeps its own, so a reader
+    /// sees the value its own RefreshMusicTime call stored.
     /// </summary>
     [ThreadStatic]
-    internal static uint mn;
+    internal static uint CurrentMusicTime;
 
     internal static DirectMusicPerformance ProgramPerformance(CProgram* a)
     {
@@ -33,22 +33,22 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Creates the performance (0) and the loader (4) and enables the audio (532).
     /// </summary>
-    internal static void anz(CAudio* a, uint dwLatency, uint dwPeriod)
+    internal static void CreatePerformance(CAudio* a, uint dwLatency, uint dwPeriod)
     {
         *(uint*)a = NewHandle(new DirectMusicPerformance(dwLatency, dwPeriod));
         *(uint*)((byte*)a + 4) = NewHandle(new DirectMusicLoader());
         SetAudioEnabled(a, true);
     }
 
-    internal static void aob(CAudio* a)
+    internal static void RefreshMusicTime(CAudio* a)
     {
         DirectMusicPerformance performance = HandleObject<DirectMusicPerformance>(*(uint*)a);
-        mn = performance == null ? 0u : (uint)performance.GetTime();
+        CurrentMusicTime = performance == null ? 0u : (uint)performance.GetTime();
     }
 
-    internal static void aob(uint a)
+    internal static void RefreshMusicTime(uint a)
     {
-        aob((CAudio*)a);
+        RefreshMusicTime((CAudio*)a);
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ internal static unsafe partial class Module1
     }
 
     // ---- CMix and CSegmentTool ----
-    internal static void bil(CMix* d, CMix* s)
+    internal static void CopyMix(CMix* d, CMix* s)
     {
         Buffer.MemoryCopy(s, d, 1056, 1056);
     }
@@ -92,11 +92,11 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static CSegmentTool* bzb(CSegmentTool* t)
+    internal static CSegmentTool* ConstructSegmentTool(CSegmentTool* t)
     {
         *(int*)((byte*)t + 8) = 1;
         InitMix((CMix*)((byte*)t + 28));
-        brz((uint)t, (CMix*)((byte*)t + 28));
+        ApplyMixToTool((uint)t, (CMix*)((byte*)t + 28));
         return t;
     }
 
@@ -104,18 +104,18 @@ internal static unsafe partial class Module1
     /// Applies a mix to the tool: the tool keeps a copy, and each channel's level (1088) is its
     /// volume, or silence (-9600) when it is disabled or muted.
     /// </summary>
-    internal static void brz(uint tool, CMix* pMix)
+    internal static void ApplyMixToTool(uint tool, CMix* pMix)
     {
         CMix* mix = (CMix*)((byte*)tool + 28);
         if (mix != pMix)
-            bil(mix, pMix);
+            CopyMix(mix, pMix);
         for (int channel = 0; channel < 16; channel++)
             *(int*)((byte*)tool + 1088 + channel * 4) = IsMixChannelEnabled(mix, channel) && !IsMixChannelMuted(mix, channel)
                 ? (int)GetMixChannelVolume(mix, channel) : -9600;
     }
 
     // ---- CSegment ----
-    internal static CSegment* bsf(CSegment* s)
+    internal static CSegment* ConstructSegment(CSegment* s)
     {
         InitMix(GetSegmentMix(s));
         return s;
@@ -125,7 +125,7 @@ internal static unsafe partial class Module1
     /// Sets the segment's program, its loaded DirectMusic segment (whose length it takes) and its
     /// file name.
     /// </summary>
-    internal static void bsi(CSegment* s, int program, int dmSegment, char* file)
+    internal static void InitSegment(CSegment* s, int program, int dmSegment, char* file)
     {
         *(int*)((byte*)s + 8) = program;
         // The segment holds a handle of its own to the loaded object, as an AddRef would.
@@ -140,19 +140,19 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Creates the segment's tool (1700) with the segment's volume and mix.
     /// </summary>
-    internal static void bsu(CSegment* s)
+    internal static void CreateSegmentTool(CSegment* s)
     {
-        CSegmentTool* tool = bzb((CSegmentTool*)@new(1152u));
+        CSegmentTool* tool = ConstructSegmentTool((CSegmentTool*)@new(1152u));
         SetSegmentToolSegment(tool, s);
         SetToolVolume(tool, *(int*)((byte*)s + 1680));
-        brz((uint)tool, GetSegmentMix(s));
+        ApplyMixToTool((uint)tool, GetSegmentMix(s));
         *(uint*)((byte*)s + 1700) = (uint)tool;
     }
 
     /// <summary>
     /// Unloads the DirectMusic segment (16).
     /// </summary>
-    internal static void bsv(CSegment* s)
+    internal static void UnloadSegment(CSegment* s)
     {
         FreeHandle(*(uint*)((byte*)s + 16));
         *(int*)((byte*)s + 16) = 0;
@@ -162,12 +162,12 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Deletes every segment of the list with its tool.
     /// </summary>
-    internal static void bta(CSegmentList* l)
+    internal static void DeleteSegments(CSegmentList* l)
     {
         CSegment* s;
         while ((s = PopSegment(l)) != null)
         {
-            bsv(s);
+            UnloadSegment(s);
             delete(*(uint*)((byte*)s + 1700));
             delete(s);
         }
@@ -176,14 +176,14 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Unloads every segment of the list; the segments stay.
     /// </summary>
-    internal static void btd(CSegmentList* l)
+    internal static void UnloadSegmentList(CSegmentList* l)
     {
         for (CSegment* s = GetSegmentListHead(l); s != null; s = GetFirstSegment(s))
-            bsv(s);
+            UnloadSegment(s);
     }
 
     // ---- CRegion ----
-    internal static CRegion* bqq(CRegion* r)
+    internal static CRegion* ConstructRegion(CRegion* r)
     {
         SegmentCount++;
         return r;
@@ -236,11 +236,11 @@ internal static unsafe partial class Module1
     {
         CSection* s = (CSection*)@new(280u);
         ResetSection(s);
-        aey++;
+        SectionCount++;
         return s;
     }
 
-    internal static CSection* brf(CSection* s)
+    internal static CSection* ConstructSection(CSection* s)
     {
         CSection* copy = NewSection();
         SetSectionName(copy, GetSectionName(s));
@@ -251,7 +251,7 @@ internal static unsafe partial class Module1
     }
 
     // ---- CCollection ----
-    internal static CCollection* azn(CCollection* c, int program, int dmCollection, char* name, bool loaded)
+    internal static CCollection* ConstructCollection(CCollection* c, int program, int dmCollection, char* name, bool loaded)
     {
         *(int*)((byte*)c + 8) = program;
         *(uint*)((byte*)c + 12) = dmCollection == 0 ? 0u : NewHandle(HandleObject<object>((uint)dmCollection));
@@ -263,7 +263,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Downloads the collection to its program's performance.
     /// </summary>
-    internal static void azo(CCollection* c)
+    internal static void DownloadCollection(CCollection* c)
     {
         DirectMusicCollection collection = HandleObject<DirectMusicCollection>(*(uint*)((byte*)c + 12));
         DirectMusicPerformance performance = ProgramPerformance((CProgram*)*(uint*)((byte*)c + 8));
@@ -276,18 +276,18 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Downloads the collection again.
     /// </summary>
-    internal static void azq(CCollection* c)
+    internal static void RefreshCollection(CCollection* c)
     {
         DirectMusicCollection collection = HandleObject<DirectMusicCollection>(*(uint*)((byte*)c + 12));
         if (collection != null)
             ProgramPerformance((CProgram*)*(uint*)((byte*)c + 8))?.Unload(collection);
-        azo(c);
+        DownloadCollection(c);
     }
 
     /// <summary>
     /// CCollection destructor: unloaded from the performance and released.
     /// </summary>
-    internal static void azt(CCollection* c)
+    internal static void DestroyCollection(CCollection* c)
     {
         DirectMusicCollection collection = HandleObject<DirectMusicCollection>(*(uint*)((byte*)c + 12));
         if (collection != null && *((byte*)c + 1409) != 0)
@@ -297,7 +297,7 @@ internal static unsafe partial class Module1
         SetCollectionUsed(c, false);
     }
 
-    internal static void azu(CCollectionList* l)
+    internal static void ClearCollections(CCollectionList* l)
     {
         CCollection* c;
         while ((c = RemoveFirstCollection(l)) != null)

@@ -109,7 +109,7 @@ internal static unsafe partial class Module1
                 uint handle = LoadMediaObject(a, file);
                 CCollection* collection;
                 fixed (char* name = file)
-                    collection = azn((CCollection*)@new(1416u), (int)a, (int)handle, name, handle != 0);
+                    collection = ConstructCollection((CCollection*)@new(1416u), (int)a, (int)handle, name, handle != 0);
                 FreeHandle(handle);
                 AppendCollection(GetCollectionList(a), collection);
             }
@@ -133,15 +133,15 @@ internal static unsafe partial class Module1
                 *(int*)((byte*)a + 1288 + slot) = IntAttribute(e, "Volume", 0);
                 foreach (XmlElement r in e.SelectNodes("Regions/Region"))
                 {
-                    CRegion* region = bqq((CRegion*)@new(812u));
+                    CRegion* region = ConstructRegion((CRegion*)@new(812u));
                     SetAnsi(GetRegionName(region), Attribute(r, "Name"));
                     AppendRegion(GetBeamRegions(beam), region);
                     foreach (XmlElement s in r.SelectNodes("Segments/Segment"))
                     {
                         string file = Attribute(s, "File");
-                        CSegment* segment = bsf((CSegment*)@new(2776u));
+                        CSegment* segment = ConstructSegment((CSegment*)@new(2776u));
                         fixed (char* name = file)
-                            bsi(segment, (int)a, 0, name);
+                            InitSegment(segment, (int)a, 0, name);
                         SetSegmentBeam(segment, beam);
                         *(int*)((byte*)segment + 876) = SegmentLength(a, s, file);
                         int channel = 0;
@@ -202,7 +202,7 @@ internal static unsafe partial class Module1
             for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
             {
                 StopPlayback(b);
-                avc(b, 0);
+                SetSegmentState(b, 0);
                 UnloadFlaggedRegionSegments(GetBeamRegions(b));
             }
             for (CCollection* c = FirstCollection(GetCollectionList(a)); c != null; c = NextCollection(c))
@@ -275,17 +275,17 @@ internal static unsafe partial class Module1
                 if (next != null)
                 {
                     QueueSection(a, origin + end, (int)GetSectionName(next));
-                    box(a);
+                    RestartBeamsAfterSectionChange(a);
                 }
                 else if (*((byte*)a + 1161) != 0)
                 {
-                    bnt(a, origin + end);
+                    StopSection(a, origin + end);
                     *((byte*)a + 1162) = 1;
                 }
                 else
                 {
                     QueueSection(a, origin + end, (int)GetSectionName(GetFirstSection(GetSectionList(a))));
-                    box(a);
+                    RestartBeamsAfterSectionChange(a);
                     *((byte*)a + 1162) = 1;
                 }
             }
@@ -311,7 +311,7 @@ internal static unsafe partial class Module1
     /// Stops the current section at mt: the beams' segment states end there, and the beams that
     /// ran keep that (57) for the section that starts again.
     /// </summary>
-    internal static void bnt(CProgram* a, int mt)
+    internal static void StopSection(CProgram* a, int mt)
     {
         *((byte*)a + 1160) = 0;
         EndBeams(a, mt);
@@ -327,7 +327,7 @@ internal static unsafe partial class Module1
     /// After a section change the beams that ran before a stop run again, and the beams that
     /// follow sections play the new section from its start.
     /// </summary>
-    internal static void box(CProgram* a)
+    internal static void RestartBeamsAfterSectionChange(CProgram* a)
     {
         for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
             if (IsBeamSaved(b))
@@ -341,7 +341,7 @@ internal static unsafe partial class Module1
     internal static void StopSong(CProgram* a, int mt)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bnt(a, mt != 0 ? mt : MusicTime(a));
+        StopSection(a, mt != 0 ? mt : MusicTime(a));
         for (CBeam* b = GetBeamListHead(GetProgramBeams(a)); b != null; b = GetBeamNext(b))
         {
             StopPlayback(b);
@@ -362,7 +362,7 @@ internal static unsafe partial class Module1
             int now = MusicTime(a), origin = *(int*)((byte*)a + 1148);
             int position = Math.Max(0, now - origin);
             *(int*)((byte*)a + 1140) = position;
-            bnt(a, bStop ? now : origin + (position / MeasureTicks + 1) * MeasureTicks);
+            StopSection(a, bStop ? now : origin + (position / MeasureTicks + 1) * MeasureTicks);
         }
         int measure = *(int*)((byte*)a + 1140) / MeasureTicks;
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));

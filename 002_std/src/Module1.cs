@@ -1223,7 +1223,7 @@ internal partial class Module1
 				break;
 			}
 			*(int*)((int)_this + 36) = *(int*)ptr;
-			bta((CSegmentList*)((int)ptr + 8));
+			DeleteSegments((CSegmentList*)((int)ptr + 8));
 			SegmentCount = SegmentCount - 1;
 			delete(ptr);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the MSVC runtime's operator new, operator delete and malloc as the engine calls
-// them (@new, delete, cau). The engine's objects have a 32-bit layout: pointers are kept in
+// them (@new, delete, malloc). The engine's objects have a 32-bit layout: pointers are kept in
 // 4-byte slots and addresses are formed as (int)ptr + offset. Every block therefore comes from
 // one arena mapped below 2 GiB, where (int)ptr is exact on a 64-bit process too.
 using System;
@@ -82,7 +82,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// malloc and operator new[]: the same arena.
     /// </summary>
-    internal static void* cau(uint size)
+    internal static void* malloc(uint size)
     {
         return @new(size);
     }

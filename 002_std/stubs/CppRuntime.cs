@@ -147,7 +147,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// vector::_Xlen: the requested length is too long.
     /// </summary>
-    internal static void bbq()
+    internal static void ThrowVectorTooLong()
     {
         throw new InvalidOperationException("vector<T> too long");
     }
@@ -155,17 +155,17 @@ internal static unsafe partial class Module1
     /// <summary>
     /// allocator&lt;unsigned int&gt;::allocate.
     /// </summary>
-    internal static uint* bbs(std.NativeAssignHelper* allocator, uint count)
+    internal static uint* AllocateUInts(std.NativeAssignHelper* allocator, uint count)
     {
         if (count > 0x3FFFFFFFu)
-            bbq();
+            ThrowVectorTooLong();
         return (uint*)@new(count * 4);
     }
 
     /// <summary>
     /// list::_Buynode for the sentinel: a node (next, prev, value) linked to itself.
     /// </summary>
-    internal static int awh(std.NodeList* list)
+    internal static int BuyListHead(std.NodeList* list)
     {
         int* node = (int*)@new(20);
         node[0] = (int)node;
@@ -176,7 +176,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// list::_Tidy: frees every node and the sentinel.
     /// </summary>
-    internal static void awi(std.NodeList* list)
+    internal static void TidyList(std.NodeList* list)
     {
         int* head = (int*)*(uint*)((byte*)list + 4);
         if (head != null)
@@ -197,7 +197,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// gcroot assignment: the target's GC handle takes the source's object.
     /// </summary>
-    internal static void cas(std.AssignableHandle* target, std.AssignableHandle* source)
+    internal static void AssignHandle(std.AssignableHandle* target, std.AssignableHandle* source)
     {
         GCHandle from = GCHandle.FromIntPtr((IntPtr)(*(int*)source));
         GCHandle to = GCHandle.FromIntPtr((IntPtr)(*(int*)target));

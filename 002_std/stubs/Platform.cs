@@ -197,7 +197,7 @@ internal static unsafe partial class Module1
         return _stricmp(a, b);
     }
 
-    internal static sbyte* cbe(sbyte* s, int c)
+    internal static sbyte* FindLastChar(sbyte* s, int c)
     {
         sbyte* found = null;
         for (; ; s++)
@@ -264,7 +264,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static char* cbf(char* s, char c)
+    internal static char* FindLastWideChar(char* s, char c)
     {
         char* found = null;
         for (; ; s++)

@@ -18,7 +18,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// TiXmlString assignment: the text is copied into a buffer of its own; null empties it.
     /// </summary>
-    internal static void btr(TiXmlString* s, sbyte* value)
+    internal static void AssignXmlString(TiXmlString* s, sbyte* value)
     {
         ClearXmlString(s);
         if (value == null)
@@ -34,7 +34,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// TiXmlString append: the buffer grows to twice the needed size when it is too small.
     /// </summary>
-    internal static void bts(TiXmlString* s, sbyte* suffix)
+    internal static void AppendXmlString(TiXmlString* s, sbyte* suffix)
     {
         uint length = GetStringLength(s), added = AnsiLength(suffix);
         if (length + added + 1 > *(uint*)((byte*)s + 4))
@@ -71,7 +71,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// TiXmlNode::FirstChild(value): the first child whose value matches exactly.
     /// </summary>
-    internal static TiXmlNode* buj(TiXmlNode* node, sbyte* value)
+    internal static TiXmlNode* FirstChild(TiXmlNode* node, sbyte* value)
     {
         for (TiXmlNode* child = GetFirstChild(node); child != null; child = GetNextSibling(child))
             if (NodeValueIs(child, value))
@@ -82,7 +82,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// TiXmlNode::NextSibling(value): the next sibling whose value matches exactly.
     /// </summary>
-    internal static TiXmlNode* buk(TiXmlNode* node, sbyte* value)
+    internal static TiXmlNode* NextSibling(TiXmlNode* node, sbyte* value)
     {
         for (TiXmlNode* sibling = GetNextSibling(node); sibling != null; sibling = GetNextSibling(sibling))
             if (NodeValueIs(sibling, value))
@@ -90,7 +90,7 @@ internal static unsafe partial class Module1
         return null;
     }
 
-    internal static TiXmlElement* bwc(TiXmlNode* node)
+    internal static TiXmlElement* FirstChildElement(TiXmlNode* node)
     {
         for (TiXmlNode* child = GetFirstChild(node); child != null; child = GetNextSibling(child))
             if (ToElement(child) != null)
@@ -98,17 +98,17 @@ internal static unsafe partial class Module1
         return null;
     }
 
-    internal static TiXmlElement* bwc(TiXmlNode* node, sbyte* value)
+    internal static TiXmlElement* FirstChildElement(TiXmlNode* node, sbyte* value)
     {
-        for (TiXmlNode* child = buj(node, value); child != null; child = buk(child, value))
+        for (TiXmlNode* child = FirstChild(node, value); child != null; child = NextSibling(child, value))
             if (ToElement(child) != null)
                 return (TiXmlElement*)child;
         return null;
     }
 
-    internal static TiXmlElement* bwd(TiXmlNode* node, sbyte* value)
+    internal static TiXmlElement* NextSiblingElement(TiXmlNode* node, sbyte* value)
     {
-        for (TiXmlNode* sibling = buk(node, value); sibling != null; sibling = buk(sibling, value))
+        for (TiXmlNode* sibling = NextSibling(node, value); sibling != null; sibling = NextSibling(sibling, value))
             if (ToElement(sibling) != null)
                 return (TiXmlElement*)sibling;
         return null;
@@ -118,7 +118,7 @@ internal static unsafe partial class Module1
     /// TiXmlAttributeSet clear: the set is the sentinel of a circular list; every attribute in it
     /// is unlinked and freed with its name and value.
     /// </summary>
-    internal static void buv(TiXmlAttribute* set)
+    internal static void ClearAttributeSet(TiXmlAttribute* set)
     {
         TiXmlAttribute* attribute = (TiXmlAttribute*)*(uint*)((byte*)set + 44);
         while (attribute != null && attribute != set)
@@ -138,7 +138,7 @@ internal static unsafe partial class Module1
     /// XML entities) into *value and returns the position after it; anything else is copied as a
     /// plain ampersand.
     /// </summary>
-    internal static sbyte* byj(sbyte* p, sbyte* value)
+    internal static sbyte* GetEntity(sbyte* p, sbyte* value)
     {
         if (p[1] == '#')
         {

@@ -279,7 +279,7 @@ namespace FenreTix
 
         public unsafe void SendKeystroke(int nUnit, int nBeam, [MarshalAs(UnmanagedType.U1)] bool bDown)
         {
-            Module1.bhq((CKeyStroker*)((int)m_Glob + 2752L), (uint) nUnit, (uint) nBeam, bDown);
+            Module1.SendBeamKeystroke((CKeyStroker*)((int)m_Glob + 2752L), (uint) nUnit, (uint) nBeam, bDown);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace FenreTix
             Module1.delete(beam);
           }
           Module1.FreeSectionList(Module1.GetSectionList(cProgramPtr));
-          Module1.azu(Module1.GetCollectionList(cProgramPtr));
+          Module1.ClearCollections(Module1.GetCollectionList(cProgramPtr));
           Module1.SetNotes(cProgramPtr, null);
           Module1.CloseWaveFile(cProgramPtr);
           Module1.DeleteCriticalSection((_RTL_CRITICAL_SECTION*) ((int) cProgramPtr + 3220L));

@@ -10,7 +10,7 @@ internal partial class Module1
 	internal static unsafe CRegion* CloneRegion(CRegion* source)
 	{
 		CRegion* copy = null;
-		// The constructor runs inside try so that, if bqq throws, the raw 812 bytes are released
+		// The constructor runs inside try so that, if ConstructRegion throws, the raw 812 bytes are released
 		// before the exception propagates.
 		CRegion* memory = (CRegion*)@new(812u);
 		bool constructed = false;
@@ -18,7 +18,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				copy = bqq(memory);
+				copy = ConstructRegion(memory);
 				constructed = true;
 			}
 			else
@@ -67,7 +67,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearRegion(CRegion* region)
 	{
-		bta((CSegmentList*)((sbyte*)region + 8));
+		DeleteSegments((CSegmentList*)((sbyte*)region + 8));
 	}
 
 	internal static unsafe CSegmentList* InitSegmentList(CSegmentList* list)
@@ -78,7 +78,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseRegion(CRegion* region)
 	{
-		bta((CSegmentList*)((sbyte*)region + 8));
+		DeleteSegments((CSegmentList*)((sbyte*)region + 8));
 		SegmentCount--;
 	}
 
@@ -125,7 +125,7 @@ internal partial class Module1
 				break;
 			}
 			*(uint*)list = *(uint*)region;
-			bta((CSegmentList*)((sbyte*)region + 8));
+			DeleteSegments((CSegmentList*)((sbyte*)region + 8));
 			SegmentCount--;
 			delete((void*)region);
 		}
@@ -133,7 +133,7 @@ internal partial class Module1
 
 	internal static unsafe void* DestroyRegion(CRegion* region, uint flags)
 	{
-		bta((CSegmentList*)((sbyte*)region + 8));
+		DeleteSegments((CSegmentList*)((sbyte*)region + 8));
 		SegmentCount--;
 		// Bit 0 of flags decides whether the memory is also freed. The segment list is cleared and
 		// the count lowered either way, and the pointer is returned in both cases.
@@ -183,7 +183,7 @@ internal partial class Module1
 				break;
 			}
 			*(uint*)list = *(uint*)node;
-			bta((CSegmentList*)((sbyte*)node + 8));
+			DeleteSegments((CSegmentList*)((sbyte*)node + 8));
 			SegmentCount--;
 			delete((void*)node);
 		}
@@ -228,7 +228,7 @@ internal partial class Module1
 		}
 		do
 		{
-			btd((CSegmentList*)((sbyte*)region + 8));
+			UnloadSegmentList((CSegmentList*)((sbyte*)region + 8));
 			int next = *(int*)region;
 			region = (CRegion*)next;
 		}
@@ -249,11 +249,11 @@ internal partial class Module1
 			{
 				do
 				{
-					// Only segments whose field at 16 is nonzero are passed to bsv. The others are
+					// Only segments whose field at 16 is nonzero are passed to UnloadSegment. The others are
 					// left as they are.
 					if (*(int*)((sbyte*)segment + 16) != 0)
 					{
-						bsv(segment);
+						UnloadSegment(segment);
 					}
 					int nextSegment = *(int*)segment;
 					segment = (CSegment*)nextSegment;
@@ -280,7 +280,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseSection(CSection* section)
 	{
-		aey = aey - 1;
+		SectionCount = SectionCount - 1;
 	}
 
 	internal static unsafe void FreeSectionList(CSectionList* list)
@@ -293,14 +293,14 @@ internal partial class Module1
 				break;
 			}
 			*(uint*)list = *(uint*)node;
-			aey--;
+			SectionCount--;
 			delete((void*)node);
 		}
 	}
 
 	internal static unsafe void* DestroySection(CSection* section, uint flags)
 	{
-		aey--;
+		SectionCount--;
 		if ((flags & 1u) != 0)
 		{
 			delete((void*)section);
@@ -319,13 +319,13 @@ internal partial class Module1
 				break;
 			}
 			*(uint*)list = *(uint*)node;
-			aey--;
+			SectionCount--;
 			delete((void*)node);
 		}
 		CSection* sourceSection = (CSection*)*(uint*)pSource;
 		while (sourceSection != null)
 		{
-			CSection* copy = brf(sourceSection);
+			CSection* copy = ConstructSection(sourceSection);
 			if (copy == null)
 			{
 				return false;
@@ -477,7 +477,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				copy = bsf(memory);
+				copy = ConstructSegment(memory);
 				constructed = true;
 			}
 			else
@@ -497,7 +497,7 @@ internal partial class Module1
 		if (copy != null)
 		{
 			*(int*)((sbyte*)copy + 1696) = *(int*)((sbyte*)source + 1696);
-			bsi(copy, *(int*)((sbyte*)source + 8), *(int*)((sbyte*)source + 16), (char*)((sbyte*)source + 896));
+			InitSegment(copy, *(int*)((sbyte*)source + 8), *(int*)((sbyte*)source + 16), (char*)((sbyte*)source + 896));
 			*(int*)((sbyte*)copy + 880) = *(int*)((sbyte*)source + 880);
 			*(int*)((sbyte*)copy + 884) = *(int*)((sbyte*)source + 884);
 			*(int*)((sbyte*)copy + 888) = *(int*)((sbyte*)source + 888);
@@ -506,18 +506,18 @@ internal partial class Module1
 			*(int*)((sbyte*)copy + 1676) = *(int*)((sbyte*)source + 1676);
 			*(int*)((sbyte*)copy + 1692) = *(int*)((sbyte*)source + 1692);
 			*(int*)((sbyte*)copy + 1688) = *(int*)((sbyte*)source + 1688);
-			bil((CMix*)((sbyte*)copy + 1704), (CMix*)((sbyte*)source + 1704));
+			CopyMix((CMix*)((sbyte*)copy + 1704), (CMix*)((sbyte*)source + 1704));
 		}
 		return copy;
 	}
 
 	internal static unsafe CSegmentTool* GetSegmentTool(CSegment* segment)
 	{
-		// The tool is created on first use. The field can still be zero after bsu, so callers have
+		// The tool is created on first use. The field can still be zero after CreateSegmentTool, so callers have
 		// to handle a null tool.
 		if (*(int*)((sbyte*)segment + 1700) == 0)
 		{
-			bsu(segment);
+			CreateSegmentTool(segment);
 		}
 		return (CSegmentTool*)*(uint*)((sbyte*)segment + 1700);
 	}
@@ -526,7 +526,7 @@ internal partial class Module1
 	{
 		if (*(int*)((sbyte*)segment + 1700) == 0)
 		{
-			bsu(segment);
+			CreateSegmentTool(segment);
 		}
 		uint tool = *(uint*)((sbyte*)segment + 1700);
 		if (tool == 0)
@@ -537,12 +537,12 @@ internal partial class Module1
 		// a null mix, the mix the segment already holds is applied again.
 		if (pMix != null)
 		{
-			bil((CMix*)((sbyte*)segment + 1704), pMix);
-			brz(*(uint*)((sbyte*)segment + 1700), pMix);
+			CopyMix((CMix*)((sbyte*)segment + 1704), pMix);
+			ApplyMixToTool(*(uint*)((sbyte*)segment + 1700), pMix);
 		}
 		else
 		{
-			brz(tool, (CMix*)((sbyte*)segment + 1704));
+			ApplyMixToTool(tool, (CMix*)((sbyte*)segment + 1704));
 		}
 	}
 
@@ -567,7 +567,7 @@ internal partial class Module1
 	{
 		// The destination is emptied first. If a clone fails partway, false is returned and the
 		// segments copied so far stay in the list.
-		bta(list);
+		DeleteSegments(list);
 		CSegment* sourceSegment = (CSegment*)*(uint*)pSource;
 		while (sourceSegment != null)
 		{
@@ -611,7 +611,7 @@ internal partial class Module1
 		{
 			if (*(int*)((sbyte*)segment + 16) != 0)
 			{
-				bsv(segment);
+				UnloadSegment(segment);
 			}
 			int next = *(int*)segment;
 			segment = (CSegment*)next;
@@ -628,13 +628,13 @@ internal partial class Module1
 
 	internal static unsafe char* wcsrchr(char* _Str, [MarshalAs(UnmanagedType.U2)] char _Ch)
 	{
-		return cbf(_Str, _Ch);
+		return FindLastWideChar(_Str, _Ch);
 	}
 
 	internal static unsafe CSegState* InitSegState(CSegState* state)
 	{
-		// Each initialized state adds one to afz.
-		afz = afz + 1;
+		// Each initialized state adds one to SegStateCount.
+		SegStateCount = SegStateCount + 1;
 		*(int*)state = 0;
 		*(int*)((sbyte*)state + 4) = 0;
 		return state;
@@ -690,7 +690,7 @@ internal partial class Module1
 
 	internal static unsafe TiXmlString* AppendSuffix(TiXmlString* str, sbyte* suffix)
 	{
-		bts(str, suffix);
+		AppendXmlString(str, suffix);
 		return str;
 	}
 
@@ -743,7 +743,7 @@ internal partial class Module1
 
 	internal static unsafe TiXmlOutStream* WriteToStream(TiXmlOutStream* stream, sbyte* @in)
 	{
-		bts((TiXmlString*)stream, @in);
+		AppendXmlString((TiXmlString*)stream, @in);
 		return stream;
 	}
 
@@ -762,7 +762,7 @@ internal partial class Module1
 
 	internal static unsafe void SetNodeValue(TiXmlNode* node, sbyte* _value)
 	{
-		btr((TiXmlString*)((sbyte*)node + 28), _value);
+		AssignXmlString((TiXmlString*)((sbyte*)node + 28), _value);
 	}
 
 	internal static unsafe TiXmlNode* GetFirstChild(TiXmlNode* node)
@@ -821,7 +821,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAttributeValue(TiXmlAttribute* attribute, sbyte* _value)
 	{
-		btr((TiXmlString*)((sbyte*)attribute + 28), _value);
+		AssignXmlString((TiXmlString*)((sbyte*)attribute + 28), _value);
 	}
 
 	internal static unsafe TiXmlAttribute* GetNextAttribute(TiXmlAttributeSet* set)
@@ -863,14 +863,14 @@ internal partial class Module1
 	{
 		if (previous == null)
 		{
-			return buj(node, value);
+			return FirstChild(node, value);
 		}
-		return buk(previous, value);
+		return NextSibling(previous, value);
 	}
 
 	internal static unsafe void ClearAttributes(TiXmlAttributeSet* set)
 	{
-		buv((TiXmlAttribute*)set);
+		ClearAttributeSet((TiXmlAttribute*)set);
 	}
 
 	internal static unsafe TiXmlHandle* FirstChildByValue(TiXmlHandle* handle, TiXmlHandle* result, sbyte* value)
@@ -878,7 +878,7 @@ internal partial class Module1
 		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
-			TiXmlNode* child = buj(node, value);
+			TiXmlNode* child = FirstChild(node, value);
 			if (child != null)
 			{
 				*(uint*)result = (uint)child;
@@ -894,7 +894,7 @@ internal partial class Module1
 		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
-			TiXmlElement* child = bwc(node);
+			TiXmlElement* child = FirstChildElement(node);
 			if (child != null)
 			{
 				*(uint*)result = (uint)child;
@@ -910,7 +910,7 @@ internal partial class Module1
 		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
-			TiXmlElement* child = bwc(node, value);
+			TiXmlElement* child = FirstChildElement(node, value);
 			if (child != null)
 			{
 				*(uint*)result = (uint)child;
@@ -926,13 +926,13 @@ internal partial class Module1
 		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
-			TiXmlNode* child = buj(node, value);
+			TiXmlNode* child = FirstChild(node, value);
 			int position = 0;
 			// An index of 0 returns the first match, and a negative index behaves the same.
 			// Running out of matches leaves the result handle null.
 			while (child != null && position < index)
 			{
-				child = buk(child, value);
+				child = NextSibling(child, value);
 				position++;
 			}
 			if (child != null)
@@ -950,11 +950,11 @@ internal partial class Module1
 		TiXmlNode* node = (TiXmlNode*)*(uint*)handle;
 		if (node != null)
 		{
-			TiXmlElement* child = bwc(node, value);
+			TiXmlElement* child = FirstChildElement(node, value);
 			int position = 0;
 			while (child != null && position < index)
 			{
-				child = bwd((TiXmlNode*)child, value);
+				child = NextSiblingElement((TiXmlNode*)child, value);
 				position++;
 			}
 			if (child != null)
@@ -970,11 +970,11 @@ internal partial class Module1
 	internal static unsafe sbyte* ReadEntity(sbyte* p, sbyte* _value)
 	{
 		sbyte character = *p;
-		// Only an ampersand starts an entity, which byj decodes. Any other character is copied
+		// Only an ampersand starts an entity, which GetEntity decodes. Any other character is copied
 		// as-is and p moves on by one.
 		if (character == 38)
 		{
-			return byj(p, _value);
+			return GetEntity(p, _value);
 		}
 		*_value = character;
 		return p + 1;
@@ -1199,7 +1199,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				copy = bzb(memory);
+				copy = ConstructSegmentTool(memory);
 				constructed = true;
 			}
 			else
@@ -1223,7 +1223,7 @@ internal partial class Module1
 			*(int*)((sbyte*)copy + 20) = *(int*)((sbyte*)tool + 20);
 			*(int*)((sbyte*)copy + 24) = *(int*)((sbyte*)tool + 24);
 			*(sbyte*)((sbyte*)copy + 1084) = *(sbyte*)((sbyte*)tool + 1084);
-			bil((CMix*)((sbyte*)copy + 28), (CMix*)((sbyte*)tool + 28));
+			CopyMix((CMix*)((sbyte*)copy + 28), (CMix*)((sbyte*)tool + 28));
 			*(int*)((sbyte*)copy + 4) = *(int*)((sbyte*)tool + 4);
 			*ppTool = (IDirectMusicTool*)copy;
 			result = 0;
@@ -1281,7 +1281,7 @@ internal partial class Module1
 
 	internal static unsafe WaveAnal* OpenWaveAnalyzer(WaveAnal* analyzer, sbyte* strFileName)
 	{
-		caf(analyzer, strFileName);
+		ReadWaveHeader(analyzer, strFileName);
 		return analyzer;
 	}
 
@@ -1316,7 +1316,7 @@ namespace std
 		[SpecialName]
 		public static unsafe void AssignFrom(AssignableHandle* target, AssignableHandle* source)
 		{
-			Module1.cas(target, source);
+			Module1.AssignHandle(target, source);
 		}
 	}
 }
