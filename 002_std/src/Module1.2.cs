@@ -428,17 +428,17 @@ internal partial class Module1 {
         return *(int*)((nint)program + 1148);
     }
 
-    internal static unsafe float GetProgramRate(CProgram* program) {
+    internal static unsafe float GetTempoFactor(CProgram* program) {
         return *(float*)((nint)program + 2664);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasProgramScale(CProgram* program) {
+    internal static unsafe bool IsNominalTempoSet(CProgram* program) {
         return (*(float*)((nint)program + 2672) != 0f);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsProgramFlagSet(CProgram* program) {
+    internal static unsafe bool UsesTempo(CProgram* program) {
         return (*(byte*)((nint)program + 2676) != 0);
     }
 
@@ -451,7 +451,7 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsProgramChanged(CProgram* program) {
+    internal static unsafe bool IsProgramActive(CProgram* program) {
         return (*(byte*)((nint)program + 1121) != 0);
     }
 
@@ -463,7 +463,7 @@ internal partial class Module1 {
         *(int*)((nint)program + 2680) = lVolume;
     }
 
-    internal static unsafe int GetProgramLevel(CProgram* program) {
+    internal static unsafe int GetMasterVolume(CProgram* program) {
         return *(int*)((nint)program + 2684);
     }
 
@@ -489,16 +489,16 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasVideoOption(CProgram* program) {
+    internal static unsafe bool HasVideo(CProgram* program) {
         return *(sbyte*)((nint)program + 3861) != 0;
     }
 
-    internal static unsafe int GetProgramIndex(CProgram* program) {
+    internal static unsafe int GetSwapOffset(CProgram* program) {
         return *(int*)((nint)program + 16);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsTextFlagSet(CProgram* program) {
+    internal static unsafe bool IsFreestyle(CProgram* program) {
         return (*(byte*)((nint)program + 3252) != 0);
     }
 
@@ -511,33 +511,33 @@ internal partial class Module1 {
         return (IVideoWindow*)*(uint*)((nint)program + 3792);
     }
 
-    internal static unsafe sbyte* GetProgramText(CProgram* program) {
+    internal static unsafe sbyte* GetNotes(CProgram* program) {
         return (sbyte*)*(uint*)((nint)program + 3248);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEnabled(CProgram* program) {
+    internal static unsafe bool IsJukeboxModeEnabled(CProgram* program) {
         return (*(byte*)((nint)program + 1161) != 0);
     }
 
-    internal static unsafe void SetEnabled(CProgram* program, [MarshalAs(UnmanagedType.U1)] bool bEnable) {
+    internal static unsafe void EnableJukeboxMode(CProgram* program, [MarshalAs(UnmanagedType.U1)] bool bEnable) {
         *(bool*)((nint)program + 1161) = bEnable;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsProgramOptionSet(CProgram* program) {
+    internal static unsafe bool IsJukeboxSongOver(CProgram* program) {
         return (*(byte*)((nint)program + 1162) != 0);
     }
 
-    internal static unsafe uint GetProgramFlags(CProgram* program) {
+    internal static unsafe uint GetRecordState(CProgram* program) {
         return (uint)(*(int*)((nint)program + 4424));
     }
 
-    internal static unsafe sbyte* GetProgramPath(CProgram* program) {
+    internal static unsafe sbyte* GetRecordFileName(CProgram* program) {
         return (sbyte*)((nint)program + 4476);
     }
 
-    internal static unsafe int GetGlobalMode(CGlobal* global) {
+    internal static unsafe int GetBeamsPerUnit(CGlobal* global) {
         return *(int*)((nint)global + 3096);
     }
 

@@ -17,8 +17,8 @@ internal static unsafe partial class Module1
         DirectMusicPerformance performance = ProgramPerformance(a);
         if (*(int*)((byte*)a + 4424) == RecordReady && performance != null)
         {
-            SetAnsi(GetProgramPath(a), Path.Combine(Path.GetTempPath(), "Recording.wav"));
-            uint file = mmioOpenA(GetProgramPath(a), null, 0x1001u);
+            SetAnsi(GetRecordFileName(a), Path.Combine(Path.GetTempPath(), "Recording.wav"));
+            uint file = mmioOpenA(GetRecordFileName(a), null, 0x1001u);
             if (file != 0)
             {
                 *(uint*)((byte*)a + 3816) = file;
@@ -97,7 +97,7 @@ internal static unsafe partial class Module1
     internal static void StartAutoSavePlayback(CProgram* a, sbyte* pszPath)
     {
         if (pszPath == null)
-            pszPath = GetProgramPath(a);
+            pszPath = GetRecordFileName(a);
         double seconds = GetDuration(s_GlobalObj, AnsiString(pszPath));
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         if (*(int*)((byte*)a + 4424) == RecordReady && seconds > 0)

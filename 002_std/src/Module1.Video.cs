@@ -18,7 +18,7 @@ internal static unsafe partial class Module1
 
     internal static void ActivateVideo(CProgram* a)
     {
-        if (HasVideoOption(a) && *(uint*)((byte*)a + 4400) == 0 && File.Exists(AnsiString((sbyte*)a + 1884)))
+        if (HasVideo(a) && *(uint*)((byte*)a + 4400) == 0 && File.Exists(AnsiString((sbyte*)a + 1884)))
             *(uint*)((byte*)a + 4400) = NewHandle(new DirectShowVideo { File = AnsiString((sbyte*)a + 1884) });
         DirectShowVideo video = ProgramVideo(a);
         if (video != null)

@@ -952,7 +952,7 @@ internal partial class Module1
 		return (CBeamList*)((int)_this + 1176);
 	}
 
-	internal unsafe static int GetProgramLength(CProgram* _this)
+	internal unsafe static int GetProgramStart(CProgram* _this)
 	{
 		return *(int*)((int)_this + 1144);
 	}
@@ -968,7 +968,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsProgramActive(CProgram* _this)
+	internal unsafe static bool IsProgramEditing(CProgram* _this)
 	{
 		return *(byte*)((int)_this + 1122) != 0;
 	}
@@ -984,12 +984,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsProgramEnabled(CProgram* _this)
+	internal unsafe static bool IsSequenceMode(CProgram* _this)
 	{
 		return *(byte*)((int)_this + 2688) != 0;
 	}
 
-	internal unsafe static int GetGlobalFlags(CGlobal* _this)
+	internal unsafe static int GetBeamUnits(CGlobal* _this)
 	{
 		return *(int*)((int)_this + 3092);
 	}

@@ -107,7 +107,7 @@ namespace FenreTix
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool HasComposerNotes()
         {
-          sbyte* notes = Module1.GetProgramText(m_prog);
+          sbyte* notes = Module1.GetNotes(m_prog);
           return notes != null && *notes != 0;
         }
 
