@@ -33,32 +33,32 @@ internal partial class Module1
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((nint)a + 8));
     }
 
-    internal unsafe static void SetDisableFlagOne(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
+    internal unsafe static void SetDisablePlaylist(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
     {
         *(bool*)((nint)a + 3084) = bDisable;
     }
 
-    internal unsafe static void SetDisableFlagTwo(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
+    internal unsafe static void SetDisableVolume(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
     {
         *(bool*)((nint)a + 3085) = bDisable;
     }
 
-    internal unsafe static void SetDisableFlagThree(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
+    internal unsafe static void SetDisableRecord(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
     {
         *(bool*)((nint)a + 3086) = bDisable;
     }
 
-    internal unsafe static void SetDisableFlagFour(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
+    internal unsafe static void SetDisableSwap(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
     {
         *(bool*)((nint)a + 3087) = bDisable;
     }
 
-    internal unsafe static void SetDisableFlagFive(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
+    internal unsafe static void SetDisableRhythm(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
     {
         *(bool*)((nint)a + 3088) = bDisable;
     }
 
-    internal unsafe static void SetDisableFlagSix(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
+    internal unsafe static void SetDisableVocalMute(CGlobal* a, [MarshalAs(UnmanagedType.U1)] bool bDisable)
     {
         *(bool*)((nint)a + 3089) = bDisable;
     }
