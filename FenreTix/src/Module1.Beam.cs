@@ -250,12 +250,12 @@ internal static unsafe partial class Module1
     /// Sets the beam's segment state (68); the one it replaces is released, and plays on to its
     /// end unless it was stopped.
     /// </summary>
-    internal static void SetSegmentState(CBeam* b, int x)
+    internal static void SetSegmentState(CBeam* b, int segmentState)
     {
         uint old = *(uint*)((byte*)b + 68);
-        if (old != 0 && old != (uint)x)
+        if (old != 0 && old != (uint)segmentState)
             FreeHandle(old);
-        *(int*)((byte*)b + 68) = x;
+        *(int*)((byte*)b + 68) = segmentState;
     }
 
     /// <summary>
