@@ -64,50 +64,50 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsNativeShutdownPending()
 	{
-		int result;
+		int dllmainInitialized;
 		if (__native_dllmain_reason == uint.MaxValue)
 		{
-			result = 0;
+			dllmainInitialized = 0;
 		}
 		else
 		{
-			result = 1;
+			dllmainInitialized = 1;
 		}
-		bool result2;
-		if ((byte)result == 0)
+		bool shutdownPending;
+		if ((byte)dllmainInitialized == 0)
 		{
-			result2 = true;
+			shutdownPending = true;
 		}
 		else
 		{
-			int result3;
+			int vcclritInitialized;
 			if (__native_vcclrit_reason == uint.MaxValue)
 			{
-				result3 = 0;
+				vcclritInitialized = 0;
 			}
 			else
 			{
-				result3 = 1;
+				vcclritInitialized = 1;
 			}
-			if ((byte)result3 != 0)
+			if ((byte)vcclritInitialized != 0)
 			{
-				result2 = true;
+				shutdownPending = true;
 			}
 			else
 			{
-				int result4;
+				int neitherAttachNorDetach;
 				if ((byte)((__native_dllmain_reason == 1u) ? 1 : 0) == 0 && (byte)((__native_dllmain_reason == 0u) ? 1 : 0) == 0)
 				{
-					result4 = 1;
+					neitherAttachNorDetach = 1;
 				}
 				else
 				{
-					result4 = 0;
+					neitherAttachNorDetach = 0;
 				}
-				result2 = ((byte)result4 != 0);
+				shutdownPending = ((byte)neitherAttachNorDetach != 0);
 			}
 		}
-		return result2;
+		return shutdownPending;
 	}
 
 	/// <summary>
@@ -227,9 +227,9 @@ internal partial class Module1
 		{
 			// The decrement result is captured before the app exit callback runs, so only the
 			// caller that drops ActiveModuleCount to zero runs the last-domain cleanup.
-			bool flag = Interlocked.Decrement(ref ActiveModuleCount) == 0;
+			bool isLastModule = Interlocked.Decrement(ref ActiveModuleCount) == 0;
 			_app_exit_callback();
-			if (flag)
+			if (isLastModule)
 			{
 				RunLastDomainCleanup();
 			}
@@ -244,18 +244,18 @@ internal partial class Module1
 		{
 			// Mirrors OnAppDomainUnload without the guard; it is reached only after TryLoadModule
 			// has incremented the count, so each increment is undone exactly once.
-			int num = ((Interlocked.Decrement(ref ActiveModuleCount) == 0) ? 1 : 0);
+			int isLastModule = ((Interlocked.Decrement(ref ActiveModuleCount) == 0) ? 1 : 0);
 			InvokeAppExit();
-			if ((byte)num != 0)
+			if ((byte)isLastModule != 0)
 			{
 				RunLastDomainCleanup();
 			}
 		}
-		catch (Exception ex)
+		catch (Exception exception)
 		{
 			// A failure during this rollback is thrown together with the original load exception,
 			// so neither one is lost.
-			ThrowNestedModuleLoadException(innerException, ex);
+			ThrowNestedModuleLoadException(innerException, exception);
 		}
 	}
 
@@ -263,7 +263,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void TryLoadModule(Startup.LanguageSupport* languageSupport)
 	{
-		bool flag = false;
+		bool countIncremented = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -277,21 +277,21 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref ActiveModuleCount);
-				flag = true;
+				countIncremented = true;
 			}
 			InitializeLanguageSupport(languageSupport);
 		}
-		catch (Exception ex)
+		catch (Exception exception)
 		{
 			// The count is rolled back only if it was actually raised; otherwise the catch goes
 			// straight to throwing the load exception.
-			if (flag)
+			if (countIncremented)
 			{
-				HandleUnloadException(languageSupport, ex);
+				HandleUnloadException(languageSupport, exception);
 			}
 			// The message comes from the most recent SetHandleTarget call, which describes the
 			// stage that failed.
-			ThrowModuleLoadException(GetHandleTarget((NativeHandle*)languageSupport), ex);
+			ThrowModuleLoadException(GetHandleTarget((NativeHandle*)languageSupport), exception);
 		}
 	}
 
@@ -384,9 +384,9 @@ internal partial class Module1
 		// ReleaseInitLock.
 		if (!HasStoredValue())
 		{
-			object obj = new object();
+			object lockObject = new object();
 			StoredValueHandle = null;
-			AllocStoredValueHandle(obj);
+			AllocStoredValueHandle(lockObject);
 			InitDepth = 0;
 		}
 		InitDepth = InitDepth + 1;
@@ -472,8 +472,8 @@ internal partial class Module1
 		{
 			// 128 bytes hold 32 four-byte entries, which matches ExitListSize. The start pointer
 			// is stored encoded, and begin equals end while the list is empty.
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			ExitListBegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			IntPtr exitListMemory = Marshal.AllocHGlobal(128);
+			ExitListBegin = (delegate*<void>*)_encode_pointer(exitListMemory.ToPointer());
 			ExitListEnd = ExitListBegin;
 			// Counted in entries, not bytes: 128 / 4 = 32.
 			ExitListSize = 32u;
@@ -487,8 +487,8 @@ internal partial class Module1
 	{
 		if (EnsureAndCheck() == true)
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			IntPtr exitListMemory = Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(exitListMemory.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}
@@ -544,26 +544,26 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int AddAudioRef(CAudio* _this)
 	{
-		int num = *(int*)((int)_this + 528);
-		int result = num;
-		*(int*)((int)_this + 528) = num + 1;
+		int refCount = *(int*)((int)_this + 528);
+		int result = refCount;
+		*(int*)((int)_this + 528) = refCount + 1;
 		return result;
 	}
 
 	internal unsafe static int ReleaseAudioRef(CAudio* _this)
 	{
 		*(int*)((int)_this + 528) = *(int*)((int)_this + 528) + -1;
-		int num = *(int*)((int)_this + 528);
+		int refCount = *(int*)((int)_this + 528);
 		// When the count reaches zero the object is finalized and freed, so the caller must not
 		// touch _this after a return value of 0.
-		if (num == 0)
+		if (refCount == 0)
 		{
 			AudioRefCount = AudioRefCount - 1;
 			FinalizeAudio(_this);
 			delete(_this);
 			return 0;
 		}
-		return num;
+		return refCount;
 	}
 
 	internal unsafe static void* DestroyAudioObject(CAudio* _this, uint __flags)
@@ -705,21 +705,21 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void AppendSegment(CSegmentList* _this, CSegment* pSegment)
 	{
-		uint num = (uint)(*(int*)_this);
-		if (num != 0)
+		uint head = (uint)(*(int*)_this);
+		if (head != 0)
 		{
-			uint num2 = num;
-			int num3 = *(int*)num2;
-			if (num3 != 0)
+			uint node = head;
+			int next = *(int*)node;
+			if (next != 0)
 			{
 				do
 				{
-					num2 = (uint)num3;
-					num3 = *(int*)num2;
+					node = (uint)next;
+					next = *(int*)node;
 				}
-				while (num3 != 0);
+				while (next != 0);
 			}
-			*(int*)num2 = (int)pSegment;
+			*(int*)node = (int)pSegment;
 		}
 		else
 		{
@@ -800,21 +800,21 @@ internal partial class Module1
 
 	internal unsafe static void AppendRegion(CRegionList* _this, CRegion* pRegion)
 	{
-		uint num = (uint)(*(int*)_this);
-		if (num != 0)
+		uint head = (uint)(*(int*)_this);
+		if (head != 0)
 		{
-			uint num2 = num;
-			int num3 = *(int*)num2;
-			if (num3 != 0)
+			uint node = head;
+			int next = *(int*)node;
+			if (next != 0)
 			{
 				do
 				{
-					num2 = (uint)num3;
-					num3 = *(int*)num2;
+					node = (uint)next;
+					next = *(int*)node;
 				}
-				while (num3 != 0);
+				while (next != 0);
 			}
-			*(int*)num2 = (int)pRegion;
+			*(int*)node = (int)pRegion;
 		}
 		else
 		{
@@ -910,21 +910,21 @@ internal partial class Module1
 
 	internal unsafe static void AppendBeam(CBeamList* _this, CBeam* pBeam)
 	{
-		uint num = (uint)(*(int*)_this);
-		if (num != 0)
+		uint head = (uint)(*(int*)_this);
+		if (head != 0)
 		{
-			uint num2 = num;
-			int num3 = *(int*)num2;
-			if (num3 != 0)
+			uint node = head;
+			int next = *(int*)node;
+			if (next != 0)
 			{
 				do
 				{
-					num2 = (uint)num3;
-					num3 = *(int*)num2;
+					node = (uint)next;
+					next = *(int*)node;
 				}
-				while (num3 != 0);
+				while (next != 0);
 			}
-			*(int*)num2 = (int)pBeam;
+			*(int*)node = (int)pBeam;
 		}
 		else
 		{
@@ -939,12 +939,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static CBeam* PopBeam(CBeamList* _this)
 	{
-		CMyNode* ptr = (CMyNode*)(*(int*)_this);
-		if (ptr != null)
+		CMyNode* head = (CMyNode*)(*(int*)_this);
+		if (head != null)
 		{
-			*(int*)_this = *(int*)ptr;
+			*(int*)_this = *(int*)head;
 		}
-		return (CBeam*)(void*)ptr;
+		return (CBeam*)(void*)head;
 	}
 
 	internal unsafe static CBeamList* GetProgramBeams(CProgram* _this)
@@ -1014,14 +1014,14 @@ internal partial class Module1
 	internal unsafe static CComBSTR* AssignBstr(CComBSTR* __unnamed000, CComBSTR* src)
 	{
 		char* copy;
-		uint num = (uint)(*(int*)src);
-		if ((byte)((num == 0) ? 1 : 0) != 0)
+		uint sourceBstr = (uint)(*(int*)src);
+		if ((byte)((sourceBstr == 0) ? 1 : 0) != 0)
 		{
 			copy = null;
 		}
 		else
 		{
-			copy = SysAllocStringByteLen((sbyte*)(*(int*)src), SysStringByteLen((char*)num));
+			copy = SysAllocStringByteLen((sbyte*)(*(int*)src), SysStringByteLen((char*)sourceBstr));
 		}
 		*(int*)__unnamed000 = (int)copy;
 		if ((byte)((*(int*)src == 0) ? 1 : 0) == 0 && copy == null)
@@ -1033,12 +1033,12 @@ internal partial class Module1
 
 	internal unsafe static char* CopyBstr(CComBSTR* _this)
 	{
-		uint num = (uint)(*(int*)_this);
-		if ((byte)((num == 0) ? 1 : 0) != 0)
+		uint bstr = (uint)(*(int*)_this);
+		if ((byte)((bstr == 0) ? 1 : 0) != 0)
 		{
 			return null;
 		}
-		return SysAllocStringByteLen((sbyte*)(*(int*)_this), SysStringByteLen((char*)num));
+		return SysAllocStringByteLen((sbyte*)(*(int*)_this), SysStringByteLen((char*)bstr));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1051,14 +1051,14 @@ internal partial class Module1
 	internal unsafe static CComVariant* AssignVariant(CComVariant* __unnamed000, CComVariant* varSrc)
 	{
 		*(short*)__unnamed000 = 0;
-		int num = VariantCopy((tagVARIANT*)__unnamed000, (tagVARIANT*)varSrc);
+		int hr = VariantCopy((tagVARIANT*)__unnamed000, (tagVARIANT*)varSrc);
 		// On failure the variant is left as an error variant holding the HRESULT, and the
 		// exception is thrown after that.
-		if (num < 0)
+		if (hr < 0)
 		{
 			*(short*)__unnamed000 = 10;
-			*(int*)((int)__unnamed000 + 8) = num;
-			ThrowAtlException(num);
+			*(int*)((int)__unnamed000 + 8) = hr;
+			ThrowAtlException(hr);
 		}
 		return __unnamed000;
 	}
@@ -1070,12 +1070,12 @@ internal partial class Module1
 
 	internal unsafe static void AssignVariantCopy(CComVariant* _this, tagVARIANT* pSrc)
 	{
-		int num = VariantCopy((tagVARIANT*)_this, pSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)_this, pSrc);
+		if (hr < 0)
 		{
 			*(short*)_this = 10;
-			*(int*)((int)_this + 8) = num;
-			ThrowAtlException(num);
+			*(int*)((int)_this + 8) = hr;
+			ThrowAtlException(hr);
 		}
 	}
 
@@ -1086,9 +1086,9 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static CHandle* MoveHandle(CHandle* __unnamed000, CHandle* h)
 	{
-		void* ptr = (void*)(*(int*)h);
+		void* handle = (void*)(*(int*)h);
 		*(int*)h = 0;
-		*(int*)__unnamed000 = (int)ptr;
+		*(int*)__unnamed000 = (int)handle;
 		return __unnamed000;
 	}
 
@@ -1099,9 +1099,9 @@ internal partial class Module1
 
 	internal unsafe static void* DetachHandle(CHandle* _this)
 	{
-		int num = *(int*)_this;
+		int handle = *(int*)_this;
 		*(int*)_this = 0;
-		return (void*)num;
+		return (void*)handle;
 	}
 
 	internal unsafe static CAtlReleaseManagedClassFactories* ReleaseFactoryList(CAtlReleaseManagedClassFactories* _this)
@@ -1117,17 +1117,17 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static CRegKey* MoveRegKey(CRegKey* __unnamed000, CRegKey* key)
 	{
-		HKEY__* ptr = (HKEY__*)(*(int*)key);
+		HKEY__* hKey = (HKEY__*)(*(int*)key);
 		*(int*)key = 0;
-		*(int*)__unnamed000 = (int)ptr;
+		*(int*)__unnamed000 = (int)hKey;
 		return __unnamed000;
 	}
 
 	internal unsafe static HKEY__* DetachRegKey(CRegKey* _this)
 	{
-		int num = *(int*)_this;
+		int hKey = *(int*)_this;
 		*(int*)_this = 0;
-		return (HKEY__*)num;
+		return (HKEY__*)hKey;
 	}
 
 	internal unsafe static void AttachRegKey(CRegKey* _this, HKEY__* hKey)
@@ -1174,38 +1174,38 @@ internal partial class Module1
 
 	internal unsafe static CBeam* CloneBeam(CBeam* _this)
 	{
-		CBeam* ptr2;
+		CBeam* clone;
 		// A beam occupies 1304 bytes. The flag records whether construction finished, so the raw
 		// memory is freed only if the constructor throws.
-		CBeam* ptr = (CBeam*)@new(1304u);
-		bool flag = false;
+		CBeam* memory = (CBeam*)@new(1304u);
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				ptr2 = ConstructBeam(ptr);
-				flag = true;
+				clone = ConstructBeam(memory);
+				constructed = true;
 			}
 			else
 			{
-				ptr2 = null;
-				flag = true;
+				clone = null;
+				constructed = true;
 			}
 		}
 		catch
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete(ptr);
+				delete(memory);
 			}
 			throw;
 		}
 		// A null allocation gives null back without copying.
-		if (ptr2 != null)
+		if (clone != null)
 		{
-			CopyBeam(ptr2, _this);
+			CopyBeam(clone, _this);
 		}
-		return ptr2;
+		return clone;
 	}
 
 	internal unsafe static void ClearBeam(CBeam* _this)
@@ -1217,15 +1217,15 @@ internal partial class Module1
 		{
 			// Regions are unlinked from the front one at a time, each region's segment list is
 			// cleared before the node is deleted, and SegmentCount is kept in step.
-			CMyNode* ptr = (CMyNode*)(*(int*)((int)_this + 36));
-			if (ptr == null)
+			CMyNode* region = (CMyNode*)(*(int*)((int)_this + 36));
+			if (region == null)
 			{
 				break;
 			}
-			*(int*)((int)_this + 36) = *(int*)ptr;
-			DeleteSegments((CSegmentList*)((int)ptr + 8));
+			*(int*)((int)_this + 36) = *(int*)region;
+			DeleteSegments((CSegmentList*)((int)region + 8));
 			SegmentCount = SegmentCount - 1;
-			delete(ptr);
+			delete(region);
 		}
 		*(int*)((int)_this + 40) = 0;
 		*(int*)((int)_this + 44) = 0;
@@ -1233,15 +1233,15 @@ internal partial class Module1
 
 	internal unsafe static void SetBeamsProgram(CBeamList* _this, CProgram* pProgram)
 	{
-		CBeam* ptr = (CBeam*)(*(int*)_this);
-		if (ptr != null)
+		CBeam* beam = (CBeam*)(*(int*)_this);
+		if (beam != null)
 		{
 			do
 			{
-				*(int*)((int)ptr + 384) = (int)pProgram;
-				ptr = (CBeam*)(*(int*)ptr);
+				*(int*)((int)beam + 384) = (int)pProgram;
+				beam = (CBeam*)(*(int*)beam);
 			}
-			while (ptr != null);
+			while (beam != null);
 		}
 	}
 
@@ -1251,37 +1251,37 @@ internal partial class Module1
 		// The target list is emptied first. If a clone fails partway, the beams copied so far stay
 		// in the list and false is returned.
 		ClearBeamList(_this);
-		for (CBeam* ptr = (CBeam*)(*(int*)pSource); ptr != null; ptr = (CBeam*)(*(int*)ptr))
+		for (CBeam* beam = (CBeam*)(*(int*)pSource); beam != null; beam = (CBeam*)(*(int*)beam))
 		{
-			CBeam* ptr2 = CloneBeam(ptr);
-			if (ptr2 == null)
+			CBeam* clone = CloneBeam(beam);
+			if (clone == null)
 			{
 				return false;
 			}
 			// Each clone is appended at the tail, so the copy keeps the source order. Finding the
 			// tail each time makes copying n beams cost about n²/2 steps.
-			uint num = (uint)(*(int*)_this);
-			uint num2;
-			if (num != 0)
+			uint head = (uint)(*(int*)_this);
+			uint node;
+			if (head != 0)
 			{
-				num2 = num;
-				int num3 = *(int*)num2;
-				if (num3 != 0)
+				node = head;
+				int next = *(int*)node;
+				if (next != 0)
 				{
 					do
 					{
-						num2 = (uint)num3;
-						num3 = *(int*)num2;
+						node = (uint)next;
+						next = *(int*)node;
 					}
-					while (num3 != 0);
+					while (next != 0);
 				}
-				*(int*)num2 = (int)ptr2;
+				*(int*)node = (int)clone;
 			}
 			else
 			{
-				*(int*)_this = (int)ptr2;
+				*(int*)_this = (int)clone;
 			}
-			*(int*)ptr2 = 0;
+			*(int*)clone = 0;
 		}
 		return true;
 	}
@@ -1292,38 +1292,38 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void CountBeamSegments(CBeam* _this, CFileLoader* pLoader)
 	{
-		CRegion* ptr = (CRegion*)(*(int*)((int)_this + 36));
-		if (ptr != null)
+		CRegion* region = (CRegion*)(*(int*)((int)_this + 36));
+		if (region != null)
 		{
 			do
 			{
-				CSegment* ptr2 = (CSegment*)(*(int*)((int)ptr + 8));
-				if (ptr2 != null)
+				CSegment* segment = (CSegment*)(*(int*)((int)region + 8));
+				if (segment != null)
 				{
 					do
 					{
 						*(int*)((int)pLoader + 16) = *(int*)((int)pLoader + 16) + 1;
-						ptr2 = (CSegment*)(*(int*)ptr2);
+						segment = (CSegment*)(*(int*)segment);
 					}
-					while (ptr2 != null);
+					while (segment != null);
 				}
-				ptr = (CRegion*)(*(int*)ptr);
+				region = (CRegion*)(*(int*)region);
 			}
-			while (ptr != null);
+			while (region != null);
 		}
 	}
 
 	internal unsafe static void LoadBeamRegions(CBeam* _this, CFileLoader* pLoader)
 	{
-		CRegion* ptr = (CRegion*)(*(int*)((int)_this + 36));
-		if (ptr != null)
+		CRegion* region = (CRegion*)(*(int*)((int)_this + 36));
+		if (region != null)
 		{
 			do
 			{
-				LoadRegion(ptr, pLoader);
-				ptr = (CRegion*)(*(int*)ptr);
+				LoadRegion(region, pLoader);
+				region = (CRegion*)(*(int*)region);
 			}
-			while (ptr != null);
+			while (region != null);
 		}
 	}
 }
