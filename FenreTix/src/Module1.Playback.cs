@@ -46,24 +46,24 @@ internal static unsafe partial class Module1
             // 48, i.e. mask at 1228 and volume at 1336.
             int slot = (int)((beam + 9) * 4);
             int mask = *(int*)((byte*)a + 1180 + slot);
-            CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
-            if (ptr != null)
+            CBeam* head = (CBeam*)*(uint*)((byte*)a + 1176);
+            if (head != null)
             {
-                CBeam* ptr2 = ptr;
+                CBeam* candidate = head;
                 do
                 {
-                    if ((*(int*)((byte*)ptr2 + 396) & mask) != 0)
+                    if ((*(int*)((byte*)candidate + 396) & mask) != 0)
                     {
                         if (dwIndex == 0)
                         {
-                            result = ptr2;
-                            *(int*)((byte*)ptr2 + 32) = *(int*)((byte*)a + 1288 + slot);
+                            result = candidate;
+                            *(int*)((byte*)candidate + 32) = *(int*)((byte*)a + 1288 + slot);
                             break;
                         }
                         dwIndex--;
                     }
-                    ptr2 = (CBeam*)*(uint*)ptr2;
-                } while (ptr2 != null);
+                    candidate = (CBeam*)*(uint*)candidate;
+                } while (candidate != null);
             }
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
@@ -77,10 +77,10 @@ internal static unsafe partial class Module1
     internal static CBeam* GetBeam(CProgram* a, uint dwUnit, uint dwBeam, uint dwIndex)
     {
         CBeam* result = null;
-        int num = *(int*)((byte*)a + 16);
-        if (num != 0)
+        int swapOffset = *(int*)((byte*)a + 16);
+        if (swapOffset != 0)
         {
-            int num2;
+            int unit;
             // With a unit count of 2 the swap simply flips units 0 and 1; any other input wraps to
             // a huge unsigned value and fails the dwUnit < 3 check.
             if (*(int*)((byte*)s_GlobalObj + 3092) == 2)
@@ -91,16 +91,16 @@ internal static unsafe partial class Module1
             {
                 // Wraps by one step into 0..2, e.g. offset 1 and unit 2 give 3, stored as 0;
                 // offset -1 and unit 0 give -1, stored as 2.
-                num2 = num + (int)dwUnit;
-                if (num2 < 0)
+                unit = swapOffset + (int)dwUnit;
+                if (unit < 0)
                 {
-                    num2 = 2;
+                    unit = 2;
                 }
-                else if (num2 >= 3)
+                else if (unit >= 3)
                 {
-                    num2 = 0;
+                    unit = 0;
                 }
-                dwUnit = (uint)num2;
+                dwUnit = (uint)unit;
             }
         }
         // The special beam always maps to unit 0, regardless of swapping.
@@ -115,24 +115,24 @@ internal static unsafe partial class Module1
             // bytes into the table.
             int slot = ((int)dwBeam + (int)dwUnit * 9) * 4;
             int mask = *(int*)((byte*)a + 1180 + slot);
-            CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
-            if (ptr != null)
+            CBeam* head = (CBeam*)*(uint*)((byte*)a + 1176);
+            if (head != null)
             {
-                CBeam* ptr2 = ptr;
+                CBeam* beam = head;
                 do
                 {
-                    if ((*(int*)((byte*)ptr2 + 396) & mask) != 0)
+                    if ((*(int*)((byte*)beam + 396) & mask) != 0)
                     {
                         if (dwIndex == 0)
                         {
-                            result = ptr2;
-                            *(int*)((byte*)ptr2 + 32) = *(int*)((byte*)a + 1288 + slot);
+                            result = beam;
+                            *(int*)((byte*)beam + 32) = *(int*)((byte*)a + 1288 + slot);
                             break;
                         }
                         dwIndex--;
                     }
-                    ptr2 = (CBeam*)*(uint*)ptr2;
-                } while (ptr2 != null);
+                    beam = (CBeam*)*(uint*)beam;
+                } while (beam != null);
             }
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
@@ -144,8 +144,8 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static void SetBeamVolume(CProgram* a, int nUnit, int nBeam, int nVolume)
     {
-        int num = *(int*)((byte*)a + 16);
-        if (num != 0)
+        int swapOffset = *(int*)((byte*)a + 16);
+        if (swapOffset != 0)
         {
             if (*(int*)((byte*)s_GlobalObj + 3092) == 2)
             {
@@ -153,7 +153,7 @@ internal static unsafe partial class Module1
             }
             else
             {
-                nUnit = num + nUnit;
+                nUnit = swapOffset + nUnit;
                 if (nUnit < 0)
                 {
                     nUnit = 2;
@@ -177,8 +177,8 @@ internal static unsafe partial class Module1
 
     internal static int GetBeamVolume(CProgram* a, int nUnit, int nBeam)
     {
-        int num = *(int*)((byte*)a + 16);
-        if (num != 0)
+        int swapOffset = *(int*)((byte*)a + 16);
+        if (swapOffset != 0)
         {
             if (*(int*)((byte*)s_GlobalObj + 3092) == 2)
             {
@@ -186,7 +186,7 @@ internal static unsafe partial class Module1
             }
             else
             {
-                nUnit = num + nUnit;
+                nUnit = swapOffset + nUnit;
                 if (nUnit < 0)
                 {
                     nUnit = 2;
@@ -221,28 +221,28 @@ internal static unsafe partial class Module1
             }
             if (*(int*)((byte*)a + 1612) != 0)
             {
-                CCollection* ptr = (CCollection*)*(uint*)((byte*)a + 1124);
-                if (ptr != null)
+                CCollection* collectionHead = (CCollection*)*(uint*)((byte*)a + 1124);
+                if (collectionHead != null)
                 {
-                    CCollection* ptr2 = ptr;
+                    CCollection* collection = collectionHead;
                     do
                     {
-                        if (*(int*)((byte*)ptr2 + 12) != 0)
+                        if (*(int*)((byte*)collection + 12) != 0)
                         {
-                            DownloadCollection(ptr2);
+                            DownloadCollection(collection);
                         }
-                        ptr2 = (CCollection*)*(uint*)ptr2;
-                    } while (ptr2 != null);
+                        collection = (CCollection*)*(uint*)collection;
+                    } while (collection != null);
                 }
-                CBeam* ptr3 = (CBeam*)*(uint*)((byte*)a + 1176);
-                if (ptr3 != null)
+                CBeam* beamHead = (CBeam*)*(uint*)((byte*)a + 1176);
+                if (beamHead != null)
                 {
-                    CBeam* ptr4 = ptr3;
+                    CBeam* beam = beamHead;
                     do
                     {
-                        InstallBeam(ptr4, a);
-                        ptr4 = (CBeam*)*(uint*)ptr4;
-                    } while (ptr4 != null);
+                        InstallBeam(beam, a);
+                        beam = (CBeam*)*(uint*)beam;
+                    } while (beam != null);
                 }
                 *(int*)((byte*)a + 3216) = 0;
             }
@@ -288,15 +288,15 @@ internal static unsafe partial class Module1
     internal static void UpdateBeamOffsets(CProgram* a)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
-        if (ptr != null)
+        CBeam* head = (CBeam*)*(uint*)((byte*)a + 1176);
+        if (head != null)
         {
-            CBeam* ptr2 = ptr;
+            CBeam* beam = head;
             do
             {
-                *(int*)((byte*)ptr2 + 1288) = (*(int*)((byte*)ptr2 + 36) == 0) ? 0 : 1;
-                ptr2 = (CBeam*)*(uint*)ptr2;
-            } while (ptr2 != null);
+                *(int*)((byte*)beam + 1288) = (*(int*)((byte*)beam + 36) == 0) ? 0 : 1;
+                beam = (CBeam*)*(uint*)beam;
+            } while (beam != null);
         }
         // Each pending beam gets a start offset at +392. Beams sharing a group id at +760 all
         // share one start and the running total advances by the largest of their lengths (field
@@ -305,58 +305,58 @@ internal static unsafe partial class Module1
         // then the next beam at 32.
         if (*((byte*)a + 2688) != 0)
         {
-            uint num = 0u;
-            if (ptr != null)
+            uint offset = 0u;
+            if (head != null)
             {
-                CBeam* ptr2 = ptr;
+                CBeam* beam = head;
                 do
                 {
-                    if (*(int*)((byte*)ptr2 + 1288) != 0)
+                    if (*(int*)((byte*)beam + 1288) != 0)
                     {
-                        uint num2 = (uint)(*(int*)((byte*)ptr2 + 756) * *(int*)((byte*)ptr2 + 44));
-                        int group = *(int*)((byte*)ptr2 + 760);
+                        uint length = (uint)(*(int*)((byte*)beam + 756) * *(int*)((byte*)beam + 44));
+                        int group = *(int*)((byte*)beam + 760);
                         if (group == -1)
                         {
-                            *(int*)((byte*)ptr2 + 392) = (int)num;
-                            num += num2;
+                            *(int*)((byte*)beam + 392) = (int)offset;
+                            offset += length;
                         }
                         else
                         {
-                            CBeam* ptr3 = (CBeam*)*(uint*)ptr2;
-                            if (ptr3 != null)
+                            CBeam* nextBeam = (CBeam*)*(uint*)beam;
+                            if (nextBeam != null)
                             {
-                                CBeam* ptr4 = ptr3;
+                                CBeam* otherBeam = nextBeam;
                                 do
                                 {
-                                    if (*(int*)((byte*)ptr4 + 1288) != 0 && *(int*)((byte*)ptr4 + 760) == group)
+                                    if (*(int*)((byte*)otherBeam + 1288) != 0 && *(int*)((byte*)otherBeam + 760) == group)
                                     {
-                                        uint num3 = (uint)(*(int*)((byte*)ptr4 + 756) * *(int*)((byte*)ptr4 + 44));
-                                        if (num3 > num2)
+                                        uint otherLength = (uint)(*(int*)((byte*)otherBeam + 756) * *(int*)((byte*)otherBeam + 44));
+                                        if (otherLength > length)
                                         {
-                                            num2 = num3;
+                                            length = otherLength;
                                         }
-                                        *(int*)((byte*)ptr4 + 392) = (int)num;
-                                        *(int*)((byte*)ptr4 + 1288) = 0;
+                                        *(int*)((byte*)otherBeam + 392) = (int)offset;
+                                        *(int*)((byte*)otherBeam + 1288) = 0;
                                     }
-                                    ptr4 = (CBeam*)*(uint*)ptr4;
-                                } while (ptr4 != null);
+                                    otherBeam = (CBeam*)*(uint*)otherBeam;
+                                } while (otherBeam != null);
                             }
-                            *(int*)((byte*)ptr2 + 392) = (int)num;
-                            num += num2;
+                            *(int*)((byte*)beam + 392) = (int)offset;
+                            offset += length;
                         }
                     }
-                    ptr2 = (CBeam*)*(uint*)ptr2;
-                } while (ptr2 != null);
+                    beam = (CBeam*)*(uint*)beam;
+                } while (beam != null);
             }
-            *(int*)((byte*)a + 1116) = (int)num * 16;
+            *(int*)((byte*)a + 1116) = (int)offset * 16;
         }
-        else if (ptr != null)
+        else if (head != null)
         {
             do
             {
-                *(int*)((byte*)ptr + 392) = 0;
-                ptr = (CBeam*)*(uint*)ptr;
-            } while (ptr != null);
+                *(int*)((byte*)head + 392) = 0;
+                head = (CBeam*)*(uint*)head;
+            } while (head != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
     }
@@ -416,65 +416,65 @@ internal static unsafe partial class Module1
         // Win32 critical sections are recursive, so GetBeam re-entering the same lock is allowed;
         // holding it here keeps the beam list stable across the indexed lookups.
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetBeam(a, dwUnit, dwBeam, 0u);
-        if (ptr != null)
+        bool playing = false;
+        uint index = 0u;
+        CBeam* beam = GetBeam(a, dwUnit, dwBeam, 0u);
+        if (beam != null)
         {
             do
             {
                 // The call is on the left of || so it runs for every beam, not only until the
                 // first true.
-                flag = (IsBeamSounding(ptr) || flag);
-                num++;
-                ptr = GetBeam(a, dwUnit, dwBeam, num);
+                playing = (IsBeamSounding(beam) || playing);
+                index++;
+                beam = GetBeam(a, dwUnit, dwBeam, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return playing;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsBeamTriggered(CProgram* a, uint dwUnit, uint dwBeam)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetBeam(a, dwUnit, dwBeam, 0u);
-        if (ptr != null)
+        bool triggered = false;
+        uint index = 0u;
+        CBeam* beam = GetBeam(a, dwUnit, dwBeam, 0u);
+        if (beam != null)
         {
             do
             {
-                flag = (*((byte*)ptr + 48) != 0 || flag);
-                num++;
-                ptr = GetBeam(a, dwUnit, dwBeam, num);
+                triggered = (*((byte*)beam + 48) != 0 || triggered);
+                index++;
+                beam = GetBeam(a, dwUnit, dwBeam, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return triggered;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsBeamHeld(CProgram* a, uint dwUnit, uint dwBeam)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetBeam(a, dwUnit, dwBeam, 0u);
-        if (ptr != null)
+        bool held = false;
+        uint index = 0u;
+        CBeam* beam = GetBeam(a, dwUnit, dwBeam, 0u);
+        if (beam != null)
         {
             do
             {
-                flag = (*((byte*)ptr + 56) != 0 || flag);
-                num++;
-                ptr = GetBeam(a, dwUnit, dwBeam, num);
+                held = (*((byte*)beam + 56) != 0 || held);
+                index++;
+                beam = GetBeam(a, dwUnit, dwBeam, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return held;
     }
 
     /// <summary>
@@ -485,62 +485,62 @@ internal static unsafe partial class Module1
     internal static bool ReleaseBeam(CProgram* a, int nSource, int nUnit, int nBeam)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, 0u);
-        if (ptr != null)
+        bool released = false;
+        uint index = 0u;
+        CBeam* beam = GetBeam(a, (uint)nUnit, (uint)nBeam, 0u);
+        if (beam != null)
         {
             do
             {
-                if (*(int*)((byte*)ptr + 748) == 1)
+                if (*(int*)((byte*)beam + 748) == 1)
                 {
                     // Call placed first so every matching beam is released even after the result
                     // is already true.
-                    flag = (StopFromSource(ptr, nSource) || flag);
+                    released = (StopFromSource(beam, nSource) || released);
                 }
-                num++;
-                ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, num);
+                index++;
+                beam = GetBeam(a, (uint)nUnit, (uint)nBeam, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
-        num = 0u;
-        ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, 0u);
-        if (ptr != null)
+        index = 0u;
+        beam = GetBeam(a, (uint)nUnit, (uint)nBeam, 0u);
+        if (beam != null)
         {
             do
             {
-                if (*(int*)((byte*)ptr + 748) != 1)
+                if (*(int*)((byte*)beam + 748) != 1)
                 {
-                    flag = (StopFromSource(ptr, nSource) || flag);
+                    released = (StopFromSource(beam, nSource) || released);
                 }
-                num++;
-                ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, num);
+                index++;
+                beam = GetBeam(a, (uint)nUnit, (uint)nBeam, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return released;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TriggerBeam(CProgram* a, int nSource, int nUnit, int nBeam)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, 0u);
-        if (ptr != null)
+        bool triggered = false;
+        uint index = 0u;
+        CBeam* beam = GetBeam(a, (uint)nUnit, (uint)nBeam, 0u);
+        if (beam != null)
         {
             do
             {
-                flag = (StartFromSource(ptr, nSource) || flag);
-                num++;
-                ptr = GetBeam(a, (uint)nUnit, (uint)nBeam, num);
+                triggered = (StartFromSource(beam, nSource) || triggered);
+                index++;
+                beam = GetBeam(a, (uint)nUnit, (uint)nBeam, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return triggered;
     }
 
     /// <summary>
@@ -550,72 +550,72 @@ internal static unsafe partial class Module1
     internal static bool ReleaseSpecialBeam(CProgram* a, int nSource)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetSpecialBeam(a, 0u);
-        if (ptr != null)
+        bool released = false;
+        uint index = 0u;
+        CBeam* beam = GetSpecialBeam(a, 0u);
+        if (beam != null)
         {
             do
             {
-                if (*(int*)((byte*)ptr + 748) == 1)
+                if (*(int*)((byte*)beam + 748) == 1)
                 {
-                    flag = (StopFromSource(ptr, nSource) || flag);
+                    released = (StopFromSource(beam, nSource) || released);
                 }
-                num++;
-                ptr = GetSpecialBeam(a, num);
+                index++;
+                beam = GetSpecialBeam(a, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
-        num = 0u;
-        ptr = GetSpecialBeam(a, 0u);
-        if (ptr != null)
+        index = 0u;
+        beam = GetSpecialBeam(a, 0u);
+        if (beam != null)
         {
             do
             {
-                if (*(int*)((byte*)ptr + 748) != 1)
+                if (*(int*)((byte*)beam + 748) != 1)
                 {
-                    flag = (StopFromSource(ptr, nSource) || flag);
+                    released = (StopFromSource(beam, nSource) || released);
                 }
-                num++;
-                ptr = GetSpecialBeam(a, num);
+                index++;
+                beam = GetSpecialBeam(a, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return released;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TriggerSpecialBeam(CProgram* a, int nSource)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        bool flag = false;
-        uint num = 0u;
-        CBeam* ptr = GetSpecialBeam(a, 0u);
-        if (ptr != null)
+        bool triggered = false;
+        uint index = 0u;
+        CBeam* beam = GetSpecialBeam(a, 0u);
+        if (beam != null)
         {
             do
             {
-                flag = (StartFromSource(ptr, nSource) || flag);
-                num++;
-                ptr = GetSpecialBeam(a, num);
+                triggered = (StartFromSource(beam, nSource) || triggered);
+                index++;
+                beam = GetSpecialBeam(a, index);
             }
-            while (ptr != null);
+            while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return flag;
+        return triggered;
     }
 
     internal static int HasBeam(CProgram* a, int nUnit, int nBeam)
     {
-        int num = 0;
+        int found = 0;
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         if (GetBeam(a, (uint)nUnit, (uint)nBeam, 0u) != null)
         {
-            num = 1;
+            found = 1;
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return num;
+        return found;
     }
 
     /// <summary>
@@ -635,13 +635,13 @@ internal static unsafe partial class Module1
         *(uint*)((byte*)a + 1136) = *(uint*)((byte*)a + 1132);
         // If no section is found, the active flag at 1160 keeps its earlier value, and the return
         // value reflects that.
-        CSection* ptr = FindSection(a, (sbyte*)mtOffset);
-        *(uint*)((byte*)a + 1132) = (uint)ptr;
-        if (ptr != null)
+        CSection* section = FindSection(a, (sbyte*)mtOffset);
+        *(uint*)((byte*)a + 1132) = (uint)section;
+        if (section != null)
         {
             // The section's own offset at 272 replaces the argument, so the stored origin is the
             // requested start minus where the section begins.
-            mtOffset = *(int*)((byte*)ptr + 272);
+            mtOffset = *(int*)((byte*)section + 272);
             *(int*)((byte*)a + 1144) = mtStartTime;
             *(int*)((byte*)a + 1148) = mtStartTime - mtOffset;
             *((byte*)a + 1160) = 1;
@@ -669,11 +669,11 @@ internal static unsafe partial class Module1
         *(int*)((byte*)a + 1164) = (int)timeGetTime();
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         *(uint*)((byte*)a + 1136) = *(uint*)((byte*)a + 1132);
-        CSection* ptr = FindSection(a, (sbyte*)mtOffset);
-        *(uint*)((byte*)a + 1132) = (uint)ptr;
-        if (ptr != null)
+        CSection* section = FindSection(a, (sbyte*)mtOffset);
+        *(uint*)((byte*)a + 1132) = (uint)section;
+        if (section != null)
         {
-            mtOffset = *(int*)((byte*)ptr + 272);
+            mtOffset = *(int*)((byte*)section + 272);
             *(int*)((byte*)a + 1144) = mtStartTime;
             *(int*)((byte*)a + 1148) = mtStartTime - mtOffset;
             *((byte*)a + 1160) = 1;
@@ -691,15 +691,15 @@ internal static unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool EndBeams(CProgram* a, int mtEndTime)
     {
-        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
-        if (ptr != null)
+        CBeam* head = (CBeam*)*(uint*)((byte*)a + 1176);
+        if (head != null)
         {
-            CBeam* ptr2 = ptr;
+            CBeam* beam = head;
             do
             {
-                EndBeamAt(ptr2, mtEndTime);
-                ptr2 = (CBeam*)*(uint*)ptr2;
-            } while (ptr2 != null);
+                EndBeamAt(beam, mtEndTime);
+                beam = (CBeam*)*(uint*)beam;
+            } while (beam != null);
         }
         return true;
     }
@@ -712,20 +712,20 @@ internal static unsafe partial class Module1
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         int endTime = 0;
-        CMyNode* ptr = (CMyNode*)*(uint*)((byte*)a + 1128);
-        if (ptr != null)
+        CMyNode* last = (CMyNode*)*(uint*)((byte*)a + 1128);
+        if (last != null)
         {
-            CMyNode* ptr2 = (CMyNode*)*(uint*)ptr;
-            if (ptr2 != null)
+            CMyNode* second = (CMyNode*)*(uint*)last;
+            if (second != null)
             {
-                CMyNode* ptr3 = ptr2;
+                CMyNode* node = second;
                 do
                 {
-                    ptr = ptr3;
-                    ptr3 = (CMyNode*)*(uint*)ptr3;
-                } while (ptr3 != null);
+                    last = node;
+                    node = (CMyNode*)*(uint*)node;
+                } while (node != null);
             }
-            endTime = *(int*)((byte*)ptr + 272) + *(int*)((byte*)ptr + 268);
+            endTime = *(int*)((byte*)last + 272) + *(int*)((byte*)last + 268);
         }
         *(int*)((byte*)a + 1156) = endTime;
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
@@ -737,35 +737,35 @@ internal static unsafe partial class Module1
     internal static CSection* FindSection(CProgram* a, sbyte* pszName)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        CSection* ptr = (CSection*)*(uint*)((byte*)a + 1128);
-        if (ptr != null)
+        CSection* section = (CSection*)*(uint*)((byte*)a + 1128);
+        if (section != null)
         {
-            while (_stricmp((sbyte*)ptr + 8, pszName) != 0)
+            while (_stricmp((sbyte*)section + 8, pszName) != 0)
             {
-                ptr = (CSection*)*(uint*)ptr;
-                if (ptr == null)
+                section = (CSection*)*(uint*)section;
+                if (section == null)
                 {
                     break;
                 }
             }
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        return ptr;
+        return section;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ResetBeams(CProgram* a, int mtTime)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
-        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
-        if (ptr != null)
+        CBeam* head = (CBeam*)*(uint*)((byte*)a + 1176);
+        if (head != null)
         {
-            CBeam* ptr2 = ptr;
+            CBeam* beam = head;
             do
             {
-                UpdateTime(ptr2, mtTime, true);
-                ptr2 = (CBeam*)*(uint*)ptr2;
-            } while (ptr2 != null);
+                UpdateTime(beam, mtTime, true);
+                beam = (CBeam*)*(uint*)beam;
+            } while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         return true;
@@ -794,20 +794,20 @@ internal static unsafe partial class Module1
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         bool found = false;
-        CBeam* ptr = (CBeam*)*(uint*)((byte*)a + 1176);
-        if (ptr != null)
+        CBeam* head = (CBeam*)*(uint*)((byte*)a + 1176);
+        if (head != null)
         {
-            CBeam* ptr2 = ptr;
+            CBeam* beam = head;
             do
             {
                 // Stops at the first beam that reports the collection in use.
-                if (UsesDLSCollection(ptr2, pszDLSCollection))
+                if (UsesDLSCollection(beam, pszDLSCollection))
                 {
                     found = true;
                     break;
                 }
-                ptr2 = (CBeam*)*(uint*)ptr2;
-            } while (ptr2 != null);
+                beam = (CBeam*)*(uint*)beam;
+            } while (beam != null);
         }
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)((byte*)a + 3220));
         return found;
@@ -979,17 +979,17 @@ internal static unsafe partial class Module1
     {
         short* sample = (short*)tmpBuf;
         // Treats the buffer as 16-bit samples; an odd trailing byte is left untouched.
-        int num = (int)((uint)nBytesRead >> 1);
-        if (0 < num)
+        int sampleCount = (int)((uint)nBytesRead >> 1);
+        if (0 < sampleCount)
         {
-            uint num2 = (uint)num;
+            uint remaining = (uint)sampleCount;
             do
             {
                 *sample = (short)(int)((double)(*sample) * (double)fScale);
                 sample++;
-                num2--;
+                remaining--;
             }
-            while (num2 > 0);
+            while (remaining > 0);
         }
     }
 
@@ -1006,34 +1006,34 @@ internal static unsafe partial class Module1
         {
             return;
         }
-        sbyte* ptr = pNotes;
+        sbyte* end = pNotes;
         sbyte first = *pNotes;
         if (first != 0)
         {
             do
             {
-                ptr++;
+                end++;
             }
-            while (*ptr != 0);
+            while (*end != 0);
         }
-        if ((byte*)ptr - (byte*)pNotes != 0)
+        if ((byte*)end - (byte*)pNotes != 0)
         {
-            sbyte* ptr2 = pNotes;
+            sbyte* terminator = pNotes;
             if (first != 0)
             {
                 do
                 {
-                    ptr2++;
+                    terminator++;
                 }
-                while (*ptr2 != 0);
+                while (*terminator != 0);
             }
             // The length includes the terminator; e.g. "ab" allocates 3 bytes.
-            int num = (int)((byte*)ptr2 - (byte*)pNotes + 1);
-            void* ptr3 = malloc((uint)num);
-            *(int*)((byte*)a + 3248) = (int)ptr3;
-            if (ptr3 != null)
+            int size = (int)((byte*)terminator - (byte*)pNotes + 1);
+            void* buffer = malloc((uint)size);
+            *(int*)((byte*)a + 3248) = (int)buffer;
+            if (buffer != null)
             {
-                strcpy_s((sbyte*)ptr3, (uint)num, pNotes);
+                strcpy_s((sbyte*)buffer, (uint)size, pNotes);
             }
         }
     }
@@ -1066,18 +1066,18 @@ internal static unsafe partial class Module1
 
     internal static void UnloadSegments(CRegion* a)
     {
-        CSegment* ptr = (CSegment*)*(uint*)((byte*)a + 8);
-        if (ptr != null)
+        CSegment* head = (CSegment*)*(uint*)((byte*)a + 8);
+        if (head != null)
         {
-            CSegment* ptr2 = ptr;
+            CSegment* segment = head;
             do
             {
-                if (*(int*)((byte*)ptr2 + 16) != 0)
+                if (*(int*)((byte*)segment + 16) != 0)
                 {
-                    UnloadSegment(ptr2);
+                    UnloadSegment(segment);
                 }
-                ptr2 = (CSegment*)*(uint*)ptr2;
-            } while (ptr2 != null);
+                segment = (CSegment*)*(uint*)segment;
+            } while (segment != null);
         }
     }
 
@@ -1092,11 +1092,11 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static CRegion* PopRegion(CRegionList* a)
     {
-        CMyNode* ptr = (CMyNode*)*(uint*)a;
-        if (ptr != null)
+        CMyNode* head = (CMyNode*)*(uint*)a;
+        if (head != null)
         {
-            *(uint*)a = *(uint*)ptr;
+            *(uint*)a = *(uint*)head;
         }
-        return (CRegion*)ptr;
+        return (CRegion*)head;
     }
 }
