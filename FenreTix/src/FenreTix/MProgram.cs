@@ -23,13 +23,13 @@ namespace FenreTix
         {
             // Both paths are copied to unmanaged ANSI buffers because the native loader takes char
             // pointers; characters outside the current code page are lost.
-            IntPtr ptr1 = Marshal.StringToHGlobalAnsi(sFullName);
-            IntPtr ptr2 = Marshal.StringToHGlobalAnsi(sRelName);
-            bool result = Module1.LoadProgram(m_prog, (sbyte*)(void*)ptr1, (sbyte*)(void*)ptr2);
+            IntPtr fullName = Marshal.StringToHGlobalAnsi(sFullName);
+            IntPtr relName = Marshal.StringToHGlobalAnsi(sRelName);
+            bool result = Module1.LoadProgram(m_prog, (sbyte*)(void*)fullName, (sbyte*)(void*)relName);
             // The buffers are freed only after LoadProgram returns; if it throws, both leak
             // because there is no try/finally.
-            Marshal.FreeHGlobal(ptr1);
-            Marshal.FreeHGlobal(ptr2);
+            Marshal.FreeHGlobal(fullName);
+            Marshal.FreeHGlobal(relName);
             return result;
         }
 
@@ -252,9 +252,9 @@ namespace FenreTix
         public unsafe void DoRecord() { Module1.DoRecord(m_prog); }
 
         public unsafe void StartAutoSavePlayback(string strPath) {
-          IntPtr ptr = Marshal.StringToHGlobalAnsi(strPath);
-          Module1.StartAutoSavePlayback(m_prog, (sbyte*)(void*)ptr);
-          Marshal.FreeHGlobal(ptr);
+          IntPtr path = Marshal.StringToHGlobalAnsi(strPath);
+          Module1.StartAutoSavePlayback(m_prog, (sbyte*)(void*)path);
+          Marshal.FreeHGlobal(path);
         }
 
         /// <summary>
