@@ -20,8 +20,8 @@ internal partial class Module1
 	}
 	internal static unsafe int _Minus(global::std.ConstVectorIterator *a, global::std.ConstVectorIterator *_Right)
 	{
-		uint num = (uint)(*(int*)a);
-		if (num == 0 || (int)num != *(int*)_Right)
+		uint container = (uint)(*(int*)a);
+		if (container == 0 || (int)container != *(int*)_Right)
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -32,8 +32,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool operator_Equals(global::std.ConstVectorIterator *a, global::std.ConstVectorIterator *_Right)
 	{
-		uint num = (uint)(*(int*)a);
-		if (num == 0 || (int)num != *(int*)_Right)
+		uint container = (uint)(*(int*)a);
+		if (container == 0 || (int)container != *(int*)_Right)
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -50,29 +50,29 @@ internal partial class Module1
 	{
 		// The count is in 4-byte elements. The return value points just past the last element
 		// written, and an empty range copies nothing.
-		int num = (int)((nint)_Last - (nint)_First >> 2);
-		int num2 = num * 4;
-		nint num3 = num2 + (nint)_Dest;
-		if (num > 0)
+		int count = (int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = count * 4;
+		nint destEnd = byteCount + (nint)_Dest;
+		if (count > 0)
 		{
-			memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return (uint*)num3;
+		return (uint*)destEnd;
 	}
 	internal static unsafe void _Char_constrained_fill(uint *_First, uint _Count, uint *_Val, global::std.NativeAssignHelper *_Al)
 	{
-		uint num = _Count;
-		uint* ptr = _First;
+		uint remaining = _Count;
+		uint* dest = _First;
 		if (0 < _Count)
 		{
 			// A zero count writes nothing. Otherwise exactly _Count elements are set to *_Val.
 			do
 			{
-				*(int*)ptr = *(int*)_Val;
-				num = num - 1;
-				ptr = (uint*)((nint)ptr + 4);
+				*(int*)dest = *(int*)_Val;
+				remaining = remaining - 1;
+				dest = (uint*)((nint)dest + 4);
 			}
-			while (num > 0);
+			while (remaining > 0);
 		}
 	}
 
@@ -81,40 +81,40 @@ internal partial class Module1
 	}
 	internal static unsafe uint* _Copy_memmove_ptr(global::std.CopyAllocator *a, uint *_First, uint *_Last, uint *_Ptr)
 	{
-		uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-		int num2 = (int)num * 4;
-		uint* ptr = (uint*)((nint)_Ptr + num2);
-		if (num > 0)
+		uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = (int)count * 4;
+		uint* destEnd = (uint*)((nint)_Ptr + byteCount);
+		if (count > 0)
 		{
-			memmove_s((void*)_Ptr, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Ptr, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return ptr;
+		return destEnd;
 	}
 	internal static unsafe void _Range_constrained_fill(uint *_First, uint *_Last, uint *_Val)
 	{
-		uint* ptr = _First;
-		if (ptr != _Last)
+		uint* dest = _First;
+		if (dest != _Last)
 		{
 			do
 			{
-				*(int*)ptr = *(int*)_Val;
-				ptr = (uint*)((nint)ptr + 4);
+				*(int*)dest = *(int*)_Val;
+				dest = (uint*)((nint)dest + 4);
 			}
-			while (ptr != _Last);
+			while (dest != _Last);
 		}
 	}
 	internal static unsafe uint* _Copy_memmove_backward_Simple(uint *_First, uint *_Last, uint *_Dest)
 	{
-		int num = (int)((nint)_Last - (nint)_First >> 2);
-		int num2 = num * 4;
+		int count = (int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = count * 4;
 		// The backward copy ends at _Dest and returns the start of the written block. memmove_s
 		// allows the ranges to overlap.
-		uint* ptr = (uint*)((nint)_Dest - num2);
-		if (num > 0)
+		uint* destStart = (uint*)((nint)_Dest - byteCount);
+		if (count > 0)
 		{
-			memmove_s((void*)ptr, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)destStart, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return ptr;
+		return destStart;
 	}
 	internal static unsafe uint* _Unwrap_iterator(uint **_It)
 	{
@@ -130,28 +130,28 @@ internal partial class Module1
 	}
 	internal static unsafe uint* _Copy_memmove_tagged(uint *_First, uint *_Last, uint *_Dest, global::std.random_access_iterator_tag __unnamed003, global::std._Scalar_ptr_iterator_tag __unnamed004, global::std._Range_checked_iterator_tag __unnamed005)
 	{
-		int num = (int)((nint)_Last - (nint)_First >> 2);
-		int num2 = num * 4;
-		nint num3 = num2 + (nint)_Dest;
-		if (num > 0)
+		int count = (int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = count * 4;
+		nint destEnd = byteCount + (nint)_Dest;
+		if (count > 0)
 		{
-			memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return (uint*)num3;
+		return (uint*)destEnd;
 	}
 	internal static unsafe void _Char_constrained_fill_tagged(uint *_First, uint _Count, uint *_Val, global::std.NativeAssignHelper *__unnamed003, global::std._Scalar_ptr_iterator_tag __unnamed004, global::std._Range_checked_iterator_tag __unnamed005)
 	{
-		uint num = _Count;
-		uint* ptr = _First;
+		uint remaining = _Count;
+		uint* dest = _First;
 		if (0 < _Count)
 		{
 			do
 			{
-				*(int*)ptr = *(int*)_Val;
-				num = num - 1;
-				ptr = (uint*)((nint)ptr + 4);
+				*(int*)dest = *(int*)_Val;
+				remaining = remaining - 1;
+				dest = (uint*)((nint)dest + 4);
 			}
-			while (num > 0);
+			while (remaining > 0);
 		}
 	}
 
@@ -160,14 +160,14 @@ internal partial class Module1
 	}
 	internal static unsafe uint* _Uninit_copy(uint *_First, uint *_Last, uint *_Dest, global::std.NativeAssignHelper *_Al)
 	{
-		uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-		int num2 = (int)num * 4;
-		nint num3 = num2 + (nint)_Dest;
-		if (num > 0)
+		uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = (int)count * 4;
+		nint destEnd = byteCount + (nint)_Dest;
+		if (count > 0)
 		{
-			memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return (uint*)num3;
+		return (uint*)destEnd;
 	}
 	internal static unsafe void _Fill_range(uint *_First, uint *_Last, uint *_Val)
 	{
@@ -188,14 +188,14 @@ internal partial class Module1
 	}
 	internal static unsafe uint* _Copy_backward_tagged(uint *_First, uint *_Last, uint *_Dest, global::std.random_access_iterator_tag _First_dest_cat, global::std._Undefined_move_tag __unnamed004, global::std._Range_checked_iterator_tag __unnamed005)
 	{
-		int num = (int)((nint)_Last - (nint)_First >> 2);
-		int num2 = num * 4;
-		uint* ptr = (uint*)((nint)_Dest - num2);
-		if (num > 0)
+		int count = (int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = count * 4;
+		uint* destStart = (uint*)((nint)_Dest - byteCount);
+		if (count > 0)
 		{
-			memmove_s((void*)ptr, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)destStart, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return ptr;
+		return destStart;
 	}
 	internal static unsafe uint* _Unwrap_iterator(uint **_It, global::std._Unchanged_checked_iterator_base_type_tag __unnamed001)
 	{
@@ -203,41 +203,41 @@ internal partial class Module1
 	}
 	internal static unsafe void _Fill_n(uint *_First, uint _Count, uint *_Val)
 	{
-		uint num = _Count;
-		uint* ptr = _First;
+		uint remaining = _Count;
+		uint* dest = _First;
 		if (0 < _Count)
 		{
 			do
 			{
-				*(int*)ptr = *(int*)_Val;
-				num = num - 1;
-				ptr = (uint*)((nint)ptr + 4);
+				*(int*)dest = *(int*)_Val;
+				remaining = remaining - 1;
+				dest = (uint*)((nint)dest + 4);
 			}
-			while (num > 0);
+			while (remaining > 0);
 		}
 	}
 
 	internal static unsafe uint* _Uninit_move(uint *_First, uint *_Last, uint *_Dest, global::std.NativeAssignHelper *_Al, global::std._Undefined_move_tag __unnamed004, global::std._Range_checked_iterator_tag __unnamed005)
 	{
-		uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-		int num2 = (int)num * 4;
-		nint num3 = num2 + (nint)_Dest;
-		if (num > 0)
+		uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = (int)count * 4;
+		nint destEnd = byteCount + (nint)_Dest;
+		if (count > 0)
 		{
-			memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return (uint*)num3;
+		return (uint*)destEnd;
 	}
 	internal static unsafe uint* _Copy_memmove_backward_tagged(uint *_First, uint *_Last, uint *_Dest, global::std.random_access_iterator_tag __unnamed003, global::std._Scalar_ptr_iterator_tag __unnamed004, global::std._Range_checked_iterator_tag __unnamed005)
 	{
-		int num = (int)((nint)_Last - (nint)_First >> 2);
-		int num2 = num * 4;
-		uint* ptr = (uint*)((nint)_Dest - num2);
-		if (num > 0)
+		int count = (int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = count * 4;
+		uint* destStart = (uint*)((nint)_Dest - byteCount);
+		if (count > 0)
 		{
-			memmove_s((void*)ptr, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)destStart, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return ptr;
+		return destStart;
 	}
 	internal static unsafe global::std.random_access_iterator_tag* _Iter_cat(global::std.random_access_iterator_tag *a, uint **d)
 	{
@@ -245,30 +245,30 @@ internal partial class Module1
 	}
 	internal static unsafe void _Fill_n_checked(uint *_First, uint _Count, uint *_Val, global::std.random_access_iterator_tag __unnamed003, global::std._Range_checked_iterator_tag __unnamed004)
 	{
-		uint num = _Count;
-		uint* ptr = _First;
+		uint remaining = _Count;
+		uint* dest = _First;
 		if (0 < _Count)
 		{
 			do
 			{
-				*(int*)ptr = *(int*)_Val;
-				num = num - 1;
-				ptr = (uint*)((nint)ptr + 4);
+				*(int*)dest = *(int*)_Val;
+				remaining = remaining - 1;
+				dest = (uint*)((nint)dest + 4);
 			}
-			while (num > 0);
+			while (remaining > 0);
 		}
 	}
 
 	internal static unsafe uint* _Uninit_copy_vector(uint *_First, uint *_Last, uint *_Dest, global::std.NativeAssignHelper *_Al)
 	{
-		uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-		int num2 = (int)num * 4;
-		nint num3 = num2 + (nint)_Dest;
-		if (num > 0)
+		uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = (int)count * 4;
+		nint destEnd = byteCount + (nint)_Dest;
+		if (count > 0)
 		{
-			memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return (uint*)num3;
+		return (uint*)destEnd;
 	}
 	internal static unsafe void _Fill_n_checked(uint *_First, uint _Count, uint *_Val, global::std._Range_checked_iterator_tag __unnamed003)
 	{
@@ -286,14 +286,14 @@ internal partial class Module1
 
 	internal static unsafe uint* _Uninit_copy_checked(uint *_First, uint *_Last, uint *_Dest, global::std.NativeAssignHelper *__unnamed003, global::std._Scalar_ptr_iterator_tag __unnamed004, global::std._Range_checked_iterator_tag __unnamed005)
 	{
-		uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-		int num2 = (int)num * 4;
-		nint num3 = num2 + (nint)_Dest;
-		if (num > 0)
+		uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+		int byteCount = (int)count * 4;
+		nint destEnd = byteCount + (nint)_Dest;
+		if (count > 0)
 		{
-			memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
 		}
-		return (uint*)num3;
+		return (uint*)destEnd;
 	}
 	internal static unsafe int InlineIsEqualGUID(_GUID *guidOne, _GUID *guidOther)
 	{
@@ -306,7 +306,7 @@ internal partial class Module1
 		// Compares the two GUIDs byte by byte over all 16 bytes, returning 1 only when every byte
 		// matches.
 		var offset = (nint)rguid1 - (nint)rguid2;
-		var ptr = (byte *)rguid2;
+		var cursor = (byte *)rguid2;
 		var c = *(sbyte*)rguid1;
 		var c2 = *(sbyte*)rguid2;
 		while (c == c2)
@@ -316,9 +316,9 @@ internal partial class Module1
 				return 1;
 			}
 			i -= 1u;
-			ptr = ptr + 1;
-			c = *(sbyte*)((nint)ptr + offset);
-			c2 = *(sbyte*)ptr;
+			cursor = cursor + 1;
+			c = *(sbyte*)((nint)cursor + offset);
+			c2 = *(sbyte*)cursor;
 		}
 		return 0;
 	}
@@ -404,18 +404,18 @@ internal partial class Module1
 		{
 			return true;
 		}
-		var num = (uint)(*(int*)((nint)a + 20));
+		var itemCount = (uint)(*(int*)((nint)a + 20));
 		// The table at +48 holds 936-byte items. The count at +20 is checked against the capacity
 		// at +16 before a slot is taken, so a full table makes an unknown name return false
 		// instead of writing past the end.
-		if (num >= (uint)(*(int*)((nint)a + 16)))
+		if (itemCount >= (uint)(*(int*)((nint)a + 16)))
 		{
 			return false;
 		}
 		// The slot is claimed by bumping the count before it is named and linked. A name seen for
 		// the first time always gets the next free slot in order.
-		var cFileItem = (CFileItem *)((nint)(*(int*)((nint)a + 48)) + (nint)(int)num * (nint)936);
-		*(int*)((nint)a + 20) = (int)(num + 1);
+		var cFileItem = (CFileItem *)((nint)(*(int*)((nint)a + 48)) + (nint)(int)itemCount * (nint)936);
+		*(int*)((nint)a + 20) = (int)(itemCount + 1);
 		SetFileName(cFileItem, pszName);
 		*(ushort*)((nint)cFileItem + 60) = wType;
 		AddName((CFileItem *)((nint)a + 56), cFileItem);
@@ -423,12 +423,12 @@ internal partial class Module1
 	}
 	internal static unsafe void ReadData(CFileLoader *a, void *pData, int nRecordSize, int nFileSize)
 	{
-		var num = (nint)0;
+		var readSize = (nint)0;
 		// Reads at most one record. When the file's record is longer, the surplus is skipped with
 		// a relative seek so the stream ends up at the start of the next record. A shorter file
 		// record leaves the rest of pData untouched.
-		num = ((nint)nRecordSize >= (nint)nFileSize) ? nFileSize : nRecordSize;
-		fread(pData, (uint)num, 1u, (FILE *)((nint)(*(int*)((nint)a + 8))));
+		readSize = ((nint)nRecordSize >= (nint)nFileSize) ? nFileSize : nRecordSize;
+		fread(pData, (uint)readSize, 1u, (FILE *)((nint)(*(int*)((nint)a + 8))));
 		if (nFileSize > nRecordSize)
 		{
 			fseek((FILE *)((nint)(*(int*)((nint)a + 8))), nFileSize - nRecordSize, 1);
@@ -442,9 +442,9 @@ internal partial class Module1
 		{
 			fseek((FILE *)((nint)(*(int*)((nint)a + 8))), (int)dwPosition, 0);
 		}
-		var num = (uint)fread(pData, 1u, dwBytes, (FILE *)((nint)(*(int*)((nint)a + 8))));
-		*(int*)((nint)a + 12) = (int)num + (int)dwPosition;
-		return (int)num;
+		var bytesRead = (uint)fread(pData, 1u, dwBytes, (FILE *)((nint)(*(int*)((nint)a + 8))));
+		*(int*)((nint)a + 12) = (int)bytesRead + (int)dwPosition;
+		return (int)bytesRead;
 	}
 	internal static unsafe IDirectMusicObject *ParseFound(CFileItem *a)
 	{
@@ -457,33 +457,33 @@ internal partial class Module1
 	}
 	internal static unsafe void SetFileName(CFileItem *a, sbyte *pszName)
 	{
-		var ptr = pszName;
+		var end = pszName;
 		if (*pszName != 0)
 		{
 			do
 			{
-				ptr = (sbyte *)((nint)ptr + 1);
+				end = (sbyte *)((nint)end + 1);
 			}
-			while (*ptr != 0);
+			while (*end != 0);
 		}
 		// Walks back from the terminator to the last '/' or '\\' so that only the bare file name
 		// is stored. For "a/b.wav" the copy starts at "b.wav". The copy is capped at 40 bytes.
-		var num = (uint)(int)((nint)ptr - (nint)pszName);
-		if (num != 0)
+		var index = (uint)(int)((nint)end - (nint)pszName);
+		if (index != 0)
 		{
 			do
 			{
-				var b = *(sbyte*)((nint)(int)num + (nint)pszName);
-				if (b == 47 || b == 92)
+				var ch = *(sbyte*)((nint)(int)index + (nint)pszName);
+				if (ch == 47 || ch == 92)
 				{
-					num += 1u;
+					index += 1u;
 					break;
 				}
-				num -= 1u;
+				index -= 1u;
 			}
-			while (num != 0);
+			while (index != 0);
 		}
-		strncpy((sbyte *)((nint)a + 20), (sbyte *)((nint)(int)num + (nint)pszName), 40u);
+		strncpy((sbyte *)((nint)a + 20), (sbyte *)((nint)(int)index + (nint)pszName), 40u);
 	}
 	/// <summary>
 	/// This is a binary tree keyed by the name at +20, compared with stricmp, so case is ignored.
@@ -494,28 +494,28 @@ internal partial class Module1
 	{
 		while (true)
 		{
-			var num = stricmp(pszName, (sbyte*)a + 20);
-			if (num < 0)
+			var comparison = stricmp(pszName, (sbyte*)a + 20);
+			if (comparison < 0)
 			{
-				var num2 = (uint)(*(int*)((nint)a + 64));
-				if (num2 == 0u)
+				var lowerChild = (uint)(*(int*)((nint)a + 64));
+				if (lowerChild == 0u)
 				{
 					break;
 				}
-				a = (CFileItem *)(nint)num2;
+				a = (CFileItem *)(nint)lowerChild;
 			}
 			else
 			{
-				if (num <= 0)
+				if (comparison <= 0)
 				{
 					return a;
 				}
-				var num3 = (uint)(*(int*)((nint)a + 68));
-				if (num3 == 0u)
+				var higherChild = (uint)(*(int*)((nint)a + 68));
+				if (higherChild == 0u)
 				{
 					return null;
 				}
-				a = (CFileItem *)(nint)num3;
+				a = (CFileItem *)(nint)higherChild;
 			}
 		}
 		return null;
@@ -528,30 +528,30 @@ internal partial class Module1
 		var pszName = (sbyte *)pFileItem + 20;
 		while (true)
 		{
-			var num = stricmp(pszName, (sbyte *)a + 20);
-			if (num < 0)
+			var comparison = stricmp(pszName, (sbyte *)a + 20);
+			if (comparison < 0)
 			{
-				var num2 = (uint)(*(int*)((nint)a + 64));
-				if (num2 == 0u)
+				var lowerChild = (uint)(*(int*)((nint)a + 64));
+				if (lowerChild == 0u)
 				{
 					*(int*)((nint)a + 64) = (int)pFileItem;
 					return true;
 				}
-				a = (CFileItem *)(nint)num2;
+				a = (CFileItem *)(nint)lowerChild;
 			}
 			else
 			{
-				if (num <= 0)
+				if (comparison <= 0)
 				{
 					return true;
 				}
-				var num3 = (uint)(*(int*)((nint)a + 68));
-				if (num3 == 0u)
+				var higherChild = (uint)(*(int*)((nint)a + 68));
+				if (higherChild == 0u)
 				{
 					*(int*)((nint)a + 68) = (int)pFileItem;
 					return true;
 				}
-				a = (CFileItem *)(nint)num3;
+				a = (CFileItem *)(nint)higherChild;
 			}
 		}
 	}
@@ -573,27 +573,27 @@ internal partial class Module1
 	}
 	internal static unsafe int Read(CFileItem *a, void *pv, uint cb, uint *pcbRead)
 	{
-		var num = (uint)(*(int*)((nint)a + 76));
-		var num3 = (uint)(*(int*)((nint)a + 16));
+		var cursor = (uint)(*(int*)((nint)a + 76));
+		var length = (uint)(*(int*)((nint)a + 16));
 		// Clamps the request to the item's length at +16. Reading 100 bytes at position 90 of a
 		// 150-byte item returns 60.
-		if (num + cb > num3)
+		if (cursor + cb > length)
 		{
-			cb = num3 - num;
+			cb = length - cursor;
 		}
 		// The item's data begins at its offset at +12 inside the shared loader file. The absolute
 		// position is that offset plus the item's own cursor at +76.
-		var num4 = (uint)(*(int*)((nint)a + 12)) + num;
+		var absolutePosition = (uint)(*(int*)((nint)a + 12)) + cursor;
 		var loader = (CFileLoader *)(*(int*)((nint)a + 72));
-		if ((int)num4 != *(int*)((nint)loader + 12))
+		if ((int)absolutePosition != *(int*)((nint)loader + 12))
 		{
-			fseek((FILE *)((nint)(*(int*)((nint)loader + 8))), (int)num4, 0);
+			fseek((FILE *)((nint)(*(int*)((nint)loader + 8))), (int)absolutePosition, 0);
 		}
-		var num5 = (uint)fread(pv, 1u, cb, (FILE *)((nint)(*(int*)((nint)loader + 8))));
-		*(int*)((nint)loader + 12) = (int)num5 + (int)num4;
+		var bytesRead = (uint)fread(pv, 1u, cb, (FILE *)((nint)(*(int*)((nint)loader + 8))));
+		*(int*)((nint)loader + 12) = (int)bytesRead + (int)absolutePosition;
 		// A short read returns the failure code, and the cursor and pcbRead are left unchanged.
 		// Only a full read advances the cursor.
-		if (cb != num5)
+		if (cb != bytesRead)
 		{
 			return -2147467259;
 		}
@@ -662,7 +662,7 @@ internal partial class Module1
 	internal static unsafe void DestructorThunk(CGlobal *a)
 	{
 		var n = (CGlobal *)((nint)a + 32);
-		var num = 0u;
+		var i = 0u;
 		// Clears each 840-byte controller entry, with the entry count at +2656, before the lock at
 		// +8 is deleted.
 		if (0u < (uint)(*(int*)((nint)a + 2656)))
@@ -670,10 +670,10 @@ internal partial class Module1
 			do
 			{
 				ClearUsbCode((CUsbCode *)((nint)n));
-				num += 1u;
+				i += 1u;
 				n = (CGlobal *)((nint)n + 840);
 			}
-			while (num < (uint)(*(int*)((nint)a + 2656)));
+			while (i < (uint)(*(int*)((nint)a + 2656)));
 		}
 		if (*(int*)a != 0)
 		{
@@ -687,68 +687,68 @@ internal partial class Module1
 	}
 	internal static unsafe double GetDuration(CGlobal *a, string filePath)
 	{
-		WaveAnal* num;
-		var num2 = 0.0;
-		var num3 = Marshal.StringToHGlobalAnsi(filePath);
+		WaveAnal* analyzer;
+		var duration = 0.0;
+		var ansiPath = Marshal.StringToHGlobalAnsi(filePath);
 		// The flag lets the finally block free the buffer only when the constructor throws. On
 		// success the object is kept and freed below.
-		var result = (WaveAnal*)@new(32u);
-		bool flag = false;
+		var buffer = (WaveAnal*)@new(32u);
+		bool constructed = false;
 		try
 		{
-			if (result != null)
+			if (buffer != null)
 			{
-				sbyte* ptr = (sbyte*)((System.IntPtr)num3).ToPointer();
-				OpenWaveAnalyzer(result, ptr);
-				num = result;
-				flag = true;
+				sbyte* pszPath = (sbyte*)((System.IntPtr)ansiPath).ToPointer();
+				OpenWaveAnalyzer(buffer, pszPath);
+				analyzer = buffer;
+				constructed = true;
 			}
 			else
 			{
-				num = null;
-				flag = true;
+				analyzer = null;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)result);
+				delete((void*)buffer);
 			}
 		}
-		if (num != null)
+		if (analyzer != null)
 		{
-			var num4 = (uint)(*(int*)num);
+			var handle = (uint)(*(int*)analyzer);
 			// A zero handle at offset 0 means the file could not be analysed, and the duration is
 			// reported as 0.0. Otherwise the duration is the value at +4 divided by the value at
 			// +20.
-			if (num4 == 0u)
+			if (handle == 0u)
 			{
-				num2 = 0.0;
+				duration = 0.0;
 			}
 			else
 			{
-				var num5 = (uint)(*(int*)((nint)num + 4));
-				var num6 = *(uint*)((nint)num + 20);
-				num2 = (double)num5 / (double)num6;
+				var sampleFrames = (uint)(*(int*)((nint)analyzer + 4));
+				var sampleRate = *(uint*)((nint)analyzer + 20);
+				duration = (double)sampleFrames / (double)sampleRate;
 			}
-			if (num4 != 0u)
+			if (handle != 0u)
 			{
 				// The handle is closed before the object is freed because the delete here does not
 				// close it.
-				CloseHandle((nint)num4);
+				CloseHandle((nint)handle);
 			}
-			delete((void*)num);
+			delete((void*)analyzer);
 		}
-		Marshal.FreeHGlobal(num3);
-		return num2;
+		Marshal.FreeHGlobal(ansiPath);
+		return duration;
 	}
 	internal static unsafe void* DeleteWaveAnal(WaveAnal *a, uint d)
 	{
-		var intPtr = (nint)(uint)(*(int*)a);
-		if (intPtr != (nint)0u)
+		var handle = (nint)(uint)(*(int*)a);
+		if (handle != (nint)0u)
 		{
-			CloseHandle(intPtr);
+			CloseHandle(handle);
 		}
 		// Bit 0 of d selects whether the memory is freed. The handle is closed either way.
 		if ((d & 1u) != 0u)
@@ -759,11 +759,11 @@ internal partial class Module1
 	}
 	internal static unsafe void Register(CGlobal *a, CProgram *mProg, uint dwProgram)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		*(int*)((nint)a + 4) = (int)mProg;
 		*(int*)((nint)a + 2660) = (int)dwProgram;
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		// The key stroker is armed only while a program is registered and the controller is
 		// inactive. Any other state resets it and clears its flag.
 		if (*(int*)((nint)a + 4) != 0 && *(byte*)((nint)a + 3080) == 0)
@@ -771,77 +771,77 @@ internal partial class Module1
 			*((sbyte*)a + 2752) = 1;
 			return;
 		}
-		var ptr2 = (CGlobal *)((nint)a + 2752);
-		ResetKeyStroker((CKeyStroker *)((nint)ptr2));
-		*(sbyte*)((nint)ptr2) = 0;
+		var keyStroker = (CGlobal *)((nint)a + 2752);
+		ResetKeyStroker((CKeyStroker *)((nint)keyStroker));
+		*(sbyte*)((nint)keyStroker) = 0;
 	}
 	internal static unsafe void SetProgram(CGlobal *a, uint dwProgram)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		*(int*)((nint)a + 2660) = (int)dwProgram;
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 	}
 	internal static unsafe int ReadResult(CGlobal *a)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		// Read-and-clear under the lock. Each step is handed out once, and a second read returns 0
 		// until SetDelay stores another step.
 		var result = *(int*)((nint)a + 2644);
 		*(int*)((nint)a + 2644) = 0;
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		return result;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ReadFirst(CGlobal *a)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		// One-shot flag: it reports true once per SetDelay(2) and is then cleared.
 		var result = *(byte*)((nint)a + 2648) != 0;
 		*(sbyte*)((nint)a + 2648) = 0;
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		return result;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ReadEnd(CGlobal *a)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		// One-shot flag: it reports true once per SetDelay(3) and is then cleared.
 		var result = *(byte*)((nint)a + 2649) != 0;
 		*((sbyte*)a + 2649) = 0;
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		return result;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ReadForce(CGlobal *a)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		// One-shot flag that is cleared on read under the same lock as the writers.
 		var result = *(byte*)((nint)a + 2667) != 0;
 		*(sbyte*)((nint)a + 2667) = 0;
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		return result;
 	}
 	internal static unsafe void SetMap(CGlobal *a, int* pMap)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 		var n = 0;
-		var ptr2 = (int *)((nint)a + 2672);
+		var mapEntry = (int *)((nint)a + 2672);
 		// Copies exactly 20 entries under the lock, so pMap must hold at least 20 ints. Readers
 		// never see a half-copied map.
 		do
 		{
-			*(int*)ptr2 = *(int*)((nint)pMap + (nint)n * (nint)4);
+			*(int*)mapEntry = *(int*)((nint)pMap + (nint)n * (nint)4);
 			n += 1;
-			ptr2 += 1;
+			mapEntry += 1;
 		}
 		while (n < 20);
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
 	}
 	internal static unsafe void SetActive(CGlobal *a, [MarshalAs(UnmanagedType.U1)] bool bActive)
 	{
@@ -853,9 +853,9 @@ internal partial class Module1
 			*(sbyte*)((nint)a + 2752) = 1;
 			return;
 		}
-		var ptr = (CGlobal *)((nint)a + 2752);
-		ResetKeyStroker((CKeyStroker *)((nint)ptr));
-		*(sbyte*)((nint)ptr) = 0;
+		var keyStroker = (CGlobal *)((nint)a + 2752);
+		ResetKeyStroker((CKeyStroker *)((nint)keyStroker));
+		*(sbyte*)((nint)keyStroker) = 0;
 	}
 	internal static unsafe void SetSwap(CGlobal *a, [MarshalAs(UnmanagedType.U1)] bool bSwap)
 	{
@@ -866,16 +866,16 @@ internal partial class Module1
 		{
 			*(bool*)((nint)a + 2664) = bSwap;
 			var n = (CGlobal *)((nint)a + 32);
-			var num = 0u;
+			var i = 0u;
 			if (0u < (uint)(*(int*)((nint)a + 2656)))
 			{
 				do
 				{
 					ClearUsbCode((CUsbCode *)((nint)n));
-					num += 1u;
+					i += 1u;
 					n = (CGlobal *)((nint)n + 840);
 				}
-				while (num < (uint)(*(int*)((nint)a + 2656)));
+				while (i < (uint)(*(int*)((nint)a + 2656)));
 			}
 			ForceWrite(a);
 		}
@@ -883,48 +883,48 @@ internal partial class Module1
 	internal static unsafe void ClearCtrl(CGlobal *a)
 	{
 		var n = (CGlobal *)((nint)a + 32);
-		var num = 0u;
+		var i = 0u;
 		if (0u < (uint)(*(int*)((nint)a + 2656)))
 		{
 			do
 			{
 				ClearUsbCode((CUsbCode *)((nint)n));
-				num += 1u;
+				i += 1u;
 				n = (CGlobal *)((nint)n + 840);
 			}
-			while (num < (uint)(*(int*)((nint)a + 2656)));
+			while (i < (uint)(*(int*)((nint)a + 2656)));
 		}
 	}
 	internal static unsafe int GetBeamSliderRef(CGlobal *a, int nBeam, int nSwap)
 	{
 		if (nSwap > 0)
 		{
-			var num = *(int*)((nint)a + 3096);
-			var num2 = *(int*)((nint)a + 3092) * num;
+			var beamsPerUnit = *(int*)((nint)a + 3096);
+			var totalBeams = *(int*)((nint)a + 3092) * beamsPerUnit;
 			// Maps a beam through the table shifted by one unit's beam count, then shifts the
 			// result back. With 2 units of 10 beams, beam 15 reads entry (10+15)%20 = 5. If that
 			// entry holds 3, then 3-10 = -7, and adding 20 gives 13. The wrap keeps the result
 			// within 0..units*beams-1.
-			var num3 = *(int*)((nint)a + 2672 + (nint)((num + nBeam) % num2) * 4L) - num;
-			if (num3 < 0)
+			var mappedBeam = *(int*)((nint)a + 2672 + (nint)((beamsPerUnit + nBeam) % totalBeams) * 4L) - beamsPerUnit;
+			if (mappedBeam < 0)
 			{
-				num3 = num2 + num3;
+				mappedBeam = totalBeams + mappedBeam;
 			}
-			return num3;
+			return mappedBeam;
 		}
 		if (nSwap < 0)
 		{
-			var num4 = *(int*)((nint)a + 3096);
-			var num5 = *(int*)((nint)a + 3092) * num4;
+			var beamsPerUnit = *(int*)((nint)a + 3096);
+			var totalBeams = *(int*)((nint)a + 3092) * beamsPerUnit;
 			// Same as above, but the shift is two units. With 3 units of 10 beams, beam 25 reads
 			// entry (20+25)%30 = 15, and the entry's value minus 20 is wrapped by adding 30 when
 			// it is negative.
-			var num6 = *(int*)((nint)a + 2672 + (nint)((num4 * 2 + nBeam) % num5) * 4L) - (num4 << 1);
-			if (num6 < 0)
+			var mappedBeam = *(int*)((nint)a + 2672 + (nint)((beamsPerUnit * 2 + nBeam) % totalBeams) * 4L) - (beamsPerUnit << 1);
+			if (mappedBeam < 0)
 			{
-				num6 = num5 + num6;
+				mappedBeam = totalBeams + mappedBeam;
 			}
-			return num6;
+			return mappedBeam;
 		}
 		// With no swap the raw map entry is returned. nBeam must be 0..19 because the map holds 20
 		// entries.
@@ -932,15 +932,15 @@ internal partial class Module1
 	}
 	internal static unsafe uint GetCtrlRef(CGlobal *a, uint dwUnit)
 	{
-		var num = *(int*)((nint)a + 3092);
-		if (num == 3)
+		var unitCount = *(int*)((nint)a + 3092);
+		if (unitCount == 3)
 		{
 			return dwUnit;
 		}
 		// Mode 3 passes the unit through untouched. In other modes the unit is reduced modulo the
 		// mode value. A single controller takes every unit. Swapping mirrors 0 and 1, which
 		// assumes two controllers.
-		dwUnit %= (uint)num;
+		dwUnit %= (uint)unitCount;
 		if ((uint)(*(int*)((nint)a + 2656)) <= 1u)
 		{
 			return 0u;
@@ -953,14 +953,14 @@ internal partial class Module1
 	}
 	internal static unsafe void SetDelay(CGlobal *a, uint dwX)
 	{
-		var num = timeGetTime();
+		var now = timeGetTime();
 		// Commands closer than 200 ms to the last accepted one are dropped. A dropped command does
 		// not restart the 200 ms window.
-		if (num <= (uint)(*(int*)((nint)a + 2624) + 200))
+		if (now <= (uint)(*(int*)((nint)a + 2624) + 200))
 		{
 			return;
 		}
-		*(int*)((nint)a + 2624) = (int)num;
+		*(int*)((nint)a + 2624) = (int)now;
 		// 0 and 1 set a +1 or -1 step for ReadResult. 2 and 3 raise the first and end flags. Any
 		// other value only updates the time.
 		if (dwX == 0u)
@@ -986,57 +986,57 @@ internal partial class Module1
 	}
 	internal static unsafe uint BeamCenter(CGlobal *a)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
-		var num = *(int*)((nint)a + 3104);
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
-		return (uint)num;
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
+		var centerMask = *(int*)((nint)a + 3104);
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
+		return (uint)centerMask;
 	}
 	internal static unsafe uint BeamForward(CGlobal *a)
 	{
-		var ptr = (CGlobal *)((nint)a + 8);
-		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
-		var num = *(int*)((nint)a + 3108);
-		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)ptr));
-		return (uint)num;
+		var criticalSection = (CGlobal *)((nint)a + 8);
+		EnterCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
+		var forwardMask = *(int*)((nint)a + 3108);
+		LeaveCriticalSection((_RTL_CRITICAL_SECTION *)((nint)criticalSection));
+		return (uint)forwardMask;
 	}
 	internal static unsafe void AutoSetCtrlCenterRef(CGlobal *a, int* nBeamBits, int nBeamError, uint dwUnit)
 	{
-		var num = 0;
-		var num2 = *(int*)((nint)a + 3100);
-		if (0 < num2)
+		var beam = 0;
+		var bitsPerUnit = *(int*)((nint)a + 3100);
+		if (0 < bitsPerUnit)
 		{
 			// Each unit owns a run of bits, as many as the per-unit beam count at +3100, starting
 			// at count*dwUnit. With 4 beams per unit, unit 2 uses bits 8..11.
-			var num3 = num2 * (int)dwUnit;
+			var bitIndex = bitsPerUnit * (int)dwUnit;
 			do
 			{
-				var num4 = 1 << num;
+				var beamBit = 1 << beam;
 				// A beam flagged in nBeamError goes to the center mask when its bit in nBeamBits
 				// is set, and to the forward mask when it is not. A beam without an error is
 				// cleared from both masks, so the masks follow the latest report.
-				if ((num4 & nBeamError) != 0)
+				if ((beamBit & nBeamError) != 0)
 				{
-					if ((*nBeamBits & num4) != 0)
+					if ((*nBeamBits & beamBit) != 0)
 					{
-						*(int*)((nint)a + 3104) = *(int*)((nint)a + 3104) | (1 << num3);
+						*(int*)((nint)a + 3104) = *(int*)((nint)a + 3104) | (1 << bitIndex);
 					}
 					else
 					{
-						*(int*)((nint)a + 3108) = *(int*)((nint)a + 3108) | (1 << num3);
+						*(int*)((nint)a + 3108) = *(int*)((nint)a + 3108) | (1 << bitIndex);
 					}
 				}
 				else
 				{
-					var num5 = 1u << num3;
-					var num6 = ~(int)num5;
-					*(int*)((nint)a + 3104) = *(int*)((nint)a + 3104) & num6;
-					*(int*)((nint)a + 3108) = *(int*)((nint)a + 3108) & num6;
+					var bitMask = 1u << bitIndex;
+					var keepMask = ~(int)bitMask;
+					*(int*)((nint)a + 3104) = *(int*)((nint)a + 3104) & keepMask;
+					*(int*)((nint)a + 3108) = *(int*)((nint)a + 3108) & keepMask;
 				}
-				num += 1;
-				num3 += 1;
+				beam += 1;
+				bitIndex += 1;
 			}
-			while (num < *(int*)((nint)a + 3100));
+			while (beam < *(int*)((nint)a + 3100));
 		}
 	}
 }
