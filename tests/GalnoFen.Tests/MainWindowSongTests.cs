@@ -75,12 +75,14 @@ namespace GalnoFen.Tests
             string library = MainWindowRunner.NewFolder(), saved = Path.Combine(library, "Recordings");
             TestSong.Write(library, "Take", "Name=\"Take\" GUID=\"{T}\"", "<Beams>" + TestSong.Beam("Drums", 0, 0, 2) + TestSong.Beam("Rhythm", 0, 5, 1) + "</Beams>");
             string[] files = null;
+            bool ready = false;
             MainWindowRunner.Run(library, win =>
             {
                 MainWindowRunner.Find<Button>(win, "buttonSongs").PerformClick();
                 win.OnSongListItem_Click(null, win.m_AllSongzPlaylist[0], 0);
                 var rhythm = MainWindowRunner.Find<FourStateButton>(win, "buttonRhythm");
-                MainWindowRunner.Find<Button>(win, "buttonRecord").PerformClick();
+                var record = MainWindowRunner.Find<FourStateButton>(win, "buttonRecord");
+                record.PerformClick();
                 // Rhythm on until the window shows it playing, then off; the recording then ends
                 // on its own.
                 rhythm.PerformClick();
@@ -88,8 +90,10 @@ namespace GalnoFen.Tests
                 rhythm.PerformClick();
                 Pump(() => win.m_ActiveSong.Program.GetRecordState() != HBMainWin.REC_RECORDING, 10);
                 files = Directory.GetFiles(saved).Select(Path.GetExtension).ToArray();
+                ready = record.State == HBMainWin.ButtonStates.BS_READY;
             }, ("AutoSave", 1), ("AutoSaveWave", 1), ("AutoSaveFolder", saved));
             Assert.Equal(new[] { ".wav" }, files);
+            Assert.True(ready);
         }
 
         static void Pump(Func<bool> done, int seconds)

@@ -877,6 +877,8 @@ namespace GalnoFen
             {
                 m_ActiveSong.Program.StopRecording();
                 AutoSaveRecording();
+                buttonRecord.State = ButtonStates.BS_READY;
+                recordButtonLabel.Visible = false;
             }
         }
 
