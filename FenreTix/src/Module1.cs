@@ -513,10 +513,10 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static TiXmlHandle* CopyAssign(TiXmlHandle* __unnamed000, TiXmlHandle* _ref)
+	internal unsafe static TiXmlHandle* CopyAssign(TiXmlHandle* _this, TiXmlHandle* _ref)
 	{
-		*(int*)__unnamed000 = *(int*)_ref;
-		return __unnamed000;
+		*(int*)_this = *(int*)_ref;
+		return _this;
 	}
 
 	internal unsafe static CAudio* InitAudio(CAudio* _this)
@@ -643,7 +643,7 @@ internal partial class Module1
 		return _this;
 	}
 
-	internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where)
+	internal unsafe static void* PlacementNew(uint size, void* _Where)
 	{
 		return _Where;
 	}
@@ -1011,7 +1011,7 @@ internal partial class Module1
 	/// a failed allocation from a non-null source throws E_OUTOFMEMORY.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static CComBSTR* AssignBstr(CComBSTR* __unnamed000, CComBSTR* src)
+	internal unsafe static CComBSTR* AssignBstr(CComBSTR* _this, CComBSTR* src)
 	{
 		char* copy;
 		uint sourceBstr = (uint)(*(int*)src);
@@ -1023,12 +1023,12 @@ internal partial class Module1
 		{
 			copy = SysAllocStringByteLen((sbyte*)(*(int*)src), SysStringByteLen((char*)sourceBstr));
 		}
-		*(int*)__unnamed000 = (int)copy;
+		*(int*)_this = (int)copy;
 		if ((byte)((*(int*)src == 0) ? 1 : 0) == 0 && copy == null)
 		{
 			ThrowAtlException(-2147024882);
 		}
-		return __unnamed000;
+		return _this;
 	}
 
 	internal unsafe static char* CopyBstr(CComBSTR* _this)
@@ -1048,19 +1048,19 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static CComVariant* AssignVariant(CComVariant* __unnamed000, CComVariant* varSrc)
+	internal unsafe static CComVariant* AssignVariant(CComVariant* _this, CComVariant* varSrc)
 	{
-		*(short*)__unnamed000 = 0;
-		int hr = VariantCopy((tagVARIANT*)__unnamed000, (tagVARIANT*)varSrc);
+		*(short*)_this = 0;
+		int hr = VariantCopy((tagVARIANT*)_this, (tagVARIANT*)varSrc);
 		// On failure the variant is left as an error variant holding the HRESULT, and the
 		// exception is thrown after that.
 		if (hr < 0)
 		{
-			*(short*)__unnamed000 = 10;
-			*(int*)((int)__unnamed000 + 8) = hr;
+			*(short*)_this = 10;
+			*(int*)((int)_this + 8) = hr;
 			ThrowAtlException(hr);
 		}
-		return __unnamed000;
+		return _this;
 	}
 
 	internal unsafe static int CopyVariant(CComVariant* _this, tagVARIANT* pSrc)
@@ -1084,12 +1084,12 @@ internal partial class Module1
 	/// handle.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static CHandle* MoveHandle(CHandle* __unnamed000, CHandle* h)
+	internal unsafe static CHandle* MoveHandle(CHandle* _this, CHandle* h)
 	{
 		void* handle = (void*)(*(int*)h);
 		*(int*)h = 0;
-		*(int*)__unnamed000 = (int)handle;
-		return __unnamed000;
+		*(int*)_this = (int)handle;
+		return _this;
 	}
 
 	internal unsafe static void SetHandle(CHandle* _this, void* h)
@@ -1115,12 +1115,12 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static CRegKey* MoveRegKey(CRegKey* __unnamed000, CRegKey* key)
+	internal unsafe static CRegKey* MoveRegKey(CRegKey* _this, CRegKey* key)
 	{
 		HKEY__* hKey = (HKEY__*)(*(int*)key);
 		*(int*)key = 0;
-		*(int*)__unnamed000 = (int)hKey;
-		return __unnamed000;
+		*(int*)_this = (int)hKey;
+		return _this;
 	}
 
 	internal unsafe static HKEY__* DetachRegKey(CRegKey* _this)
