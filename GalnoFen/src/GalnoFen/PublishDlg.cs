@@ -771,7 +771,7 @@ namespace GalnoFen
             DirectoryInfo[] childDirs = Array.FindAll(dir.GetDirectories(), d => d.Name == "RuntimeFiles");
             // RuntimeFiles is used wherever it sorts among the subfolders. Files are copied flat,
             // and subfolders are never copied.
-            if (childDirs.Length > 0 && childDirs[0].Name == "RuntimeFiles")
+            if (childDirs.Length > 0)
             {
 
                 FileInfo[] files = childDirs[0].GetFiles();                
