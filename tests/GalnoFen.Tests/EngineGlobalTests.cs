@@ -31,6 +31,14 @@ namespace GalnoFen.Tests
         }
 
         [Fact]
+        public void DisposedGlobalGivesItsMemoryBack()
+        {
+            // More globals than the engine's memory holds at once, each disposed before the next.
+            for (int i = 0; i < 100000; i++)
+                new MGlobal().Dispose();
+        }
+
+        [Fact]
         public void WaveFileLengthIsReadFromItsHeader()
         {
             var global = new MGlobal();

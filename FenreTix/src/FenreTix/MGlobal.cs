@@ -299,11 +299,9 @@ namespace FenreTix
         public unsafe void SetFactoryEdit([MarshalAs(UnmanagedType.U1)] bool bFactory) { *(bool*) ((int) m_Glob + 3081L) = bFactory; }
 
         /// <summary>
-        /// On the disposing path it returns at once; native memory is released only when called
-        /// with false.
+        /// Releases the native memory on either path; a second call does nothing.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing) {
-          if (bDisposing) return;
           ReleaseNative();
         }
 
