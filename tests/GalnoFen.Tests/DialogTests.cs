@@ -133,6 +133,30 @@ namespace GalnoFen.Tests
         }
 
         [Fact]
+        public void PlaylistEditedInManagePlaylistsStaysAsItWasWhenCancelled()
+        {
+            string library = MainWindowRunner.NewFolder();
+            Library(library);
+            File.WriteAllText(Path.Combine(library, "Mix.hbp"), "<Playlist Name=\"Mix\" Presets=\"1\"><Song Name=\"Alpha\" GUID=\"{A}\"/></Playlist>");
+            string[] playlists = null;
+            MainWindowRunner.Run(library, win =>
+            {
+                // Add Beta to Mix, open the playlist list (which keeps the edit), then Cancel.
+                MainWindowRunner.AnswerDialogs(win, f =>
+                {
+                    MainWindowRunner.Find<ListView>(f, "listViewSongList").Items[1].Selected = true;
+                    MainWindowRunner.Find<Button>(f, "buttonAddSong").PerformClick();
+                    typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(MainWindowRunner.Find<ComboBox>(f, "comboPlaylists"), new object[] { System.EventArgs.Empty });
+                    MainWindowRunner.Find<Button>(f, "buttonCancel").PerformClick();
+                    return DialogResult.Cancel;
+                }, () => ((ToolStripMenuItem)typeof(HBMainWin).GetField("menuPlaylistManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(win)).PerformClick());
+                playlists = win.m_PlaylistLibrary.Select(p => p.Name + ": " + string.Join(", ", p) + " " + p.Presets).ToArray();
+            });
+            Assert.Equal(new[] { "Mix: Alpha 1" }, playlists);
+        }
+
+        [Fact]
         public void PlaylistEntryWhoseSongIsGoneIsDroppedWithItsPresetFlag()
         {
             string library = MainWindowRunner.NewFolder();

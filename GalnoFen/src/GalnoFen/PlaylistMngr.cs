@@ -58,6 +58,11 @@ namespace GalnoFen
         /// </summary>
         private System.Collections.Generic.List<string> m_RenamedPlaylistFiles;
         /// <summary>
+        /// The owner's playlists as they were when the dialog opened, in the same order; closing
+        /// without OK gives their names, songs and presets back.
+        /// </summary>
+        private PlaylistLibrary m_SavedPlaylists;
+        /// <summary>
         /// One ascending/descending toggle per song list column, flipped on each header click.
         /// </summary>
         private bool[] m_bSortDirection = new bool[SONGLIST_COLUMNS];
@@ -94,6 +99,8 @@ namespace GalnoFen
             m_LocalPlaylistLibrary = new PlaylistLibrary();
             m_DeletedPlaylists = new PlaylistLibrary(); 
             m_RenamedPlaylistFiles = new System.Collections.Generic.List<string>();
+            m_SavedPlaylists = new PlaylistLibrary();
+            this.FormClosed += new FormClosedEventHandler(PlaylistMngr_FormClosed);
 
             // Measures the small font once to get the row height. The extra 2 px keeps the 13 px
             // checkbox, drawn at Y+2, inside each row.
@@ -483,8 +490,8 @@ namespace GalnoFen
             {
                 m_LocalPlaylistLibrary.Clear();
                 // The dialog edits its own list, but it holds the same Playlist objects as the
-                // main window. Edits through pl.Clear/Add therefore reach those objects even when
-                // the dialog is cancelled.
+                // main window. Edits through pl.Clear/Add therefore reach those objects; closing
+                // without OK puts them back from m_SavedPlaylists.
                 m_LocalPlaylistLibrary.AddRange(mainWin.m_PlaylistLibrary.ToArray());
 
                 foreach (Playlist pl in m_LocalPlaylistLibrary)
@@ -492,6 +499,11 @@ namespace GalnoFen
                     // Clears Dirty so that only playlists edited in this session are written out
                     // in SyncPlaylistFiles.
                     pl.Dirty = false;
+                    Playlist saved = new Playlist();
+                    saved.Name = pl.Name;
+                    saved.Presets = pl.Presets;
+                    saved.AddRange(pl);
+                    m_SavedPlaylists.Add(saved);
                 }
 
                 listViewSongList.BeginUpdate();
@@ -1647,9 +1659,25 @@ namespace GalnoFen
 
         private void buttonCancel_Click(object sender, System.EventArgs e)
         {
-            // Cancel discards library changes, but playlist objects already edited through
-            // SaveCurrentPlaylist stay changed in memory.
+            // Cancel discards the changes; PlaylistMngr_FormClosed puts back the playlist objects
+            // already edited through SaveCurrentPlaylist or Rename.
             Close();
+        }
+
+        private void PlaylistMngr_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this.DialogResult == DialogResult.OK)
+            {
+                return;
+            }
+            for (int i = 0; i < m_SavedPlaylists.Count; i++)
+            {
+                Playlist pl = mainWin.m_PlaylistLibrary[i];
+                pl.Name = m_SavedPlaylists[i].Name;
+                pl.Presets = m_SavedPlaylists[i].Presets;
+                pl.Clear();
+                pl.AddRange(m_SavedPlaylists[i]);
+            }
         }
 	}
 }
