@@ -157,6 +157,28 @@ namespace GalnoFen.Tests
         }
 
         [Fact]
+        public void PublishListsOnlyTheMediaThatItsPackageTakes()
+        {
+            string library = MainWindowRunner.NewFolder();
+            Library(library);
+            // A take kept in a subfolder of the song is not copied into the package.
+            Directory.CreateDirectory(Path.Combine(library, "Alpha", "Takes"));
+            TestSong.Wav(Path.Combine(library, "Alpha", "Takes", "take.wav"), 0.1);
+            string[] listed = null;
+            MainWindowRunner.Run(library, win =>
+            {
+                MainWindowRunner.Find<Button>(win, "buttonSongs").PerformClick();
+                win.OnSongListItem_Click(null, win.m_AllSongzPlaylist[0], 0);
+                MainWindowRunner.AnswerDialogs(win, f =>
+                {
+                    listed = MainWindowRunner.Find<ListView>(f, "listViewEncryption").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    return DialogResult.Cancel;
+                }, () => typeof(HBMainWin).GetMethod("publishSongToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(win, new object[] { null, System.EventArgs.Empty }));
+            });
+            Assert.Equal(new[] { "loop.wav" }, listed);
+        }
+
+        [Fact]
         public void PlaylistEntryWhoseSongIsGoneIsDroppedWithItsPresetFlag()
         {
             string library = MainWindowRunner.NewFolder();

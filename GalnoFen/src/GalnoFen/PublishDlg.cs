@@ -133,9 +133,10 @@ namespace GalnoFen
             {
             }
 
-            // Lists media files from every subfolder by bare name only, so two files with the same
-            // name in different folders give two rows that IsEncryptionSelected cannot tell apart.
-            string[] files = Directory.GetFiles(m_strSourcePath, "*", SearchOption.AllDirectories);
+            // Lists the media files that the flat copy of DirectoryCopyPhase1 takes: those of
+            // RuntimeFiles when the song has it, else those directly in the song folder.
+            DirectoryInfo[] runtimeDirs = Array.FindAll(new DirectoryInfo(m_strSourcePath).GetDirectories(), d => d.Name == "RuntimeFiles");
+            string[] files = Directory.GetFiles(runtimeDirs.Length > 0 ? runtimeDirs[0].FullName : m_strSourcePath, "*", SearchOption.TopDirectoryOnly);
             FileInfo fileInfo;            
             foreach (String sFileName in files)
             {
