@@ -19,6 +19,11 @@ namespace GalnoFen.Tests
                 .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0) });
         }
 
+        static void OpenPlaylistManager(HBMainWin win)
+        {
+            ((ToolStripMenuItem)typeof(HBMainWin).GetField("menuPlaylistManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(win)).PerformClick();
+        }
+
         static void Library(string library)
         {
             TestSong.Write(library, "Alpha", "Name=\"Alpha\" GUID=\"{A}\"", "<Beams>" + TestSong.Beam("Drums", 0, 0, 2) + TestSong.Beam("Bass", 0, 1, 2) + "</Beams>");
@@ -123,7 +128,7 @@ namespace GalnoFen.Tests
                     MainWindowRunner.Find<Button>(f, "buttonAddSong").PerformClick();
                     MainWindowRunner.Find<Button>(f, "buttonOK").PerformClick();
                     return DialogResult.OK;
-                }, () => ((ToolStripMenuItem)typeof(HBMainWin).GetField("menuPlaylistManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(win)).PerformClick());
+                }, () => OpenPlaylistManager(win));
                 written = File.Exists(Path.Combine(library, "Playlist1.hbp"));
                 win.ReloadLibraries();
                 playlists = win.m_PlaylistLibrary.Select(p => p.Name + ": " + string.Join(", ", p)).ToArray();
@@ -150,7 +155,7 @@ namespace GalnoFen.Tests
                         .Invoke(MainWindowRunner.Find<ComboBox>(f, "comboPlaylists"), new object[] { System.EventArgs.Empty });
                     MainWindowRunner.Find<Button>(f, "buttonCancel").PerformClick();
                     return DialogResult.Cancel;
-                }, () => ((ToolStripMenuItem)typeof(HBMainWin).GetField("menuPlaylistManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(win)).PerformClick());
+                }, () => OpenPlaylistManager(win));
                 playlists = win.m_PlaylistLibrary.Select(p => p.Name + ": " + string.Join(", ", p) + " " + p.Presets).ToArray();
             });
             Assert.Equal(new[] { "Mix: Alpha 1" }, playlists);
